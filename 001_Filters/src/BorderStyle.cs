@@ -1,0 +1,5 @@
+public enum BorderStyle
+{
+	NONE = 0,
+	BORDER = 1
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members beyond those of Dialog.
+/// </summary>
+public class FilePanel : Dialog
+{
+}

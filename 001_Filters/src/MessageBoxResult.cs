@@ -1,0 +1,6 @@
+public enum MessageBoxResult
+{
+	OK,
+	CANCEL,
+	OTHER
+}

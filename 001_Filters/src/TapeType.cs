@@ -1,0 +1,5 @@
+public enum TapeType
+{
+	USER,
+	GOAL
+}
