@@ -157,6 +157,34 @@ namespace LevelBuilder
             scale = new Vector3(other.scale);
         }
 
+        /// <summary>
+        /// A copy for a model scaled by factor: position and size scale with it.
+        /// </summary>
+        public Collider Apply(float factor)
+        {
+            return new Collider(this) { position = position * factor, scale = scale * factor };
+        }
+
+        /// <summary>
+        /// Radius of a sphere or capsule: the x and z size, kept equal.
+        /// </summary>
+        [XmlIgnore]
+        public double radius
+        {
+            get { return scale.x; }
+            set { scale.x = value; scale.z = value; RaisePropertyChanged("radius"); }
+        }
+
+        /// <summary>
+        /// Height of a capsule: the y size.
+        /// </summary>
+        [XmlIgnore]
+        public double height
+        {
+            get { return scale.y; }
+            set { scale.y = value; RaisePropertyChanged("height"); }
+        }
+
         public override string ToString()
         {
             return "Collider";

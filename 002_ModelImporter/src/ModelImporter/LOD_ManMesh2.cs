@@ -368,7 +368,7 @@ namespace ModelImporter
             {
                 // fix existing edge
                 LOD_Edge edge = this.EdgeSet[ei];
-                edge.SwapFace(TaggedIndex.Empty(), f); // insert the new face
+                edge.SwapFace(TaggedIndex.Empty, f); // insert the new face
             }
 
             return true;

@@ -30,6 +30,17 @@ namespace ModelImporter
             m_edges.Add(e);
         }
 
+        public void RemoveEdge(int e)
+        {
+            m_edges.Remove(e);
+        }
+
+        public void SwapEdge(int e_old, int e_new)
+        {
+            int i = m_edges.IndexOf(e_old);
+            if (i >= 0) m_edges[i] = e_new;
+        }
+
         public bool Degenerate()
         {
             // A vertex is degenerate once a collapse has removed its last edge.

@@ -12,7 +12,7 @@ namespace ModelImporter
 
     public static class ModelFormatter
     {
-        public static Model Apply(Model model, Color color, double opacity, double scale)
+        public static Model Apply(this Model model, Color color, double opacity, double scale)
         {
             // Returns a copy with every vertex multiplied by scale and the colour replaced; the
             // source model's arrays are not modified.
