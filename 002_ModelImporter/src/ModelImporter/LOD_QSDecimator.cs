@@ -42,7 +42,9 @@ namespace ModelImporter
         }
 
         /// <summary>
-        /// Builds the vertex quadrics from the face planes and puts every edge on the heap.
+        /// Builds the vertex quadrics from the face planes and puts every edge on the heap. A
+        /// boundary edge also adds a steep wall upright on its face, so open borders keep their
+        /// place.
         /// </summary>
         public void Arm()
         {
@@ -51,16 +53,18 @@ namespace ModelImporter
 
             foreach (LOD_TriFace face in m_mesh.FaceSet)
             {
-                Vector3 p0 = verts[face.m_verts[0]].pos;
-                Vector3 n = (verts[face.m_verts[1]].pos - p0).cross(verts[face.m_verts[2]].pos - p0);
-                if (n.fuzzyZero()) continue; // a face without area has no plane
-                n.normalize();
-                double d = -n.dot(p0);
-                double[] plane = { n.x * n.x, n.x * n.y, n.x * n.z, n.y * n.y, n.y * n.z, n.z * n.z, n.x * d, n.y * d, n.z * d, d * d };
-                foreach (int vi in face.m_verts)
-                {
-                    m_quadrics[vi] = Sum(m_quadrics[vi], plane);
-                }
+                Vector3 n = Normal(face);
+                if (n != null) AddPlane(face.m_verts, n, verts[face.m_verts[0]].pos, 1);
+            }
+
+            foreach (LOD_Edge edge in m_mesh.EdgeSet)
+            {
+                Vector3 n = edge.BoundaryEdge() ? Normal(m_mesh.FaceSet[edge.m_faces2[0]]) : null;
+                if (n == null) continue;
+                Vector3 p0 = verts[edge.m_verts[0]].pos, wall = (verts[edge.m_verts[1]].pos - p0).cross(n);
+                if (wall.fuzzyZero()) continue;
+                wall.normalize();
+                AddPlane(edge.m_verts, wall, p0, BOUNDARY_WEIGHT);
             }
 
             for (int ei = 0; ei < m_mesh.EdgeSet.Count; ei++)
@@ -169,6 +173,30 @@ namespace ModelImporter
                 if ((x - mid).dot(x - mid) <= (p1 - p0).dot(p1 - p0)) return x;
             }
             return new[] { mid, p0, p1 }.OrderBy(p => Error(q, p)).First();
+        }
+
+        private const double BOUNDARY_WEIGHT = 1000;
+
+        // The unit normal of the face's plane, or null for a face without area.
+        private Vector3 Normal(LOD_TriFace face)
+        {
+            var verts = m_mesh.VertexSet;
+            Vector3 p0 = verts[face.m_verts[0]].pos;
+            Vector3 n = (verts[face.m_verts[1]].pos - p0).cross(verts[face.m_verts[2]].pos - p0);
+            if (n.fuzzyZero()) return null;
+            n.normalize();
+            return n;
+        }
+
+        // Adds weight times the squared distance to the plane through p with unit normal n.
+        private void AddPlane(IEnumerable<int> vis, Vector3 n, Vector3 p, double weight)
+        {
+            double d = -n.dot(p);
+            double[] plane = { n.x * n.x, n.x * n.y, n.x * n.z, n.y * n.y, n.y * n.z, n.z * n.z, n.x * d, n.y * d, n.z * d, d * d };
+            foreach (int vi in vis)
+            {
+                for (int i = 0; i < 10; i++) m_quadrics[vi][i] += weight * plane[i];
+            }
         }
 
         private static double Error(double[] q, Vector3 p)

@@ -1,0 +1,93 @@
+extern alias MI;
+using System;
+using System.IO;
+using System.Linq;
+using MI::ModelImporter;
+using Xunit;
+
+/// <summary>Importing STL and OBJ files, as the Import page does.</summary>
+public class ImportTests : IDisposable
+{
+	// A tetrahedron: four facets, each corner shared by three of them.
+	static readonly double[][] corners = { new double[] { 0, 0, 0 }, new double[] { 1, 0, 0 }, new double[] { 0, 1, 0 }, new double[] { 0, 0, 1 } };
+	static readonly int[][] facets = { new[] { 0, 2, 1 }, new[] { 0, 1, 3 }, new[] { 0, 3, 2 }, new[] { 1, 2, 3 } };
+
+	readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+	public ImportTests() { Directory.CreateDirectory(dir); }
+
+	public void Dispose() { Directory.Delete(dir, true); }
+
+	static void AssertTetrahedron(PolyData pd)
+	{
+		Assert.Equal(4, pd.verts.Count);
+		Assert.Equal(4, pd.faces.Count);
+		Assert.All(pd.faces, f => Assert.Equal(3, f.Distinct().Count()));
+		Assert.Equal(4, pd.face_norms.Count);
+		Assert.Equal(4, pd.face_colors.Count);
+	}
+
+	[Fact]
+	public void AsciiStlImportsWithSharedCornersMerged()
+	{
+		var path = Path.Combine(dir, "tetra.stl");
+		using (var w = new StreamWriter(path))
+		{
+			w.WriteLine("solid tetra");
+			foreach (var f in facets)
+			{
+				w.WriteLine("  facet normal 0 0 0\n    outer loop");
+				foreach (var c in f) w.WriteLine("      vertex {0} {1} {2}", corners[c][0], corners[c][1], corners[c][2]);
+				w.WriteLine("    endloop\n  endfacet");
+			}
+			w.WriteLine("endsolid tetra");
+		}
+
+		AssertTetrahedron(STLFile.import(path, null).ToPolyData(null));
+	}
+
+	[Fact]
+	public void BinaryStlImportsWithSharedCornersMergedAndFacetColoursUnderAColorHeader()
+	{
+		var path = Path.Combine(dir, "tetra.stl");
+		using (var w = new BinaryWriter(File.Create(path)))
+		{
+			w.Write("COLOR=\x10\x20\x30 binary".PadRight(80).ToCharArray());
+			w.Write((uint)facets.Length);
+			foreach (var f in facets)
+			{
+				for (int i = 0; i < 3; i++) w.Write(0f);
+				foreach (var c in f) foreach (var x in corners[c]) w.Write((float)x);
+				w.Write(f == facets[0] ? (ushort)0x001F : (ushort)0);
+			}
+		}
+
+		var pd = STLFile.import(path, null).ToPolyData(null);
+
+		AssertTetrahedron(pd);
+		Assert.Equal(1f, pd.face_colors[0].R);
+		Assert.Equal(0x10 / 255f, pd.face_colors[1].R);
+	}
+
+	[Fact]
+	public void AsciiStlWithABrokenFacetIsRefused()
+	{
+		var path = Path.Combine(dir, "bad.stl");
+		File.WriteAllText(path, "solid bad\n  facet normal 0 0\n");
+
+		Assert.Throws<FormatException>(() => STLFile.import(path, null));
+	}
+
+	[Fact]
+	public void ObjImportsPositionsAndFaces()
+	{
+		var path = Path.Combine(dir, "shape.obj");
+		File.WriteAllText(path, "# a quad and a triangle\nv 0 0 0\nv 1 0 0\nv 1 1 0\nv 0 1 0\n\nv 0 0 1\nf 1 2 3 4\nf 1 2 5\n");
+
+		var pd = OBJFile.import(path);
+
+		Assert.Equal(5, pd.verts.Count);
+		Assert.Equal(new[] { 1.0, 1, 0 }, new[] { pd.verts[2].x, pd.verts[2].y, pd.verts[2].z });
+		Assert.Equal(new[] { new[] { 0, 1, 2, 3 }, new[] { 0, 1, 4 } }, pd.faces);
+	}
+}
