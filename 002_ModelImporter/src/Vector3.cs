@@ -2,8 +2,7 @@ using System;
 using System.ComponentModel;
 
 /// <summary>
-/// Mutable 3D vector that reports changes to x, y and z, so colliders and bindings follow edits.
-/// Equal coordinates make equal vectors, which lets importers merge vertices by value.
+/// 3D vector that reports changes to x, y and z; equal coordinates make equal vectors.
 /// </summary>
 public class Vector3 : INotifyPropertyChanged
 {

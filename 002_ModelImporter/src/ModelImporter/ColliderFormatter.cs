@@ -7,9 +7,7 @@ namespace ModelImporter
 	public static class ColliderFormatter
 	{
 		/// <summary>
-		/// A see-through box, or a sphere stretched to the collider's scale for the round shapes,
-		/// placed by its rotation (degrees; y yaw, x pitch, z roll) and position. The selected one is
-		/// yellow.
+		/// A see-through box, or for round shapes a sphere stretched to the scale; the selected one is yellow.
 		/// </summary>
 		public static DisplayObject CreateColliderDisplay (Display3D disp, Collider c, bool selected)
 		{

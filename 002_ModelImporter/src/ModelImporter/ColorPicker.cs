@@ -6,8 +6,7 @@ using System.Windows.Media;
 namespace ModelImporter
 {
 	/// <summary>
-	/// Picks a colour with hue, saturation and brightness sliders under a sample of it. Only the
-	/// user's changes raise ColorChanged; setting Color does not.
+	/// Hue, saturation and brightness sliders under a sample; only the user's changes raise ColorChanged.
 	/// </summary>
 	public class ColorPicker : StackPanel
 	{

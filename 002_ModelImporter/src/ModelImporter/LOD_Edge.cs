@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace ModelImporter
 {
     /// <summary>
-    /// Joins two vertices and lists the faces that use it: one on a boundary, two inside a
-    /// manifold. Its heap key ranks it for collapse.
+    /// Joins two vertices and lists the faces that use it; its heap key ranks it for collapse.
     /// </summary>
     class LOD_Edge : CTR_UHeapable
     {

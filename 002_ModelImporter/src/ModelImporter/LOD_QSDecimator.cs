@@ -4,9 +4,7 @@ using System.Linq;
 namespace ModelImporter
 {
     /// <summary>
-    /// Quadric-error decimator. Each vertex keeps a quadric that sums the squared distances to the
-    /// planes of its faces; the edge whose merged vertex would stray least from those planes is
-    /// collapsed first. The heap is a max-heap, so an edge's key is its negated error.
+    /// Quadric-error decimator: the edge whose merged vertex strays least from its faces' planes goes first.
     /// </summary>
     class LOD_QSDecimator
     {
@@ -15,11 +13,9 @@ namespace ModelImporter
         private LOD_ExternBufferEditor m_buffer_editor;
         private CTR_UHeap m_heap;
 
-        /// <summary>
-        /// One quadric per vertex, index-aligned with the mesh's vertices: [0..5] the symmetric
-        /// matrix A as SymmetricMatrix3x3 stores it, [6..8] the vector b and [9] the constant c, so
-        /// the error at x is x.A.x + 2 b.x + c.
-        /// </summary>
+        // One quadric per vertex, index-aligned with the mesh's: [0..5] the symmetric A as
+        // SymmetricMatrix3x3 stores it, [6..8] b and [9] c; the error at x is x.A.x + 2 b.x + c.
+        // The heap is a max-heap, so an edge's key is its negated error.
         private List<double[]> m_quadrics;
 
         public LOD_QSDecimator(LOD_ManMesh2 mesh, LOD_ExternNormalEditor face_editor, LOD_ExternBufferEditor buffer_editor)
@@ -42,9 +38,7 @@ namespace ModelImporter
         }
 
         /// <summary>
-        /// Builds the vertex quadrics from the face planes and puts every edge on the heap. A
-        /// boundary edge also adds a steep wall upright on its face, so open borders keep their
-        /// place.
+        /// Builds the quadrics from the face planes, plus steep walls on open borders, and heaps every edge.
         /// </summary>
         public void Arm()
         {
@@ -75,8 +69,7 @@ namespace ModelImporter
         }
 
         /// <summary>
-        /// Collapses the cheapest edge. An edge the collapser refuses is sent to the bottom of the
-        /// heap; false is returned once no edge is left that may collapse.
+        /// Collapses the cheapest edge; a refused edge sinks to the bottom, and false means none may collapse.
         /// </summary>
         public bool Step()
         {
@@ -159,14 +152,14 @@ namespace ModelImporter
         }
 
         /// <summary>
-        /// The point of least error, -A^-1 b. Where A cannot be inverted (flat or straight
-        /// regions), or the point lies further from the edge's middle than the edge is long, the
-        /// best of the two ends and the middle is taken instead.
+        /// The point of least error, -A^-1 b, or else the best of the edge's ends and middle.
         /// </summary>
         private Vector3 Optimum(double[] q, int v0, int v1)
         {
             Vector3 p0 = m_mesh.VertexSet[v0].pos, p1 = m_mesh.VertexSet[v1].pos, mid = (p0 + p1) / 2;
             var a = new SymmetricMatrix3x3(q[0], q[1], q[2], q[3], q[4], q[5]);
+            // A cannot be inverted on flat or straight stretches; a point further from the middle
+            // than the edge is long is not trusted either.
             if (a.invert())
             {
                 Vector3 x = -(a * new Vector3(q[6], q[7], q[8]));

@@ -6,8 +6,7 @@ using LevelBuilder;
 namespace ModelImporter
 {
 	/// <summary>
-	/// The main window: the library's objects beside the 3D view. Import and Edit open their pages
-	/// in the frame; the selection gives the pack, type, category and object they work on.
+	/// The library's objects beside the 3D view; Import and Edit open their pages in the frame.
 	/// </summary>
 	public partial class LibraryWindow : Window
 	{
@@ -29,6 +28,7 @@ namespace ModelImporter
 
 		private void treeLibrary_SelectedItemChanged (object sender, RoutedPropertyChangedEventArgs<object> e)
 		{
+			// The selection gives the pack, type and category it is or is in, and the object.
 			var sel = e.NewValue;
 			objPack = null;
 			objType = null;
@@ -57,8 +57,7 @@ namespace ModelImporter
 		}
 
 		/// <summary>
-		/// Runs the page's Load on a worker thread, showing its progress here, then shows the page,
-		/// or lets the page report why it could not load.
+		/// Runs the page's Load on a worker thread, then shows the page or lets it report the error.
 		/// </summary>
 		private void Open (Inspector page)
 		{

@@ -1,21 +1,19 @@
 namespace ModelImporter
 {
     /// <summary>
-    /// Reduces the detail of a copy of a mesh by collapsing edges. Copies of a decimator go on
-    /// from the same state without touching each other.
+    /// Reduces a copy of a mesh by collapsing edges; a copied decimator goes on on its own.
     /// </summary>
     public class MOD_decimate
     {
         /// <summary>
-        /// Progress of a load as a fraction from 0 to 1, or, while reducing, the face count reached.
+        /// A load's progress from 0 to 1, or, while reducing, the face count reached.
         /// </summary>
         public delegate void ProgressListener(float progress);
 
         private LOD lod;
 
         /// <summary>
-        /// Polygons are fanned into triangles and faces with a repeated corner are left out. Faces
-        /// without a normal get the one of their plane, and faces without a colour get grey.
+        /// Fans polygons into triangles, leaving out repeated corners, and fills in missing normals and colours.
         /// </summary>
         public MOD_decimate(PolyData pd, ProgressListener reporter)
         {
@@ -42,8 +40,7 @@ namespace ModelImporter
         public int FacesCount { get { return lod.info.faces.Count; } }
 
         /// <summary>
-        /// Collapses edges until at most targetFaces faces are left, telling the listener the face
-        /// count every 100 faces. Throws LOD_MeshException when no edge can collapse any more.
+        /// Collapses edges down to targetFaces, throwing LOD_MeshException when none can collapse.
         /// </summary>
         public void applyModifier(int targetFaces, ProgressListener listener)
         {
