@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [RequireComponent (typeof(Collider))]
-public class HoldObject : MonoBehaviour, ComponentPuppet.ComponentSerializer, IHoldObject
+public class HoldObject : MonoBehaviour, ComponentPuppet, ComponentSerializer, IHoldObject
 {
 	public Rigidbody holding;
 	public bool gripped;

@@ -184,6 +184,7 @@ public class RobotMotor : PositionedDevice {
         get {
             return drivenJoints.Any() ? drivenJoints.First().Position / calculateWithGears(gears, true) : 0;
         }
+        set { foreach(var j in drivenJoints) j.Position = value * calculateWithGears(gears, true); }
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Serialization;
 
 public static class Math2
 {
@@ -34,6 +35,19 @@ public static class Math2
 		if (t < a) return a;
 		if (t > b) return b;
 		return t;
+	}
+
+	/// <summary>
+	/// value rounded to the nearest multiple of step; for example 0.905 with step 0.1 gives 0.9.
+	/// </summary>
+	public static float Round(float value, float step)
+	{
+		return (float)(Math.Round(value / step) * step);
+	}
+
+	public static float Square(float x)
+	{
+		return x * x;
 	}
 
 }

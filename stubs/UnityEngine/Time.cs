@@ -5,5 +5,15 @@ namespace UnityEngine
 	{
 		/// <summary>Seconds since start; the frame loop advances it (tests may set it).</summary>
 		public static float time { get; set; }
+
+		/// <summary>Every frame is one fixed step.</summary>
+		public static float deltaTime { get { return fixedDeltaTime; } }
+		public static float fixedDeltaTime { get { return 0.02f; } }
+		public static float smoothDeltaTime { get { return fixedDeltaTime; } }
+
+		/// <summary>The time of the latest FixedUpdate step.</summary>
+		public static float fixedTime { get; internal set; }
+
+		public static float timeSinceLevelLoad { get { return time - Engine.LevelLoadTime; } }
 	}
 }

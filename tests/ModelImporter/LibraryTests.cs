@@ -14,9 +14,9 @@ public class LibraryTests
 	public void AnImportedObjectSavedToTheLibraryLoadsBackWithItsModelPhysicsAndCollider()
 	{
 		// Test runs point HOME, the documents folder, at a temporary folder.
-		Assert.StartsWith(Path.GetTempPath(), Library.libraryPath);
-		Directory.CreateDirectory(Library.libraryPath);
-		var file = Path.Combine(Library.libraryPath, "tetra.obj");
+		Assert.StartsWith(Path.GetTempPath(), MI::LevelBuilder.Library.libraryPath);
+		Directory.CreateDirectory(MI::LevelBuilder.Library.libraryPath);
+		var file = Path.Combine(MI::LevelBuilder.Library.libraryPath, "tetra.obj");
 		File.WriteAllText(file, "v 0 0 0\nv 1 0 0\nv 0 1 0\nv 0 0 1\nf 1 3 2\nf 1 2 4\nf 1 4 3\nf 2 3 4\n");
 
 		var pd = new MOD_decimate(OBJFile.import(file), null).GetPolyData();
@@ -30,11 +30,11 @@ public class LibraryTests
 		type.DALRITOObjectCategories.Add(cat);
 		var pack = new DALRITOPack { name = "Custom" };
 		pack.DALRITOObjectTypes.Add(type);
-		Library.Instance.DALRITOPacks.Add(pack);
-		Library.Instance.Save();
+		MI::LevelBuilder.Library.Instance.DALRITOPacks.Add(pack);
+		MI::LevelBuilder.Library.Instance.Save();
 
-		Assert.True(Library.Load());
-		var back = Library.Instance.DALRITOPacks.Single().DALRITOObjectTypes.Single().DALRITOObjectCategories.Single().DALRITOObjects.Single();
+		Assert.True(MI::LevelBuilder.Library.Load());
+		var back = MI::LevelBuilder.Library.Instance.DALRITOPacks.Single().DALRITOObjectTypes.Single().DALRITOObjectCategories.Single().DALRITOObjects.Single();
 		Assert.Equal("tetra", back.name);
 		Assert.Equal(obj.Model.faces, back.Model.faces);
 		Assert.Equal(obj.Model.verts.Select(v => v.y), back.Model.verts.Select(v => v.y));

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using LevelInfo;
+using static LevelInfo;
 using UnityEngine;
 using LB = LevelBuilder;
 

@@ -35,6 +35,8 @@ namespace LevelBuilder
                         {
                             _library = lib;
                             System.Console.WriteLine("Library loaded");
+                            if (LibraryReload != null)
+                                LibraryReload();
                             return true;
                         }
                     }
@@ -53,6 +55,11 @@ namespace LevelBuilder
 
             return false;
         }
+
+        /// <summary>
+        /// Raised after a library file has been read and has replaced the library.
+        /// </summary>
+        public static event Action LibraryReload;
 
         public const int CURRENT_VERSION = 1;
 

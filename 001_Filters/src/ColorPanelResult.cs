@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ColorPanelResult
+{
+	public int seqnum;
+	public Color color;
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the runtime GUI elements that GUICreator fills from a layout file and
+/// GUIElementsShower draws. A null style means the skin's default style.
+/// </summary>
+public class GUI_Element
+{
+	public bool visible = true;
+	protected Rect rect;
+	protected string text = string.Empty;
+	protected GUIStyle style;
+	protected Font font;
+
+	public virtual void Draw()
+	{
+	}
+
+	public void SetRect(Rect r)
+	{
+		rect = r;
+	}
+
+	public void SetVisible(bool value)
+	{
+		visible = value;
+	}
+
+	public void SetText(string value)
+	{
+		text = value;
+	}
+
+	/// <summary>
+	/// A null font draws with the style's own font.
+	/// </summary>
+	public void SetFont(Font value)
+	{
+		font = value;
+	}
+
+	public void SetGUIStyle(GUIStyle value)
+	{
+		style = value;
+	}
+
+	public virtual void RemoveGUIStyle()
+	{
+		style = null;
+	}
+
+	/// <summary>
+	/// The style to draw with: the set one or the skin default, carrying the element's font.
+	/// </summary>
+	protected GUIStyle Styled(GUIStyle custom, GUIStyle skinDefault)
+	{
+		GUIStyle s = custom ?? skinDefault;
+		if (font == null)
+		{
+			return s;
+		}
+		GUIStyle withFont = new GUIStyle(s);
+		withFont.font = font;
+		return withFont;
+	}
+
+	/// <summary>
+	/// Begins a scroll view with optional scrollbar and thumb styles; the thumbs are put into the
+	/// skin until EndScroll, the way the engine looks them up.
+	/// </summary>
+	protected Vector2 BeginScroll(Vector2 scroll, Rect view, bool always, GUIStyle vBar, GUIStyle hBar, GUIStyle vThumb, GUIStyle hThumb)
+	{
+		savedVThumb = GUI.skin.verticalScrollbarThumb;
+		savedHThumb = GUI.skin.horizontalScrollbarThumb;
+		if (vThumb != null) GUI.skin.verticalScrollbarThumb = vThumb;
+		if (hThumb != null) GUI.skin.horizontalScrollbarThumb = hThumb;
+		return GUI.BeginScrollView(rect, scroll, view, always, always, hBar ?? GUI.skin.horizontalScrollbar, vBar ?? GUI.skin.verticalScrollbar);
+	}
+
+	protected void EndScroll()
+	{
+		GUI.EndScrollView();
+		GUI.skin.verticalScrollbarThumb = savedVThumb;
+		GUI.skin.horizontalScrollbarThumb = savedHThumb;
+	}
+
+	private GUIStyle savedVThumb;
+	private GUIStyle savedHThumb;
+}

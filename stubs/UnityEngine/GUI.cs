@@ -1,0 +1,988 @@
+// Stand-in for the engine's immediate-mode GUI (not Unity itself): GUI, GUIUtility, Event and the
+// GUIText/GUITexture components. GUIHost runs the OnGUI passes of a frame (Layout, then each queued
+// input event after its own Layout pass, then Repaint) and records the controls drawn in Repaint, in
+// screen GUI coordinates, so a host can read and click the screen.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public enum EventType
+	{
+		MouseDown = 0,
+		MouseUp = 1,
+		MouseMove = 2,
+		MouseDrag = 3,
+		KeyDown = 4,
+		KeyUp = 5,
+		ScrollWheel = 6,
+		Repaint = 7,
+		Layout = 8,
+		Used = 12
+	}
+
+	[Flags]
+	public enum EventModifiers
+	{
+		None = 0,
+		Shift = 1,
+		Control = 2,
+		Alt = 4,
+		Command = 8
+	}
+
+	public enum FocusType
+	{
+		Native = 0,
+		Keyboard = 1,
+		Passive = 2
+	}
+
+	public class Event
+	{
+		public static Event current { get; set; }
+
+		public EventType type { get; set; }
+		public Vector2 mousePosition { get; set; }
+		public Vector2 delta { get; set; }
+		public int button { get; set; }
+		public KeyCode keyCode { get; set; }
+		public char character { get; set; }
+		public EventModifiers modifiers { get; set; }
+
+		public bool shift { get { return (modifiers & EventModifiers.Shift) != 0; } }
+		public bool control { get { return (modifiers & EventModifiers.Control) != 0; } }
+		public bool alt { get { return (modifiers & EventModifiers.Alt) != 0; } }
+
+		/// <summary>Marks the event as handled; later controls see EventType.Used.</summary>
+		public void Use()
+		{
+			if (type != EventType.Repaint && type != EventType.Layout)
+				type = EventType.Used;
+		}
+	}
+
+	/// <summary>A control drawn in the last Repaint pass (not an engine type).</summary>
+	public class GUIControl
+	{
+		public string Kind;
+		public Rect Rect;
+		public string Text;
+	}
+
+	public static class GUIUtility
+	{
+		/// <summary>The control that holds the mouse (0: none).</summary>
+		public static int hotControl { get; set; }
+
+		/// <summary>The control that takes typed keys (0: none).</summary>
+		public static int keyboardControl { get; set; }
+
+		/// <summary>Ids follow drawing order within each OnGUI, so a control keeps its id from pass to pass.</summary>
+		public static int GetControlID(FocusType focus) { return ++GUIHost.s_NextId; }
+
+		public static Vector2 GUIToScreenPoint(Vector2 guiPoint) { return GUIHost.GUIToScreen(guiPoint); }
+	}
+
+	public static class GUI
+	{
+		public delegate void WindowFunction(int id);
+
+		static GUISkin s_Skin;
+		static GUISkin s_DefaultSkin;
+		static Matrix4x4 s_Matrix = Matrix4x4.identity;
+		static string s_Tooltip = string.Empty;
+
+		class ScrollState
+		{
+			public int Id;
+			public Rect Position;
+			public Vector2 Scroll;
+			public Vector2 Max;
+		}
+
+		static readonly List<ScrollState> s_Scrolls = new List<ScrollState>();
+		static readonly Dictionary<int, Vector2> s_ScrollApply = new Dictionary<int, Vector2>();
+
+		static GUI() { ResetState(); }
+
+		/// <summary>The skin in use; null sets the default skin back.</summary>
+		public static GUISkin skin
+		{
+			get
+			{
+				if (s_Skin != null)
+					return s_Skin;
+				if ((object)s_DefaultSkin == null)
+					s_DefaultSkin = new GUISkin();
+				return s_DefaultSkin;
+			}
+			set { s_Skin = value; }
+		}
+
+		public static Color color { get; set; }
+		public static Color backgroundColor { get; set; }
+		public static Color contentColor { get; set; }
+		public static bool enabled { get; set; }
+		public static bool changed { get; set; }
+		public static int depth { get; set; }
+
+		/// <summary>The tooltip of the control under the mouse drawn so far in this OnGUI.</summary>
+		public static string tooltip { get { return s_Tooltip; } set { s_Tooltip = value ?? string.Empty; } }
+
+		public static Matrix4x4 matrix
+		{
+			get { return s_Matrix; }
+			set
+			{
+				s_Matrix = value;
+				GUIHost.MatrixChanged();
+			}
+		}
+
+		/// <summary>What the engine sets at the start of every OnGUI.</summary>
+		internal static void ResetState()
+		{
+			s_Skin = null;
+			color = Color.white;
+			backgroundColor = Color.white;
+			contentColor = Color.white;
+			enabled = true;
+			changed = false;
+			s_Tooltip = string.Empty;
+			s_Matrix = Matrix4x4.identity;
+			s_Scrolls.Clear();
+		}
+
+		internal static void ResetAll()
+		{
+			s_DefaultSkin = null;
+			s_ScrollApply.Clear();
+			ResetState();
+		}
+
+		static void Tooltip(Rect position, GUIContent content)
+		{
+			if (content.tooltip.Length > 0 && GUIHost.Hit(position))
+				s_Tooltip = content.tooltip;
+		}
+
+		// ---- labels, boxes, textures ----
+
+		public static void Label(Rect position, string text) { Label(position, GUIContent.Temp(text), skin.label); }
+		public static void Label(Rect position, Texture image) { Label(position, GUIContent.Temp(image), skin.label); }
+		public static void Label(Rect position, GUIContent content) { Label(position, content, skin.label); }
+		public static void Label(Rect position, string text, GUIStyle style) { Label(position, GUIContent.Temp(text), style); }
+		public static void Label(Rect position, Texture image, GUIStyle style) { Label(position, GUIContent.Temp(image), style); }
+
+		/// <summary>Records a "Label"; one with neither text nor image shows nothing and is left out.</summary>
+		public static void Label(Rect position, GUIContent content, GUIStyle style)
+		{
+			Tooltip(position, content);
+			if (content.text.Length > 0 || content.image != null)
+				GUIHost.Record("Label", position, content.text);
+		}
+
+		public static void Box(Rect position, string text) { Box(position, GUIContent.Temp(text), skin.box); }
+		public static void Box(Rect position, Texture image) { Box(position, GUIContent.Temp(image), skin.box); }
+		public static void Box(Rect position, GUIContent content) { Box(position, content, skin.box); }
+		public static void Box(Rect position, string text, GUIStyle style) { Box(position, GUIContent.Temp(text), style); }
+		public static void Box(Rect position, Texture image, GUIStyle style) { Box(position, GUIContent.Temp(image), style); }
+
+		public static void Box(Rect position, GUIContent content, GUIStyle style)
+		{
+			GUIUtility.GetControlID(FocusType.Passive);
+			Tooltip(position, content);
+			GUIHost.Record("Box", position, content.text);
+		}
+
+		public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill, true, 0f); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image, scaleMode, true, 0f); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image, scaleMode, alphaBlend, 0f); }
+
+		/// <summary>Records a "Texture" control; a missing texture draws nothing.</summary>
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
+		{
+			if (image != null)
+				GUIHost.Record("Texture", position, string.Empty);
+		}
+
+		// ---- buttons and toggles ----
+
+		public static bool Button(Rect position, string text) { return Button(position, GUIContent.Temp(text), skin.button); }
+		public static bool Button(Rect position, Texture image) { return Button(position, GUIContent.Temp(image), skin.button); }
+		public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, GUIContent.Temp(text), style); }
+		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, GUIContent.Temp(image), style); }
+
+		/// <summary>True on the mouse up over the button after a mouse down on it.</summary>
+		public static bool Button(Rect position, GUIContent content, GUIStyle style)
+		{
+			return DoButton(GUIUtility.GetControlID(FocusType.Passive), position, content, false, "Button");
+		}
+
+		public static bool RepeatButton(Rect position, string text) { return RepeatButton(position, GUIContent.Temp(text), skin.button); }
+		public static bool RepeatButton(Rect position, Texture image) { return RepeatButton(position, GUIContent.Temp(image), skin.button); }
+		public static bool RepeatButton(Rect position, GUIContent content) { return RepeatButton(position, content, skin.button); }
+		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return RepeatButton(position, GUIContent.Temp(text), style); }
+		public static bool RepeatButton(Rect position, Texture image, GUIStyle style) { return RepeatButton(position, GUIContent.Temp(image), style); }
+
+		/// <summary>True in every Repaint while the button is held with the mouse over it, and on the release.</summary>
+		public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style)
+		{
+			return DoButton(GUIUtility.GetControlID(FocusType.Passive), position, content, true, "RepeatButton");
+		}
+
+		static bool DoButton(int id, Rect position, GUIContent content, bool repeat, string kind)
+		{
+			Tooltip(position, content);
+			Event e = Event.current;
+			switch (e.type)
+			{
+				case EventType.MouseDown:
+					if (enabled && GUIHost.Hit(position))
+					{
+						GUIUtility.hotControl = id;
+						e.Use();
+					}
+					break;
+				case EventType.MouseDrag:
+					if (GUIUtility.hotControl == id)
+						e.Use();
+					break;
+				case EventType.MouseUp:
+					if (GUIUtility.hotControl == id)
+					{
+						GUIUtility.hotControl = 0;
+						e.Use();
+						return GUIHost.Hit(position);
+					}
+					break;
+				case EventType.Repaint:
+					GUIHost.Record(kind, position, content.text);
+					return repeat && GUIUtility.hotControl == id && GUIHost.Hit(position);
+			}
+			return false;
+		}
+
+		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, GUIContent.Temp(text), skin.toggle); }
+		public static bool Toggle(Rect position, bool value, Texture image) { return Toggle(position, value, GUIContent.Temp(image), skin.toggle); }
+		public static bool Toggle(Rect position, bool value, GUIContent content) { return Toggle(position, value, content, skin.toggle); }
+		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Toggle(position, value, GUIContent.Temp(text), style); }
+		public static bool Toggle(Rect position, bool value, Texture image, GUIStyle style) { return Toggle(position, value, GUIContent.Temp(image), style); }
+
+		/// <summary>Flips the value on a click, as a button clicks.</summary>
+		public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style)
+		{
+			if (DoButton(GUIUtility.GetControlID(FocusType.Passive), position, content, false, "Toggle"))
+			{
+				value = !value;
+				changed = true;
+			}
+			return value;
+		}
+
+		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return SelectionGrid(position, selected, Contents(texts), xCount, skin.button); }
+		public static int SelectionGrid(Rect position, int selected, GUIContent[] content, int xCount) { return SelectionGrid(position, selected, content, xCount, skin.button); }
+		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount, GUIStyle style) { return SelectionGrid(position, selected, Contents(texts), xCount, style); }
+
+		/// <summary>
+		/// Cells xCount to a row; a click on a cell selects it. Repaint records one "Button" a cell, then the
+		/// grid with the selected cell's text.
+		/// </summary>
+		public static int SelectionGrid(Rect position, int selected, GUIContent[] contents, int xCount, GUIStyle style)
+		{
+			int id = GUIUtility.GetControlID(FocusType.Passive);
+			int count = contents.Length;
+			if (count == 0)
+				return selected;
+			if (xCount <= 0)
+				xCount = count;
+			int rows = (count + xCount - 1) / xCount;
+			float hSpace = Math.Max(style.margin.left, style.margin.right);
+			float vSpace = Math.Max(style.margin.top, style.margin.bottom);
+			float w = (position.width - hSpace * (xCount - 1)) / xCount;
+			float h = (position.height - vSpace * (rows - 1)) / rows;
+			var cells = new Rect[count];
+			for (int i = 0; i < count; i++)
+				cells[i] = new Rect(position.x + (i % xCount) * (w + hSpace), position.y + (i / xCount) * (h + vSpace), w, h);
+
+			Event e = Event.current;
+			switch (e.type)
+			{
+				case EventType.MouseDown:
+					if (enabled && CellAt(cells) >= 0)
+					{
+						GUIUtility.hotControl = id;
+						e.Use();
+					}
+					break;
+				case EventType.MouseDrag:
+					if (GUIUtility.hotControl == id)
+						e.Use();
+					break;
+				case EventType.MouseUp:
+					if (GUIUtility.hotControl == id)
+					{
+						GUIUtility.hotControl = 0;
+						e.Use();
+						int cell = CellAt(cells);
+						if (cell >= 0 && cell != selected)
+						{
+							selected = cell;
+							changed = true;
+						}
+					}
+					break;
+				case EventType.Repaint:
+					for (int i = 0; i < count; i++)
+						GUIHost.Record("Button", cells[i], contents[i].text);
+					GUIHost.Record("SelectionGrid", position, selected >= 0 && selected < count ? contents[selected].text : string.Empty);
+					break;
+			}
+			return selected;
+		}
+
+		static int CellAt(Rect[] cells)
+		{
+			for (int i = 0; i < cells.Length; i++)
+				if (GUIHost.Hit(cells[i]))
+					return i;
+			return -1;
+		}
+
+		internal static GUIContent[] Contents(string[] texts)
+		{
+			var contents = new GUIContent[texts.Length];
+			for (int i = 0; i < texts.Length; i++)
+				contents[i] = new GUIContent(texts[i]);
+			return contents;
+		}
+
+		// ---- text fields ----
+
+		public static string TextField(Rect position, string text) { return DoTextField(position, text, -1, skin.textField, false, '\0', "TextField"); }
+		public static string TextField(Rect position, string text, int maxLength) { return DoTextField(position, text, maxLength, skin.textField, false, '\0', "TextField"); }
+		public static string TextField(Rect position, string text, GUIStyle style) { return DoTextField(position, text, -1, style, false, '\0', "TextField"); }
+		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return DoTextField(position, text, maxLength, style, false, '\0', "TextField"); }
+
+		public static string PasswordField(Rect position, string password, char maskChar) { return DoTextField(position, password, -1, skin.textField, false, maskChar, "PasswordField"); }
+		public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { return DoTextField(position, password, maxLength, skin.textField, false, maskChar, "PasswordField"); }
+		public static string PasswordField(Rect position, string password, char maskChar, GUIStyle style) { return DoTextField(position, password, -1, style, false, maskChar, "PasswordField"); }
+		public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) { return DoTextField(position, password, maxLength, style, false, maskChar, "PasswordField"); }
+
+		public static string TextArea(Rect position, string text) { return DoTextField(position, text, -1, skin.textArea, true, '\0', "TextArea"); }
+		public static string TextArea(Rect position, string text, int maxLength) { return DoTextField(position, text, maxLength, skin.textArea, true, '\0', "TextArea"); }
+		public static string TextArea(Rect position, string text, GUIStyle style) { return DoTextField(position, text, -1, style, true, '\0', "TextArea"); }
+		public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) { return DoTextField(position, text, maxLength, style, true, '\0', "TextArea"); }
+
+		/// <summary>
+		/// A mouse down takes keyboard focus; key downs then type their characters at the end, Backspace
+		/// deletes the last one. Return and other keys are left to the scripts.
+		/// </summary>
+		internal static string DoTextField(Rect position, string text, int maxLength, GUIStyle style, bool multiline, char maskChar, string kind)
+		{
+			int id = GUIUtility.GetControlID(FocusType.Keyboard);
+			if (text == null)
+				text = string.Empty;
+			Event e = Event.current;
+			switch (e.type)
+			{
+				case EventType.MouseDown:
+					if (enabled && GUIHost.Hit(position))
+					{
+						GUIUtility.keyboardControl = id;
+						GUIUtility.hotControl = id;
+						e.Use();
+					}
+					break;
+				case EventType.MouseDrag:
+					if (GUIUtility.hotControl == id)
+						e.Use();
+					break;
+				case EventType.MouseUp:
+					if (GUIUtility.hotControl == id)
+					{
+						GUIUtility.hotControl = 0;
+						e.Use();
+					}
+					break;
+				case EventType.KeyDown:
+					if (!enabled || GUIUtility.keyboardControl != id)
+						break;
+					string edited;
+					char c = e.character;
+					if (e.keyCode == KeyCode.Backspace || c == '\b')
+						edited = text.Length > 0 ? text.Substring(0, text.Length - 1) : text;
+					else if (c == '\n' || c == '\r')
+					{
+						if (!multiline)
+							break;
+						edited = text + "\n";
+					}
+					else if (c != '\0' && !char.IsControl(c))
+						edited = text + c;
+					else
+						break;
+					e.Use();
+					if (edited.Length > text.Length && maxLength >= 0 && edited.Length > maxLength)
+						break;
+					if (edited != text)
+					{
+						text = edited;
+						changed = true;
+					}
+					break;
+				case EventType.Repaint:
+					GUIHost.Record(kind, position, maskChar != '\0' ? new string(maskChar, text.Length) : text);
+					break;
+			}
+			return text;
+		}
+
+		/// <summary>Names the next control for keyboard focus by name, which the game never asks for.</summary>
+		public static void SetNextControlName(string name) { }
+
+		// ---- sliders ----
+
+		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
+		{
+			return HorizontalSlider(position, value, leftValue, rightValue, skin.horizontalSlider, skin.horizontalSliderThumb);
+		}
+
+		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb)
+		{
+			return DoSlider(position, value, leftValue, rightValue, true);
+		}
+
+		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue)
+		{
+			return VerticalSlider(position, value, topValue, bottomValue, skin.verticalSlider, skin.verticalSliderThumb);
+		}
+
+		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue, GUIStyle slider, GUIStyle thumb)
+		{
+			return DoSlider(position, value, topValue, bottomValue, false);
+		}
+
+		/// <summary>A mouse down on the slider, and dragging while held, set the value under the mouse.</summary>
+		static float DoSlider(Rect position, float value, float start, float end, bool horizontal)
+		{
+			int id = GUIUtility.GetControlID(FocusType.Passive);
+			Event e = Event.current;
+			switch (e.type)
+			{
+				case EventType.MouseDown:
+					if (enabled && GUIHost.Hit(position))
+					{
+						GUIUtility.hotControl = id;
+						value = SliderValue(position, start, end, horizontal, value);
+						e.Use();
+					}
+					break;
+				case EventType.MouseDrag:
+					if (GUIUtility.hotControl == id)
+					{
+						value = SliderValue(position, start, end, horizontal, value);
+						e.Use();
+					}
+					break;
+				case EventType.MouseUp:
+					if (GUIUtility.hotControl == id)
+					{
+						GUIUtility.hotControl = 0;
+						e.Use();
+					}
+					break;
+			}
+			value = Mathf.Clamp(value, Math.Min(start, end), Math.Max(start, end));
+			if (e.type == EventType.Repaint)
+				GUIHost.Record("Slider", position, value.ToString(CultureInfo.InvariantCulture));
+			return value;
+		}
+
+		static float SliderValue(Rect position, float start, float end, bool horizontal, float old)
+		{
+			Vector2 p = Event.current.mousePosition;
+			float t = horizontal ? (p.x - position.x) / position.width : (p.y - position.y) / position.height;
+			float value = start + (end - start) * Mathf.Clamp01(t);
+			if (value != old)
+				changed = true;
+			return value;
+		}
+
+		// ---- groups and scroll views ----
+
+		public static void BeginGroup(Rect position) { BeginGroup(position, GUIContent.none, GUIStyle.none); }
+		public static void BeginGroup(Rect position, GUIStyle style) { BeginGroup(position, GUIContent.none, style); }
+
+		/// <summary>Later controls are placed relative to the group and cut to it.</summary>
+		public static void BeginGroup(Rect position, GUIContent content, GUIStyle style)
+		{
+			GUIUtility.GetControlID(FocusType.Passive);
+			if (content.text.Length > 0)
+				GUIHost.Record("Box", position, content.text);
+			GUIHost.PushClip(position, Vector2.zero);
+		}
+
+		public static void EndGroup() { GUIHost.PopClip(); }
+
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
+		{
+			return BeginScrollView(position, scrollPosition, viewRect, false, false, skin.horizontalScrollbar, skin.verticalScrollbar);
+		}
+
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
+		{
+			return BeginScrollView(position, scrollPosition, viewRect, alwaysShowHorizontal, alwaysShowVertical, skin.horizontalScrollbar, skin.verticalScrollbar);
+		}
+
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar)
+		{
+			return BeginScrollView(position, scrollPosition, viewRect, false, false, horizontalScrollbar, verticalScrollbar);
+		}
+
+		/// <summary>
+		/// Shows viewRect through position, scrolled by scrollPosition. Scrollbars appear when the view is
+		/// larger (or always when asked); a mouse down or drag on a bar scrolls to that point.
+		/// </summary>
+		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical,
+			GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar)
+		{
+			int id = GUIUtility.GetControlID(FocusType.Passive);
+			int hBarId = GUIUtility.GetControlID(FocusType.Passive);
+			int vBarId = GUIUtility.GetControlID(FocusType.Passive);
+			Vector2 applied;
+			if (s_ScrollApply.TryGetValue(id, out applied))
+			{
+				scrollPosition = applied;
+				s_ScrollApply.Remove(id);
+			}
+			float barWidth = ScrollbarWidth(verticalScrollbar);
+			float barHeight = horizontalScrollbar.fixedHeight > 0f ? horizontalScrollbar.fixedHeight : 15f;
+			bool needV = alwaysShowVertical || viewRect.height > position.height;
+			bool needH = alwaysShowHorizontal || viewRect.width > position.width - (needV ? barWidth : 0f);
+			if (needH && !needV)
+				needV = viewRect.height > position.height - barHeight;
+			var clip = new Rect(position.x, position.y, position.width - (needV ? barWidth : 0f), position.height - (needH ? barHeight : 0f));
+			var max = new Vector2(Math.Max(0f, viewRect.width - clip.width), Math.Max(0f, viewRect.height - clip.height));
+			if (needV)
+				scrollPosition.y = Scrollbar(vBarId, new Rect(clip.xMax, position.y, barWidth, clip.height), scrollPosition.y, max.y, false);
+			if (needH)
+				scrollPosition.x = Scrollbar(hBarId, new Rect(position.x, clip.yMax, clip.width, barHeight), scrollPosition.x, max.x, true);
+			// The Layout pass has no sizes yet (layout scroll views), so it leaves the position alone.
+			if (Event.current.type != EventType.Layout)
+			{
+				scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0f, max.x);
+				scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0f, max.y);
+			}
+			GUIHost.Record("Scroll", position, string.Empty);
+			GUIHost.PushClip(clip, new Vector2(-scrollPosition.x - viewRect.x, -scrollPosition.y - viewRect.y));
+			s_Scrolls.Add(new ScrollState { Id = id, Position = position, Scroll = scrollPosition, Max = max });
+			return scrollPosition;
+		}
+
+		internal static float ScrollbarWidth(GUIStyle verticalScrollbar)
+		{
+			return verticalScrollbar.fixedWidth > 0f ? verticalScrollbar.fixedWidth : 15f;
+		}
+
+		static float Scrollbar(int id, Rect bar, float value, float max, bool horizontal)
+		{
+			Event e = Event.current;
+			switch (e.type)
+			{
+				case EventType.MouseDown:
+					if (enabled && GUIHost.Hit(bar))
+					{
+						GUIUtility.hotControl = id;
+						value = SliderValue(bar, 0f, max, horizontal, value);
+						e.Use();
+					}
+					break;
+				case EventType.MouseDrag:
+					if (GUIUtility.hotControl == id)
+					{
+						value = SliderValue(bar, 0f, max, horizontal, value);
+						e.Use();
+					}
+					break;
+				case EventType.MouseUp:
+					if (GUIUtility.hotControl == id)
+					{
+						GUIUtility.hotControl = 0;
+						e.Use();
+					}
+					break;
+			}
+			return value;
+		}
+
+		/// <summary>Ends the scroll view; the mouse wheel over it scrolls it from the next pass on.</summary>
+		public static void EndScrollView()
+		{
+			GUIHost.PopClip();
+			if (s_Scrolls.Count == 0)
+				return;
+			ScrollState state = s_Scrolls[s_Scrolls.Count - 1];
+			s_Scrolls.RemoveAt(s_Scrolls.Count - 1);
+			Event e = Event.current;
+			if (e.type == EventType.ScrollWheel && GUIHost.Hit(state.Position))
+			{
+				var s = new Vector2(Mathf.Clamp(state.Scroll.x + e.delta.x * 20f, 0f, state.Max.x), Mathf.Clamp(state.Scroll.y + e.delta.y * 20f, 0f, state.Max.y));
+				if (s != state.Scroll)
+				{
+					s_ScrollApply[state.Id] = s;
+					changed = true;
+				}
+				e.Use();
+			}
+		}
+
+		// ---- windows ----
+
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return GUIHost.DoWindow(id, clientRect, func, GUIContent.Temp(text), skin.window, false, null); }
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content) { return GUIHost.DoWindow(id, clientRect, func, content, skin.window, false, null); }
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return GUIHost.DoWindow(id, clientRect, func, GUIContent.Temp(text), style, false, null); }
+		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content, GUIStyle style) { return GUIHost.DoWindow(id, clientRect, func, content, style, false, null); }
+
+		/// <summary>The whole window drags it.</summary>
+		public static void DragWindow() { DragWindow(new Rect(0f, 0f, 10000f, 10000f)); }
+
+		/// <summary>A mouse down in position (window coordinates) and then mouse drags move the window.</summary>
+		public static void DragWindow(Rect position) { GUIHost.DragWindow(position); }
+
+		public static void FocusWindow(int windowID) { GUIHost.ToFront(windowID); }
+		public static void BringWindowToFront(int windowID) { GUIHost.ToFront(windowID); }
+		public static void BringWindowToBack(int windowID) { GUIHost.ToBack(windowID); }
+
+		/// <summary>Keyboard focus goes back to the main GUI; windows keep their order.</summary>
+		public static void UnfocusWindow() { }
+	}
+
+	/// <summary>Runs the OnGUI passes for the frame loop and keeps the GUI's state between them.</summary>
+	internal static class GUIHost
+	{
+		class Clip
+		{
+			public Vector2 Origin;
+			public Rect Visible;
+			public int Window;
+		}
+
+		const int NoWindow = int.MinValue;
+
+		static readonly List<Event> s_Queue = new List<Event>();
+		static List<GUIControl> s_Controls = new List<GUIControl>();
+		static List<GUIControl> s_Recording;
+		static Vector2 s_Mouse;
+		static Matrix4x4 s_Inverse = Matrix4x4.identity;
+		static List<Clip> s_Clips = new List<Clip>();
+		internal static int s_NextId;
+		internal static bool s_Layout;
+
+		static readonly Dictionary<int, int> s_Z = new Dictionary<int, int>();
+		static int s_ZTop;
+		static int s_ZBottom;
+		static List<KeyValuePair<int, Rect>> s_Windows = new List<KeyValuePair<int, Rect>>();
+		static List<KeyValuePair<int, Rect>> s_WindowsDrawn = new List<KeyValuePair<int, Rect>>();
+		static readonly List<int> s_WindowStack = new List<int>();
+		static readonly Dictionary<int, Vector2> s_WindowMoves = new Dictionary<int, Vector2>();
+		static Vector2 s_DragStart;
+		static Vector2 s_DragOrigin;
+
+		/// <summary>The controls of the last Repaint pass.</summary>
+		internal static List<GUIControl> Controls { get { return s_Controls; } }
+
+		internal static void Enqueue(Event e) { s_Queue.Add(e); }
+
+		/// <summary>Forgets queued events, focus, hot control, window order and the skin's changes.</summary>
+		internal static void Reset()
+		{
+			s_Queue.Clear();
+			s_Controls = new List<GUIControl>();
+			GUIUtility.hotControl = 0;
+			GUIUtility.keyboardControl = 0;
+			s_Z.Clear();
+			s_ZTop = 0;
+			s_ZBottom = 0;
+			s_Windows.Clear();
+			s_WindowMoves.Clear();
+			GUILayoutUtility.ResetAll();
+			GUI.ResetAll();
+		}
+
+		/// <summary>One frame's GUI: each queued event after a Layout pass, then Layout and Repaint.</summary>
+		internal static void RunOnGUI(List<Action> onGUICalls)
+		{
+			s_Mouse = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+			var events = new List<Event>(s_Queue);
+			s_Queue.Clear();
+			foreach (Event e in events)
+			{
+				EventType raw = e.type;
+				if (raw == EventType.MouseDown || raw == EventType.MouseUp || raw == EventType.MouseMove || raw == EventType.MouseDrag || raw == EventType.ScrollWheel)
+					s_Mouse = e.mousePosition;
+				RunPass(onGUICalls, new Event { type = EventType.Layout, modifiers = e.modifiers });
+				RunPass(onGUICalls, e);
+				if (raw == EventType.MouseUp)
+					GUIUtility.hotControl = 0;
+			}
+			RunPass(onGUICalls, new Event { type = EventType.Layout });
+			s_Recording = new List<GUIControl>();
+			try
+			{
+				RunPass(onGUICalls, new Event { type = EventType.Repaint });
+				s_Controls = s_Recording;
+			}
+			finally
+			{
+				s_Recording = null;
+				Event.current = null;
+			}
+		}
+
+		static void RunPass(List<Action> calls, Event e)
+		{
+			Event.current = e;
+			s_Layout = e.type == EventType.Layout;
+			GUILayoutUtility.BeginPass(s_Layout);
+			s_WindowsDrawn = new List<KeyValuePair<int, Rect>>();
+			for (int i = 0; i < calls.Count; i++)
+			{
+				GUI.ResetState();
+				s_Inverse = Matrix4x4.identity;
+				s_NextId = (i + 1) * 100000;
+				s_Clips = new List<Clip> { new Clip { Origin = Vector2.zero, Visible = new Rect(-1e6f, -1e6f, 2e6f, 2e6f), Window = NoWindow } };
+				s_WindowStack.Clear();
+				Event.current = e;
+				UpdateMouse();
+				GUILayoutUtility.BeginOnGUI(i);
+				try
+				{
+					calls[i]();
+				}
+				finally
+				{
+					GUILayoutUtility.EndOnGUI();
+				}
+			}
+			GUILayoutUtility.EndPass(s_Layout);
+			s_Windows = s_WindowsDrawn;
+		}
+
+		static Clip Top { get { return s_Clips[s_Clips.Count - 1]; } }
+
+		static Vector2 GUIMouse { get { return s_Inverse.MultiplyPoint3x4(new Vector3(s_Mouse.x, s_Mouse.y, 0f)); } }
+
+		/// <summary>Event.current.mousePosition in the coordinates of the current group or window.</summary>
+		static void UpdateMouse()
+		{
+			if (Event.current != null)
+				Event.current.mousePosition = GUIMouse - Top.Origin;
+		}
+
+		internal static void MatrixChanged()
+		{
+			s_Inverse = GUI.matrix.inverse;
+			UpdateMouse();
+		}
+
+		internal static void PushClip(Rect position, Vector2 contentOffset)
+		{
+			Clip top = Top;
+			var rect = new Rect(position.x + top.Origin.x, position.y + top.Origin.y, position.width, position.height);
+			s_Clips.Add(new Clip
+			{
+				Origin = new Vector2(rect.x + contentOffset.x, rect.y + contentOffset.y),
+				Visible = Intersect(top.Visible, rect),
+				Window = top.Window
+			});
+			UpdateMouse();
+		}
+
+		internal static void PopClip()
+		{
+			if (s_Clips.Count > 1)
+				s_Clips.RemoveAt(s_Clips.Count - 1);
+			UpdateMouse();
+		}
+
+		static Rect Intersect(Rect a, Rect b)
+		{
+			float x = Math.Max(a.x, b.x), y = Math.Max(a.y, b.y);
+			return new Rect(x, y, Math.Max(0f, Math.Min(a.xMax, b.xMax) - x), Math.Max(0f, Math.Min(a.yMax, b.yMax) - y));
+		}
+
+		static Rect ToScreen(Rect gui)
+		{
+			Matrix4x4 m = GUI.matrix;
+			Vector3 a = m.MultiplyPoint3x4(new Vector3(gui.xMin, gui.yMin, 0f));
+			Vector3 b = m.MultiplyPoint3x4(new Vector3(gui.xMax, gui.yMax, 0f));
+			return Rect.MinMaxRect(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Max(a.x, b.x), Math.Max(a.y, b.y));
+		}
+
+		internal static Vector2 GUIToScreen(Vector2 p)
+		{
+			return GUI.matrix.MultiplyPoint3x4(new Vector3(p.x + Top.Origin.x, p.y + Top.Origin.y, 0f));
+		}
+
+		/// <summary>
+		/// The mouse is over the rect (current coordinates), inside the visible part of the current group,
+		/// and no window above the current one covers it.
+		/// </summary>
+		internal static bool Hit(Rect position)
+		{
+			Vector2 p = Event.current.mousePosition;
+			if (!position.Contains(p))
+				return false;
+			Clip c = Top;
+			if (!c.Visible.Contains(new Vector2(p.x + c.Origin.x, p.y + c.Origin.y)))
+				return false;
+			foreach (var w in s_Windows)
+				if (w.Key != c.Window && w.Value.Contains(s_Mouse) && (c.Window == NoWindow || Z(w.Key) > Z(c.Window)))
+					return false;
+			return true;
+		}
+
+		/// <summary>Adds a control to the Repaint pass's list, cut to its group and to the screen.</summary>
+		internal static void Record(string kind, Rect position, string text)
+		{
+			if (s_Recording == null || Event.current.type != EventType.Repaint)
+				return;
+			Clip c = Top;
+			Rect rect = Intersect(c.Visible, new Rect(position.x + c.Origin.x, position.y + c.Origin.y, position.width, position.height));
+			if (rect.width <= 0f || rect.height <= 0f)
+				return;
+			rect = Intersect(ToScreen(rect), new Rect(0f, 0f, Screen.width, Screen.height));
+			if (rect.width <= 0f || rect.height <= 0f)
+				return;
+			s_Recording.Add(new GUIControl { Kind = kind, Rect = rect, Text = text ?? string.Empty });
+		}
+
+		// ---- windows ----
+
+		static int Z(int id)
+		{
+			int z;
+			return s_Z.TryGetValue(id, out z) ? z : 0;
+		}
+
+		internal static void ToFront(int id) { s_Z[id] = ++s_ZTop; }
+		internal static void ToBack(int id) { s_Z[id] = --s_ZBottom; }
+
+		/// <summary>
+		/// Runs the window function at once, in the window's coordinates (rect is in screen GUI
+		/// coordinates). A layout window takes the size its contents need.
+		/// </summary>
+		internal static Rect DoWindow(int id, Rect rect, GUI.WindowFunction func, GUIContent content, GUIStyle style, bool layout, GUILayoutOption[] options)
+		{
+			if (!s_Z.ContainsKey(id))
+				ToFront(id);
+			Vector2 moved;
+			if (s_WindowMoves.TryGetValue(id, out moved))
+			{
+				rect.x = moved.x;
+				rect.y = moved.y;
+				s_WindowMoves.Remove(id);
+			}
+			LayoutGroup root = GUILayoutUtility.BeginWindow(id, rect, style, layout, options);
+			if (layout && !s_Layout)
+			{
+				rect.width = root.rect.width;
+				rect.height = root.rect.height;
+			}
+			List<Clip> saved = s_Clips;
+			s_Clips = new List<Clip> { new Clip { Origin = new Vector2(rect.x, rect.y), Visible = rect, Window = id } };
+			s_WindowStack.Add(id);
+			UpdateMouse();
+			var whole = new Rect(0f, 0f, rect.width, rect.height);
+			bool down = Event.current.type == EventType.MouseDown && Hit(whole);
+			Record("Window", whole, content.text);
+			try
+			{
+				if (func != null)
+					func(id);
+			}
+			finally
+			{
+				if (down)
+					ToFront(id);
+				s_WindowStack.RemoveAt(s_WindowStack.Count - 1);
+				s_Clips = saved;
+				UpdateMouse();
+				Vector2 size = GUILayoutUtility.EndWindow(root, layout, rect);
+				if (layout && s_Layout)
+				{
+					rect.width = size.x;
+					rect.height = size.y;
+				}
+				s_WindowsDrawn.Add(new KeyValuePair<int, Rect>(id, ToScreen(rect)));
+			}
+			return rect;
+		}
+
+		internal static void DragWindow(Rect position)
+		{
+			int id = GUIUtility.GetControlID(FocusType.Passive);
+			if (s_WindowStack.Count == 0)
+				return;
+			int window = s_WindowStack[s_WindowStack.Count - 1];
+			Event e = Event.current;
+			switch (e.type)
+			{
+				case EventType.MouseDown:
+					if (Hit(position))
+					{
+						GUIUtility.hotControl = id;
+						s_DragStart = GUIMouse;
+						s_DragOrigin = s_Clips[0].Origin;
+						e.Use();
+					}
+					break;
+				case EventType.MouseDrag:
+					if (GUIUtility.hotControl == id)
+					{
+						s_WindowMoves[window] = s_DragOrigin + (GUIMouse - s_DragStart);
+						e.Use();
+					}
+					break;
+				case EventType.MouseUp:
+					if (GUIUtility.hotControl == id)
+					{
+						GUIUtility.hotControl = 0;
+						e.Use();
+					}
+					break;
+			}
+		}
+	}
+
+	public class GUIElement : Behaviour
+	{
+	}
+
+	/// <summary>Screen text placed by the object's position; nothing is drawn.</summary>
+	public class GUIText : GUIElement
+	{
+		Material m_Material;
+
+		public string text { get; set; } = string.Empty;
+		public Vector2 pixelOffset { get; set; }
+
+		/// <summary>The text's material; one is made on first use, as the engine gives the font's.</summary>
+		public Material material
+		{
+			get { return m_Material != null ? m_Material : (m_Material = new Material()); }
+			set { m_Material = value; }
+		}
+	}
+
+	/// <summary>A screen texture placed by the object's position; nothing is drawn.</summary>
+	public class GUITexture : GUIElement
+	{
+		public Texture texture { get; set; }
+		public Rect pixelInset { get; set; }
+	}
+}

@@ -1,0 +1,804 @@
+// Stand-in for the engine's automatic GUI layout (not Unity itself): GUILayout, GUILayoutOption and
+// GUILayoutUtility. The Layout pass records what each control asks for; when a layout root ends (the
+// OnGUI's top level, an area or a window) its sizes are worked out, and the next pass hands the rects
+// out in the same order.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GUILayoutOption
+	{
+		internal enum Type { fixedWidth, fixedHeight, minWidth, maxWidth, minHeight, maxHeight, stretchWidth, stretchHeight }
+
+		internal readonly Type type;
+		internal readonly float value;
+
+		internal GUILayoutOption(Type type, float value)
+		{
+			this.type = type;
+			this.value = value;
+		}
+	}
+
+	/// <summary>One control's place in a layout group: its least and most size, stretch and margins.</summary>
+	internal class LayoutEntry
+	{
+		internal static readonly Rect Dummy = new Rect(0f, 0f, 1f, 1f);
+
+		public float minWidth, maxWidth, minHeight, maxHeight;
+		public float stretchWidth, stretchHeight;
+		public Rect rect = Dummy;
+		public RectOffset margin;
+		public GUILayoutOption[] options;
+		GUIStyle m_WrapStyle;
+		GUIContent m_WrapContent;
+
+		public LayoutEntry(float minWidth, float maxWidth, float minHeight, float maxHeight, GUIStyle style, GUILayoutOption[] options)
+		{
+			this.minWidth = minWidth;
+			this.maxWidth = maxWidth;
+			this.minHeight = minHeight;
+			this.maxHeight = maxHeight;
+			margin = style.margin;
+			stretchWidth = style.stretchWidth ? 1f : 0f;
+			stretchHeight = style.stretchHeight ? 1f : 0f;
+			this.options = options;
+			ApplyWidthOptions();
+			ApplyHeightOptions();
+		}
+
+		/// <summary>The entry for content in a style; wrapped text gets its height from the width it is given.</summary>
+		public static LayoutEntry ForContent(GUIContent content, GUIStyle style, GUILayoutOption[] options)
+		{
+			float minW, maxW;
+			style.CalcMinMaxWidth(content, out minW, out maxW);
+			float h = style.CalcSize(content).y;
+			var e = new LayoutEntry(minW, maxW, h, h, style, null);
+			if (style.fixedWidth > 0f)
+				e.stretchWidth = 0f;
+			if (style.fixedHeight > 0f)
+				e.stretchHeight = 0f;
+			if (style.wordWrap && style.fixedHeight <= 0f)
+			{
+				e.m_WrapStyle = style;
+				e.m_WrapContent = content;
+			}
+			e.options = options;
+			e.ApplyWidthOptions();
+			e.ApplyHeightOptions();
+			return e;
+		}
+
+		protected void ApplyWidthOptions()
+		{
+			if (options == null)
+				return;
+			foreach (GUILayoutOption o in options)
+			{
+				switch (o.type)
+				{
+					case GUILayoutOption.Type.fixedWidth: minWidth = maxWidth = o.value; stretchWidth = 0f; break;
+					case GUILayoutOption.Type.minWidth: minWidth = o.value; if (maxWidth < minWidth) maxWidth = minWidth; break;
+					case GUILayoutOption.Type.maxWidth: maxWidth = o.value; if (minWidth > maxWidth) minWidth = maxWidth; break;
+					case GUILayoutOption.Type.stretchWidth: stretchWidth = o.value; break;
+				}
+			}
+		}
+
+		protected void ApplyHeightOptions()
+		{
+			if (options == null)
+				return;
+			foreach (GUILayoutOption o in options)
+			{
+				switch (o.type)
+				{
+					case GUILayoutOption.Type.fixedHeight: minHeight = maxHeight = o.value; stretchHeight = 0f; break;
+					case GUILayoutOption.Type.minHeight: minHeight = o.value; if (maxHeight < minHeight) maxHeight = minHeight; break;
+					case GUILayoutOption.Type.maxHeight: maxHeight = o.value; if (minHeight > maxHeight) minHeight = maxHeight; break;
+					case GUILayoutOption.Type.stretchHeight: stretchHeight = o.value; break;
+				}
+			}
+		}
+
+		public virtual void CalcWidth() { }
+
+		public virtual void CalcHeight()
+		{
+			if (m_WrapStyle == null)
+				return;
+			minHeight = maxHeight = m_WrapStyle.CalcHeight(m_WrapContent, rect.width);
+			ApplyHeightOptions();
+		}
+
+		public virtual void SetHorizontal(float x, float width)
+		{
+			rect.x = x;
+			rect.width = width;
+		}
+
+		public virtual void SetVertical(float y, float height)
+		{
+			rect.y = y;
+			rect.height = height;
+		}
+	}
+
+	/// <summary>A horizontal or vertical run of entries; roots (top level, area, window) start at 0, 0.</summary>
+	internal class LayoutGroup : LayoutEntry
+	{
+		public const int TopLevel = 1, Area = 2, Window = 3, LayoutWindow = 4;
+
+		public readonly List<LayoutEntry> entries = new List<LayoutEntry>();
+		public readonly bool isVertical;
+		public readonly RectOffset padding;
+		public int cursor;
+		public int rootKind;
+		public int rootKey;
+		public bool blank;
+		public float areaWidth, areaHeight;
+
+		public LayoutGroup(bool vertical, GUIStyle style, GUILayoutOption[] options)
+			: base(0f, 0f, 0f, 0f, style, options)
+		{
+			isVertical = vertical;
+			padding = style.padding;
+		}
+
+		/// <summary>The next entry recorded in the Layout pass (a blank one past the end).</summary>
+		public LayoutEntry Next()
+		{
+			if (cursor < entries.Count)
+				return entries[cursor++];
+			cursor++;
+			return new LayoutEntry(0f, 0f, 0f, 0f, GUIStyle.none, null);
+		}
+
+		public Rect LastRect { get { return cursor > 0 && cursor <= entries.Count ? entries[cursor - 1].rect : Dummy; } }
+
+		public override void CalcWidth()
+		{
+			foreach (LayoutEntry e in entries)
+				e.CalcWidth();
+			Measure(true);
+			ApplyWidthOptions();
+			if (maxWidth < minWidth)
+				maxWidth = minWidth;
+		}
+
+		public override void CalcHeight()
+		{
+			foreach (LayoutEntry e in entries)
+				e.CalcHeight();
+			Measure(false);
+			ApplyHeightOptions();
+			if (maxHeight < minHeight)
+				maxHeight = minHeight;
+		}
+
+		public override void SetHorizontal(float x, float width)
+		{
+			base.SetHorizontal(x, width);
+			LayChildren(true, x, width);
+		}
+
+		public override void SetVertical(float y, float height)
+		{
+			base.SetVertical(y, height);
+			LayChildren(false, y, height);
+		}
+
+		/// <summary>Lays a root out in the given size.</summary>
+		public void LayOut(float width, float height)
+		{
+			CalcWidth();
+			SetHorizontal(0f, width);
+			CalcHeight();
+			SetVertical(0f, height);
+		}
+
+		static float Least(LayoutEntry e, bool h) { return h ? e.minWidth : e.minHeight; }
+		static float Most(LayoutEntry e, bool h) { return h ? e.maxWidth : e.maxHeight; }
+		static float Stretch(LayoutEntry e, bool h) { return h ? e.stretchWidth : e.stretchHeight; }
+		static float Lead(LayoutEntry e, bool h) { return h ? e.margin.left : e.margin.top; }
+		static float Trail(LayoutEntry e, bool h) { return h ? e.margin.right : e.margin.bottom; }
+
+		/// <summary>Margins along the run: the outer ones, and the larger of each neighbouring pair.</summary>
+		float Gaps(bool h)
+		{
+			if (entries.Count == 0)
+				return 0f;
+			float gaps = Lead(entries[0], h) + Trail(entries[entries.Count - 1], h);
+			for (int i = 1; i < entries.Count; i++)
+				gaps += Math.Max(Trail(entries[i - 1], h), Lead(entries[i], h));
+			return gaps;
+		}
+
+		/// <summary>Sets min and max along one axis (h: widths) from the entries and the padding.</summary>
+		protected void Measure(bool h)
+		{
+			float least = 0f, most = 0f;
+			if (isVertical != h)
+			{
+				foreach (LayoutEntry e in entries)
+				{
+					least += Least(e, h);
+					most += Most(e, h);
+				}
+				float gaps = Gaps(h);
+				least += gaps;
+				most += gaps;
+			}
+			else
+			{
+				foreach (LayoutEntry e in entries)
+				{
+					least = Math.Max(least, Least(e, h) + Lead(e, h) + Trail(e, h));
+					most = Math.Max(most, Most(e, h) + Lead(e, h) + Trail(e, h));
+				}
+			}
+			if (h)
+			{
+				minWidth = least + padding.horizontal;
+				maxWidth = most + padding.horizontal;
+			}
+			else
+			{
+				minHeight = least + padding.vertical;
+				maxHeight = most + padding.vertical;
+			}
+		}
+
+		/// <summary>
+		/// Along the run each entry gets its least size when space is short, a share between least and
+		/// most, or its most plus a share of the rest by stretch. Across, stretching entries fill the group.
+		/// </summary>
+		protected void LayChildren(bool h, float start, float size)
+		{
+			float pos = start + (h ? padding.left : padding.top);
+			float inner = size - (h ? padding.horizontal : padding.vertical);
+			if (isVertical == h)
+			{
+				foreach (LayoutEntry e in entries)
+				{
+					float avail = inner - Lead(e, h) - Trail(e, h);
+					float s = Stretch(e, h) > 0f ? Math.Max(avail, Least(e, h)) : Mathf.Clamp(avail, Least(e, h), Most(e, h));
+					Place(e, h, pos + Lead(e, h), s);
+				}
+				return;
+			}
+			float space = inner - Gaps(h);
+			float sumLeast = 0f, sumMost = 0f, sumStretch = 0f;
+			foreach (LayoutEntry e in entries)
+			{
+				sumLeast += Least(e, h);
+				sumMost += Most(e, h);
+				sumStretch += Stretch(e, h);
+			}
+			LayoutEntry prev = null;
+			foreach (LayoutEntry e in entries)
+			{
+				pos += prev == null ? Lead(e, h) : Math.Max(Trail(prev, h), Lead(e, h));
+				float s;
+				if (space <= sumLeast)
+					s = Least(e, h);
+				else if (space < sumMost)
+					s = Least(e, h) + (Most(e, h) - Least(e, h)) * (space - sumLeast) / (sumMost - sumLeast);
+				else
+					s = Most(e, h) + (sumStretch > 0f ? (space - sumMost) * Stretch(e, h) / sumStretch : 0f);
+				Place(e, h, pos, s);
+				pos += s;
+				prev = e;
+			}
+		}
+
+		static void Place(LayoutEntry e, bool h, float pos, float size)
+		{
+			if (h)
+				e.SetHorizontal(pos, size);
+			else
+				e.SetVertical(pos, size);
+		}
+	}
+
+	/// <summary>A scroll view's group: small outside, its contents laid out from 0, 0 at their own size.</summary>
+	internal class ScrollGroup : LayoutGroup
+	{
+		public float contentMinWidth, contentMinHeight, contentWidth, contentHeight;
+
+		public ScrollGroup(GUIStyle style, GUILayoutOption[] options)
+			: base(true, style, options)
+		{
+			stretchWidth = 1f;
+			stretchHeight = 1f;
+			ApplyWidthOptions();
+			ApplyHeightOptions();
+		}
+
+		public override void CalcWidth()
+		{
+			foreach (LayoutEntry e in entries)
+				e.CalcWidth();
+			Measure(true);
+			contentMinWidth = minWidth;
+			minWidth = Math.Min(minWidth, 32f);
+			ApplyWidthOptions();
+			if (maxWidth < minWidth)
+				maxWidth = minWidth;
+		}
+
+		public override void CalcHeight()
+		{
+			foreach (LayoutEntry e in entries)
+				e.CalcHeight();
+			Measure(false);
+			contentMinHeight = minHeight;
+			minHeight = Math.Min(minHeight, 32f);
+			ApplyHeightOptions();
+			if (maxHeight < minHeight)
+				maxHeight = minHeight;
+		}
+
+		public override void SetHorizontal(float x, float width)
+		{
+			rect.x = x;
+			rect.width = width;
+			contentWidth = Math.Max(width, contentMinWidth);
+			LayChildren(true, 0f, contentWidth);
+		}
+
+		public override void SetVertical(float y, float height)
+		{
+			rect.y = y;
+			rect.height = height;
+			contentHeight = Math.Max(height, contentMinHeight);
+			LayChildren(false, 0f, contentHeight);
+		}
+	}
+
+	public static class GUILayoutUtility
+	{
+		static List<LayoutGroup> s_Stack = new List<LayoutGroup>();
+		static readonly List<List<LayoutGroup>> s_Saved = new List<List<LayoutGroup>>();
+		static List<LayoutGroup> s_Roots = new List<LayoutGroup>();
+		static List<LayoutGroup> s_NewRoots = new List<LayoutGroup>();
+		static int s_RootCursor;
+
+		static LayoutGroup Current { get { return s_Stack[s_Stack.Count - 1]; } }
+
+		internal static void BeginPass(bool layout)
+		{
+			if (layout)
+				s_NewRoots = new List<LayoutGroup>();
+			s_RootCursor = 0;
+		}
+
+		internal static void EndPass(bool layout)
+		{
+			if (layout)
+				s_Roots = s_NewRoots;
+		}
+
+		internal static void ResetAll()
+		{
+			s_Stack = new List<LayoutGroup>();
+			s_Saved.Clear();
+			s_Roots = new List<LayoutGroup>();
+			s_NewRoots = new List<LayoutGroup>();
+			s_RootCursor = 0;
+		}
+
+		internal static void BeginOnGUI(int index)
+		{
+			s_Saved.Clear();
+			s_Stack = new List<LayoutGroup> { Root(LayoutGroup.TopLevel, index, GUIStyle.none, null) };
+		}
+
+		/// <summary>Lays out the OnGUI's top level in the screen (no wider or taller than it needs), and any area left open.</summary>
+		internal static void EndOnGUI()
+		{
+			if (GUIHost.s_Layout && s_Stack.Count > 0)
+			{
+				for (int i = s_Stack.Count - 1; i > 0; i--)
+					if (s_Stack[i].rootKind == LayoutGroup.Area)
+						s_Stack[i].LayOut(s_Stack[i].areaWidth, s_Stack[i].areaHeight);
+				LayoutGroup top = s_Stack[0];
+				top.CalcWidth();
+				top.SetHorizontal(0f, Math.Min(Screen.width, top.maxWidth));
+				top.CalcHeight();
+				top.SetVertical(0f, Math.Min(Screen.height, top.maxHeight));
+			}
+			s_Stack = new List<LayoutGroup>();
+		}
+
+		/// <summary>
+		/// A new root in the Layout pass; later, the next recorded root of that kind and key (windows by id),
+		/// or a blank one when the Layout pass had none.
+		/// </summary>
+		static LayoutGroup Root(int kind, int key, GUIStyle style, GUILayoutOption[] options)
+		{
+			LayoutGroup g;
+			if (GUIHost.s_Layout)
+			{
+				g = new LayoutGroup(true, style, options) { rootKind = kind, rootKey = key };
+				s_NewRoots.Add(g);
+				return g;
+			}
+			for (int i = s_RootCursor; i < s_Roots.Count; i++)
+			{
+				if (s_Roots[i].rootKind == kind && s_Roots[i].rootKey == key)
+				{
+					s_RootCursor = i + 1;
+					g = s_Roots[i];
+					g.cursor = 0;
+					return g;
+				}
+			}
+			return new LayoutGroup(true, style, options) { rootKind = kind, rootKey = key, blank = true };
+		}
+
+		internal static LayoutGroup BeginWindow(int id, Rect rect, GUIStyle style, bool layout, GUILayoutOption[] options)
+		{
+			LayoutGroup root = Root(layout ? LayoutGroup.LayoutWindow : LayoutGroup.Window, id, style, options);
+			if (root.blank)
+				root.rect = new Rect(0f, 0f, rect.width, rect.height);
+			s_Saved.Add(s_Stack);
+			s_Stack = new List<LayoutGroup> { root };
+			return root;
+		}
+
+		/// <summary>Lays the window out (a layout window between its contents' least and most size) and returns its size.</summary>
+		internal static Vector2 EndWindow(LayoutGroup root, bool layout, Rect rect)
+		{
+			if (s_Saved.Count > 0)
+			{
+				s_Stack = s_Saved[s_Saved.Count - 1];
+				s_Saved.RemoveAt(s_Saved.Count - 1);
+			}
+			if (GUIHost.s_Layout)
+			{
+				root.CalcWidth();
+				root.SetHorizontal(0f, layout ? Mathf.Clamp(rect.width, root.minWidth, root.maxWidth) : rect.width);
+				root.CalcHeight();
+				root.SetVertical(0f, layout ? Mathf.Clamp(rect.height, root.minHeight, root.maxHeight) : rect.height);
+			}
+			return new Vector2(root.rect.width, root.rect.height);
+		}
+
+		internal static void BeginArea(float width, float height, GUIStyle style)
+		{
+			LayoutGroup g = Root(LayoutGroup.Area, 0, style, null);
+			if (GUIHost.s_Layout)
+			{
+				g.areaWidth = width;
+				g.areaHeight = height;
+			}
+			s_Stack.Add(g);
+		}
+
+		internal static void EndArea()
+		{
+			for (int i = s_Stack.Count - 1; i > 0; i--)
+			{
+				LayoutGroup g = s_Stack[i];
+				if (g.rootKind != LayoutGroup.Area)
+					continue;
+				s_Stack.RemoveRange(i, s_Stack.Count - i);
+				if (GUIHost.s_Layout)
+					g.LayOut(g.areaWidth, g.areaHeight);
+				return;
+			}
+		}
+
+		internal static LayoutGroup BeginGroup(bool vertical, GUIStyle style, GUILayoutOption[] options)
+		{
+			LayoutGroup g;
+			if (GUIHost.s_Layout)
+			{
+				g = new LayoutGroup(vertical, style, options);
+				Current.entries.Add(g);
+			}
+			else
+			{
+				g = Current.Next() as LayoutGroup;
+				if (g == null || g is ScrollGroup || g.isVertical != vertical)
+					g = new LayoutGroup(vertical, style, options);
+				g.cursor = 0;
+			}
+			s_Stack.Add(g);
+			return g;
+		}
+
+		internal static ScrollGroup BeginScrollGroup(GUIStyle style, GUILayoutOption[] options)
+		{
+			ScrollGroup g;
+			if (GUIHost.s_Layout)
+			{
+				g = new ScrollGroup(style, options);
+				Current.entries.Add(g);
+			}
+			else
+			{
+				g = Current.Next() as ScrollGroup ?? new ScrollGroup(style, options);
+				g.cursor = 0;
+			}
+			s_Stack.Add(g);
+			return g;
+		}
+
+		/// <summary>Ends a horizontal, vertical or scroll group (never a root).</summary>
+		internal static void EndGroup()
+		{
+			if (s_Stack.Count > 1 && Current.rootKind == 0)
+				s_Stack.RemoveAt(s_Stack.Count - 1);
+		}
+
+		/// <summary>Space as the entry asks; in the Layout pass a blank rect.</summary>
+		internal static Rect DoGetRect(LayoutEntry entry)
+		{
+			if (GUIHost.s_Layout)
+			{
+				Current.entries.Add(entry);
+				return LayoutEntry.Dummy;
+			}
+			return Current.Next().rect;
+		}
+
+		/// <summary>Space along the current group that stretches (FlexibleSpace) or is fixed (Space).</summary>
+		internal static void Space(float pixels, bool flexible)
+		{
+			if (!GUIHost.s_Layout)
+			{
+				Current.Next();
+				return;
+			}
+			bool vertical = Current.isVertical;
+			var e = new LayoutEntry(vertical ? 0f : pixels, vertical ? 0f : pixels, vertical ? pixels : 0f, vertical ? pixels : 0f, GUIStyle.none, null)
+			{
+				stretchWidth = flexible && !vertical ? 10000f : 0f,
+				stretchHeight = flexible && vertical ? 10000f : 0f,
+				margin = new RectOffset()
+			};
+			Current.entries.Add(e);
+		}
+
+		public static Rect GetRect(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
+		{
+			if (!GUIHost.s_Layout)
+				return Current.Next().rect;
+			return DoGetRect(LayoutEntry.ForContent(content, style, options));
+		}
+
+		public static Rect GetRect(float width, float height, params GUILayoutOption[] options)
+		{
+			return GetRect(width, height, GUIStyle.none, options);
+		}
+
+		public static Rect GetRect(float width, float height, GUIStyle style, params GUILayoutOption[] options)
+		{
+			if (!GUIHost.s_Layout)
+				return Current.Next().rect;
+			return DoGetRect(new LayoutEntry(width, width, height, height, style, options));
+		}
+
+		/// <summary>The rect of the last control or group in the current group (a blank rect in the Layout pass).</summary>
+		public static Rect GetLastRect()
+		{
+			if (GUIHost.s_Layout || s_Stack.Count == 0)
+				return LayoutEntry.Dummy;
+			return Current.LastRect;
+		}
+	}
+
+	public static class GUILayout
+	{
+		public static GUILayoutOption Width(float width) { return new GUILayoutOption(GUILayoutOption.Type.fixedWidth, width); }
+		public static GUILayoutOption Height(float height) { return new GUILayoutOption(GUILayoutOption.Type.fixedHeight, height); }
+		public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption(GUILayoutOption.Type.minWidth, minWidth); }
+		public static GUILayoutOption MaxWidth(float maxWidth) { return new GUILayoutOption(GUILayoutOption.Type.maxWidth, maxWidth); }
+		public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption(GUILayoutOption.Type.minHeight, minHeight); }
+		public static GUILayoutOption MaxHeight(float maxHeight) { return new GUILayoutOption(GUILayoutOption.Type.maxHeight, maxHeight); }
+		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(GUILayoutOption.Type.stretchWidth, expand ? 1f : 0f); }
+		public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption(GUILayoutOption.Type.stretchHeight, expand ? 1f : 0f); }
+
+		// ---- controls ----
+
+		public static void Label(string text, params GUILayoutOption[] options) { Label(GUIContent.Temp(text), GUI.skin.label, options); }
+		public static void Label(Texture image, params GUILayoutOption[] options) { Label(GUIContent.Temp(image), GUI.skin.label, options); }
+		public static void Label(GUIContent content, params GUILayoutOption[] options) { Label(content, GUI.skin.label, options); }
+		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { Label(GUIContent.Temp(text), style, options); }
+		public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) { Label(GUIContent.Temp(image), style, options); }
+
+		public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
+		{
+			GUI.Label(GUILayoutUtility.GetRect(content, style, options), content, style);
+		}
+
+		public static void Box(string text, params GUILayoutOption[] options) { Box(GUIContent.Temp(text), GUI.skin.box, options); }
+		public static void Box(Texture image, params GUILayoutOption[] options) { Box(GUIContent.Temp(image), GUI.skin.box, options); }
+		public static void Box(GUIContent content, params GUILayoutOption[] options) { Box(content, GUI.skin.box, options); }
+		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { Box(GUIContent.Temp(text), style, options); }
+		public static void Box(Texture image, GUIStyle style, params GUILayoutOption[] options) { Box(GUIContent.Temp(image), style, options); }
+
+		public static void Box(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
+		{
+			GUI.Box(GUILayoutUtility.GetRect(content, style, options), content, style);
+		}
+
+		public static bool Button(string text, params GUILayoutOption[] options) { return Button(GUIContent.Temp(text), GUI.skin.button, options); }
+		public static bool Button(Texture image, params GUILayoutOption[] options) { return Button(GUIContent.Temp(image), GUI.skin.button, options); }
+		public static bool Button(GUIContent content, params GUILayoutOption[] options) { return Button(content, GUI.skin.button, options); }
+		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return Button(GUIContent.Temp(text), style, options); }
+		public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) { return Button(GUIContent.Temp(image), style, options); }
+
+		public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
+		{
+			return GUI.Button(GUILayoutUtility.GetRect(content, style, options), content, style);
+		}
+
+		public static bool RepeatButton(string text, params GUILayoutOption[] options) { return RepeatButton(GUIContent.Temp(text), GUI.skin.button, options); }
+		public static bool RepeatButton(Texture image, params GUILayoutOption[] options) { return RepeatButton(GUIContent.Temp(image), GUI.skin.button, options); }
+		public static bool RepeatButton(GUIContent content, params GUILayoutOption[] options) { return RepeatButton(content, GUI.skin.button, options); }
+		public static bool RepeatButton(string text, GUIStyle style, params GUILayoutOption[] options) { return RepeatButton(GUIContent.Temp(text), style, options); }
+		public static bool RepeatButton(Texture image, GUIStyle style, params GUILayoutOption[] options) { return RepeatButton(GUIContent.Temp(image), style, options); }
+
+		public static bool RepeatButton(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
+		{
+			return GUI.RepeatButton(GUILayoutUtility.GetRect(content, style, options), content, style);
+		}
+
+		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return Toggle(value, GUIContent.Temp(text), GUI.skin.toggle, options); }
+		public static bool Toggle(bool value, Texture image, params GUILayoutOption[] options) { return Toggle(value, GUIContent.Temp(image), GUI.skin.toggle, options); }
+		public static bool Toggle(bool value, GUIContent content, params GUILayoutOption[] options) { return Toggle(value, content, GUI.skin.toggle, options); }
+		public static bool Toggle(bool value, string text, GUIStyle style, params GUILayoutOption[] options) { return Toggle(value, GUIContent.Temp(text), style, options); }
+		public static bool Toggle(bool value, Texture image, GUIStyle style, params GUILayoutOption[] options) { return Toggle(value, GUIContent.Temp(image), style, options); }
+
+		public static bool Toggle(bool value, GUIContent content, GUIStyle style, params GUILayoutOption[] options)
+		{
+			return GUI.Toggle(GUILayoutUtility.GetRect(content, style, options), value, content, style);
+		}
+
+		public static string TextField(string text, params GUILayoutOption[] options) { return TextField(text, -1, GUI.skin.textField, options); }
+		public static string TextField(string text, int maxLength, params GUILayoutOption[] options) { return TextField(text, maxLength, GUI.skin.textField, options); }
+		public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return TextField(text, -1, style, options); }
+
+		public static string TextField(string text, int maxLength, GUIStyle style, params GUILayoutOption[] options)
+		{
+			Rect r = GUILayoutUtility.GetRect(GUIContent.Temp(text), style, options);
+			return GUI.DoTextField(r, text, maxLength, style, false, '\0', "TextField");
+		}
+
+		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)
+		{
+			return HorizontalSlider(value, leftValue, rightValue, GUI.skin.horizontalSlider, GUI.skin.horizontalSliderThumb, options);
+		}
+
+		public static float HorizontalSlider(float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb, params GUILayoutOption[] options)
+		{
+			Rect r = GUILayoutUtility.GetRect(GUIContent.Temp("mmmm"), slider, options);
+			return GUI.HorizontalSlider(r, value, leftValue, rightValue, slider, thumb);
+		}
+
+		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return SelectionGrid(selected, GUI.Contents(texts), xCount, GUI.skin.button, options); }
+		public static int SelectionGrid(int selected, GUIContent[] content, int xCount, params GUILayoutOption[] options) { return SelectionGrid(selected, content, xCount, GUI.skin.button, options); }
+		public static int SelectionGrid(int selected, string[] texts, int xCount, GUIStyle style, params GUILayoutOption[] options) { return SelectionGrid(selected, GUI.Contents(texts), xCount, style, options); }
+
+		/// <summary>A grid whose cells are as large as the largest content.</summary>
+		public static int SelectionGrid(int selected, GUIContent[] contents, int xCount, GUIStyle style, params GUILayoutOption[] options)
+		{
+			int columns = xCount > 0 ? xCount : Math.Max(1, contents.Length);
+			int rows = (contents.Length + columns - 1) / columns;
+			float w = 0f, h = 0f;
+			foreach (GUIContent c in contents)
+			{
+				Vector2 size = style.CalcSize(c);
+				w = Math.Max(w, size.x);
+				h = Math.Max(h, size.y);
+			}
+			float hSpace = Math.Max(style.margin.left, style.margin.right);
+			float vSpace = Math.Max(style.margin.top, style.margin.bottom);
+			Rect r = GUILayoutUtility.GetRect(w * columns + hSpace * (columns - 1), h * rows + vSpace * Math.Max(0, rows - 1), style, options);
+			return GUI.SelectionGrid(r, selected, contents, xCount, style);
+		}
+
+		public static void Space(float pixels) { GUILayoutUtility.Space(pixels, false); }
+
+		/// <summary>Takes the spare room of the current group.</summary>
+		public static void FlexibleSpace() { GUILayoutUtility.Space(0f, true); }
+
+		// ---- groups ----
+
+		public static void BeginHorizontal(params GUILayoutOption[] options) { BeginGroup(false, GUIContent.none, GUIStyle.none, options); }
+		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { BeginGroup(false, GUIContent.none, style, options); }
+		public static void BeginHorizontal(string text, GUIStyle style, params GUILayoutOption[] options) { BeginGroup(false, GUIContent.Temp(text), style, options); }
+		public static void BeginHorizontal(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { BeginGroup(false, content, style, options); }
+		public static void EndHorizontal() { GUILayoutUtility.EndGroup(); }
+
+		public static void BeginVertical(params GUILayoutOption[] options) { BeginGroup(true, GUIContent.none, GUIStyle.none, options); }
+		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { BeginGroup(true, GUIContent.none, style, options); }
+		public static void BeginVertical(string text, GUIStyle style, params GUILayoutOption[] options) { BeginGroup(true, GUIContent.Temp(text), style, options); }
+		public static void BeginVertical(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { BeginGroup(true, content, style, options); }
+		public static void EndVertical() { GUILayoutUtility.EndGroup(); }
+
+		/// <summary>A group with a style draws it (and its content) as a box behind its controls.</summary>
+		static void BeginGroup(bool vertical, GUIContent content, GUIStyle style, GUILayoutOption[] options)
+		{
+			LayoutGroup g = GUILayoutUtility.BeginGroup(vertical, style, options);
+			if (style != GUIStyle.none || content != GUIContent.none)
+				GUI.Box(g.rect, content, style);
+		}
+
+		public static void BeginArea(Rect screenRect) { BeginArea(screenRect, GUIContent.none, GUIStyle.none); }
+		public static void BeginArea(Rect screenRect, GUIStyle style) { BeginArea(screenRect, GUIContent.none, style); }
+
+		/// <summary>Lays the controls out in screenRect, from its top left, until EndArea.</summary>
+		public static void BeginArea(Rect screenRect, GUIContent content, GUIStyle style)
+		{
+			GUI.BeginGroup(screenRect, content, style);
+			GUILayoutUtility.BeginArea(screenRect.width, screenRect.height, style);
+		}
+
+		public static void EndArea()
+		{
+			GUILayoutUtility.EndArea();
+			GUI.EndGroup();
+		}
+
+		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options)
+		{
+			return BeginScrollView(scrollPosition, false, false, GUI.skin.horizontalScrollbar, GUI.skin.verticalScrollbar, GUI.skin.scrollView, options);
+		}
+
+		public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, params GUILayoutOption[] options)
+		{
+			return BeginScrollView(scrollPosition, alwaysShowHorizontal, alwaysShowVertical, GUI.skin.horizontalScrollbar, GUI.skin.verticalScrollbar, GUI.skin.scrollView, options);
+		}
+
+		public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar, params GUILayoutOption[] options)
+		{
+			return BeginScrollView(scrollPosition, alwaysShowHorizontal, alwaysShowVertical, horizontalScrollbar, verticalScrollbar, GUI.skin.scrollView, options);
+		}
+
+		/// <summary>A scroll view that takes the room its group gives it and shows its contents at their own size.</summary>
+		public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar,
+			GUIStyle background, params GUILayoutOption[] options)
+		{
+			ScrollGroup g = GUILayoutUtility.BeginScrollGroup(background, options);
+			float viewWidth = g.contentMinWidth > g.rect.width
+				? g.contentWidth
+				: g.rect.width - (g.contentMinHeight > g.rect.height ? GUI.ScrollbarWidth(verticalScrollbar) : 0f);
+			var view = new Rect(0f, 0f, viewWidth, g.contentHeight);
+			return GUI.BeginScrollView(g.rect, scrollPosition, view, alwaysShowHorizontal, alwaysShowVertical, horizontalScrollbar, verticalScrollbar);
+		}
+
+		public static void EndScrollView()
+		{
+			GUILayoutUtility.EndGroup();
+			GUI.EndScrollView();
+		}
+
+		// ---- windows ----
+
+		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options)
+		{
+			return GUIHost.DoWindow(id, screenRect, func, GUIContent.Temp(text), GUI.skin.window, true, options);
+		}
+
+		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, GUIContent content, params GUILayoutOption[] options)
+		{
+			return GUIHost.DoWindow(id, screenRect, func, content, GUI.skin.window, true, options);
+		}
+
+		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, GUIStyle style, params GUILayoutOption[] options)
+		{
+			return GUIHost.DoWindow(id, screenRect, func, GUIContent.Temp(text), style, true, options);
+		}
+
+		/// <summary>A window that sizes itself to its contents (screenRect's size as a start) and lays them out.</summary>
+		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, GUIContent content, GUIStyle style, params GUILayoutOption[] options)
+		{
+			return GUIHost.DoWindow(id, screenRect, func, content, style, true, options);
+		}
+	}
+}
