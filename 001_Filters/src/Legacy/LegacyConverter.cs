@@ -366,7 +366,7 @@ namespace LevelBuilder
         }
 
         [XmlText]
-        public readonly string data;
+        public string data;
 
         [System.NonSerialized]
         Texture2D image;
