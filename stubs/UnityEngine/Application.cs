@@ -153,7 +153,7 @@ namespace UnityEngine
 
 		public static void SetString(string key, string value)
 		{
-			Values[key] = value;
+			Values[key] = value ?? "";
 			Save();
 		}
 	}
