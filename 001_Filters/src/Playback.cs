@@ -49,6 +49,7 @@ public class Playback : MonoBehaviour {
 				recording = (Recorder.Recording)serializer.Deserialize(f);
 		    } catch (Exception e) {
 		        Debug.LogException(e, this);
+		        playback = false;
 		        yield break;
 		    }
 		}
@@ -76,14 +77,15 @@ public class Playback : MonoBehaviour {
 		// Update calls this every frame while playback is set, so the guard prevents starting
 		// overlapping coroutines; it relies on isPlayback, which is set only after the file loads.
 		if(isPlayback == false){
-			StartCoroutine("PlayRecording");
 			playback = true;
+			StartCoroutine("PlayRecording");
 		}
 	}
 	
 	public void StopRecording() {
 		if(isPlayback == true){
 			StopCoroutine("PlayRecording");
+			isPlayback = false;
 			playback = false;
 		}
 	}
