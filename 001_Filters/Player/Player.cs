@@ -433,6 +433,8 @@ static class Player
 		challenge.checkpointWindow = new Texture2D(300, 100);
 		challenge.notFinishedWindow = new Texture2D(300, 100);
 		challenge.noRobotCWindow = new Texture2D(300, 100);
+		challenge.continueButtonStyle = challenge.exitButtonStyle = Sized(120f, 40f);
+		challenge.continueButtonFailedStyle = challenge.retryButtonStyle = Sized(120f, 40f);
 		brain.AddComponent<BadgeNotifier>();
 		brain.AddComponent<InputController>();
 		brain.AddComponent<SmallMainGUI>();
@@ -545,9 +547,9 @@ static class Player
 	static Type exportedScript;
 
 	/// <summary>
-	/// Compiles the script an export wrote (&lt;folder&gt;/&lt;Name&gt;/&lt;Name&gt;.cs) against the game and loads
-	/// a scene with it. The script reads its layout from "GUI/&lt;Name&gt;/&lt;Name&gt;.ugf" in the working
-	/// folder, so the export goes to GUI/&lt;Name&gt;.ugf there.
+	/// Compiles the script an export wrote (Menu.ugf gives Menu/Menu.cs) against the game and loads
+	/// a scene with it. The script reads its layout from "GUI/Menu/Menu.ugf" in the working folder,
+	/// so the export goes to GUI/Menu.ugf there.
 	/// </summary>
 	static void ShowExport(string script)
 	{
