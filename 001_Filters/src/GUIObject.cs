@@ -263,46 +263,15 @@ public class GUIObject
 	public void SaveGUIStyle (GUIStyle style, StreamWriter writer)
 	{
 
-		// Colour channels are written as the raw float values of the colour.
-		writer.WriteLine (string.Empty + style.normal.textColor.r);
-		writer.WriteLine (string.Empty + style.normal.textColor.g);
-		writer.WriteLine (string.Empty + style.normal.textColor.b);
-		writer.WriteLine (string.Empty + style.normal.textColor.a);
-
-		writer.WriteLine (string.Empty + style.hover.textColor.r);
-		writer.WriteLine (string.Empty + style.hover.textColor.g);
-		writer.WriteLine (string.Empty + style.hover.textColor.b);
-		writer.WriteLine (string.Empty + style.hover.textColor.a);
-
-		writer.WriteLine (string.Empty + style.active.textColor.r);
-		writer.WriteLine (string.Empty + style.active.textColor.g);
-		writer.WriteLine (string.Empty + style.active.textColor.b);
-		writer.WriteLine (string.Empty + style.active.textColor.a);
-
-		writer.WriteLine (string.Empty + style.focused.textColor.r);
-		writer.WriteLine (string.Empty + style.focused.textColor.g);
-		writer.WriteLine (string.Empty + style.focused.textColor.b);
-		writer.WriteLine (string.Empty + style.focused.textColor.a);
-
-		writer.WriteLine (string.Empty + style.onNormal.textColor.r);
-		writer.WriteLine (string.Empty + style.onNormal.textColor.g);
-		writer.WriteLine (string.Empty + style.onNormal.textColor.b);
-		writer.WriteLine (string.Empty + style.onNormal.textColor.a);
-
-		writer.WriteLine (string.Empty + style.onHover.textColor.r);
-		writer.WriteLine (string.Empty + style.onHover.textColor.g);
-		writer.WriteLine (string.Empty + style.onHover.textColor.b);
-		writer.WriteLine (string.Empty + style.onHover.textColor.a);
-
-		writer.WriteLine (string.Empty + style.onActive.textColor.r);
-		writer.WriteLine (string.Empty + style.onActive.textColor.g);
-		writer.WriteLine (string.Empty + style.onActive.textColor.b);
-		writer.WriteLine (string.Empty + style.onActive.textColor.a);
-
-		writer.WriteLine (string.Empty + style.onFocused.textColor.r);
-		writer.WriteLine (string.Empty + style.onFocused.textColor.g);
-		writer.WriteLine (string.Empty + style.onFocused.textColor.b);
-		writer.WriteLine (string.Empty + style.onFocused.textColor.a);
+		// Colours as LoadGUIStyle reads them (SaveColor: 0..255 and alpha 0..100).
+		SaveColor (style.normal.textColor, writer);
+		SaveColor (style.hover.textColor, writer);
+		SaveColor (style.active.textColor, writer);
+		SaveColor (style.focused.textColor, writer);
+		SaveColor (style.onNormal.textColor, writer);
+		SaveColor (style.onHover.textColor, writer);
+		SaveColor (style.onActive.textColor, writer);
+		SaveColor (style.onFocused.textColor, writer);
 
 		writer.WriteLine (string.Empty + style.border.left);
 		writer.WriteLine (string.Empty + style.border.right);

@@ -276,9 +276,9 @@ public class Label_Object : GUIObject {
         visible = LoadBool(reader);
         gstyle = LoadGUIStyle(reader);
         text = reader.ReadLine();
+        Element.SetText(text);
         StandardStyle = LoadBool(reader);
-        // The style is applied here before the font is set, the reverse of Load; Import also never
-        // calls SetText, so the element text is not updated from the file.
+        // The style is applied here before the font is set, the reverse of Load.
         if (!StandardStyle) {
             Element.SetGUIStyle(gstyle);
         }

@@ -181,7 +181,7 @@ public class MovieView_Object : GUIObject {
         MessageReceiver.SendMessage ("InDialog", SendMessageOptions.DontRequireReceiver);
         // The sequence number returned here is the only link between this request and the later
         // OpenPanelDidEnd and MovieLoaded callbacks.
-        openSeq = OpenPanel.Show("ogg", "Open a movie", "Choose the movie for the MovieView you want to use.", MessageReceiver, null);
+        openSeq = OpenPanel.Show(".ogg", "Open a movie", "Choose the movie for the MovieView you want to use.", MessageReceiver, null);
       }
 
       if (hasMovie) {

@@ -123,6 +123,10 @@ public class ObjectHandler: MonoBehaviour {
 			vHandler.Test(Test);
 			fHandler.Test(Test);
 		}
+		// "Add <ElementType>" from the Object menu
+		else if (id.StartsWith("Add ")) {
+			AddObject((ElementType) Enum.Parse(typeof(ElementType), id.Substring(4)));
+		}
 		UpdateScrollView();
 	}
 	
@@ -459,7 +463,7 @@ public class ObjectHandler: MonoBehaviour {
 	}
 	/// notified when font panel close 
 	public void FontPanelDidClose() {
-		canSelect = false;
+		canSelect = true;
 	}
 	/// notified when the save panel ends
 	public void SavePanelDidEnd(FileDialogResult result) {

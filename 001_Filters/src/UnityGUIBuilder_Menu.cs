@@ -133,6 +133,9 @@ public class UnityGUIBuilder_Menu : MonoBehaviour {
 		ObjectStrip.AddItem(iBackward);
 		ObjectStrip.AddItem(iFrontward);
 		ObjectStrip.AddItem(iDelete);
+		// One item a kind of element; ObjectHandler.AddObject puts it at the mouse position.
+		foreach (ElementType type in System.Enum.GetValues(typeof(ElementType)))
+			ObjectStrip.AddItem(new Menu_Item("Add " + type, "Add " + type, ObjectHandler));
 		
 		ViewStrip.AddItem(iFullscreen);
 		ViewStrip.AddItem(iInspector);

@@ -78,7 +78,8 @@ namespace UnityEngine
 			});
 		}
 
-		static void MoveMouse(float x, float y) { Input.mousePosition = new Vector3(x, Screen.height - y, 0f); }
+		// A mouse's screen position is in whole pixels.
+		static void MoveMouse(float x, float y) { Input.mousePosition = new Vector3(Mathf.Round(x), Screen.height - Mathf.Round(y), 0f); }
 
 		/// <summary>One frame of KeyDown events carrying the characters.</summary>
 		public static void TypeText(string text)

@@ -1,0 +1,200 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The GUI-layout builder: save and open (.ugef), export (.ugf, images, .cs) and its runtime, import.</summary>
+[Collection("Engine")]
+public class GuiBuilderTests : IDisposable
+{
+	readonly string folder = Path.Combine(Path.GetTempPath(), "guibuilder-" + Guid.NewGuid().ToString("N"));
+	ObjectHandler objects;
+
+	public GuiBuilderTests()
+	{
+		Directory.CreateDirectory(folder);
+		// The file panels start on the desktop, which a user's home has.
+		Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+		Host.Reset();
+		Host.ClearScenes();
+		Host.RegisterScene("UnityGUIBuilder", BuildScene);
+		Host.LoadLevel(0);
+		Host.Frame();
+	}
+
+	public void Dispose()
+	{
+		Host.Reset();
+		Directory.Delete(folder, true);
+	}
+
+	/// <summary>The builder's objects, wired as the Player's scene does.</summary>
+	void BuildScene()
+	{
+		new GameObject("FontPlugin") { tag = "FontPlugin" }.AddComponent<FontPlugins>();
+		var menu = new GameObject("MenuBar").AddComponent<Menu>();
+		menu.MenuPosition = new Rect(0f, 0f, Screen.width, 30f);
+		var lib = new GameObject("Lib").AddComponent<Library>();
+		var insp = new GameObject("Insp").AddComponent<Inspector>();
+		var rect = new GameObject("SetRect");
+		rect.SetActive(false);
+		var setRect = rect.AddComponent<SetWorkingRect>();
+		var builder = new GameObject("BuilderMenu").AddComponent<UnityGUIBuilder_Menu>();
+		var file = new GameObject("FileHandler").AddComponent<UnityGUIBuilderFileHandler>();
+		objects = new GameObject("ObjectHandler").AddComponent<ObjectHandler>();
+		var view = new GameObject("ViewHandler").AddComponent<ViewHandler>();
+		builder.menu = menu;
+		builder.FileHandler = file.gameObject;
+		builder.ObjectHandler = objects.gameObject;
+		builder.ViewHandler = view.gameObject;
+		file.mainmenu = builder;
+		file.objHandler = objects;
+		objects.mainmenu = builder;
+		objects.lib = lib;
+		objects.insp = insp;
+		objects.vHandler = view;
+		objects.fHandler = file;
+		objects.swr = setRect;
+		view.mainmenu = builder;
+		view.Lib = lib.gameObject;
+		view.Insp = insp.gameObject;
+		view.SetRect = rect;
+		setRect.oHandler = objects;
+		new GameObject("GUIDialogShower") { tag = "GUIDialogShower" }.AddComponent<GUIDialogShower>();
+	}
+
+	static void Click(string text)
+	{
+		Assert.True(Host.Click(text), "no control " + text);
+		Host.Frame(3);
+	}
+
+	static void Menu(string strip, string item)
+	{
+		Click(strip);
+		Click(item);
+	}
+
+	/// <summary>Types the path into the open file panel and presses its button.</summary>
+	static void FilePanel(string path, string button)
+	{
+		GUIControl field = Host.Controls.Last(c => c.Kind == "TextField");
+		Host.ClickAt(field.Rect.x + 5f, field.Rect.y + 5f);
+		Host.Frame(3);
+		Host.TypeText(path);
+		Host.Frame(2);
+		Click(button);
+	}
+
+	static bool Shows(string kind, string text, Rect rect)
+	{
+		return Host.Controls.Any(c => c.Kind == kind && c.Text == text && c.Rect == rect);
+	}
+
+	static readonly Rect ButtonRect = new Rect(300f, 200f, 120f, 40f);
+	static readonly Rect LabelRect = new Rect(300f, 300f, 150f, 30f);
+
+	/// <summary>A button and a label added from the Object menu, then given their settings.</summary>
+	void AddButtonAndLabel(out Button_Object button, out Label_Object label)
+	{
+		Menu("Object", "Add BUTTON");
+		button = (Button_Object)objects.selectedObject;
+		button.name = "PlayButton";
+		button.title = "Play";
+		button.calledFunc = "OnPlay";
+		button.comment = "starts the game";
+		button.gstyle.normal.textColor = Color.red;
+		button.size = ButtonRect;
+		Menu("Object", "Add LABEL");
+		label = (Label_Object)objects.selectedObject;
+		label.name = "Greeting";
+		label.text = "Hello";
+		label.size = LabelRect;
+	}
+
+	string Export(Button_Object button)
+	{
+		string image = Path.Combine(folder, "normal.png");
+		File.WriteAllBytes(image, new Texture2D(2, 2).EncodeToPNG());
+		button.normalBack = image;
+		Menu("File", "Export final");
+		FilePanel(Path.Combine(folder, "Menu.ugf"), "Save");
+		return Path.Combine(folder, "Menu", "Menu.ugf");
+	}
+
+	[Fact]
+	public void ALayoutSavedAsUgefOpensWithTheSameElementsAndSettings()
+	{
+		Button_Object button;
+		Label_Object label;
+		AddButtonAndLabel(out button, out label);
+		string path = Path.Combine(folder, "layout.ugef");
+		Menu("File", "Save As...");
+		FilePanel(path, "Save");
+		Menu("File", "New");
+		Assert.False(Shows("Label", "Hello", LabelRect));
+
+		Menu("File", "Open...");
+		FilePanel(path, "Open");
+
+		Assert.True(Shows("Button", "Play", ButtonRect));
+		Assert.True(Shows("Label", "Hello", LabelRect));
+		Assert.Equal("Greeting", objects.selectedObject.name);
+		Host.ClickAt(ButtonRect.x + 10f, ButtonRect.y + 10f);
+		Host.Frame(3);
+		var opened = (Button_Object)objects.selectedObject;
+		Assert.NotSame(button, opened);
+		Assert.Equal(new[] { "PlayButton", "Play", "OnPlay", "starts the game" }, new[] { opened.name, opened.title, opened.calledFunc, opened.comment });
+		Assert.Equal(Color.red, opened.gstyle.normal.textColor);
+	}
+
+	[Fact]
+	public void AnExportWritesItsFilesAndGUICreatorShowsTheElements()
+	{
+		Button_Object button;
+		Label_Object label;
+		AddButtonAndLabel(out button, out label);
+		string ugf = Export(button);
+
+		Assert.True(File.Exists(ugf));
+		Assert.True(File.Exists(Path.Combine(folder, "Menu", "Bilder", "normal.png")));
+		string code = File.ReadAllText(Path.Combine(folder, "Menu", "Menu.cs"));
+		Assert.Contains("public class Menu : MonoBehaviour", code);
+		Assert.Contains("public void OnPlay()", code);
+
+		// What the generated script does: one element a line of the layout, read by GUICreator.
+		Host.RegisterScene("Exported", () =>
+		{
+			var go = new GameObject("GUICreator");
+			var creator = go.AddComponent<GUICreator>();
+			creator.guiElementShower = go.AddComponent<GUIElementsShower>();
+			creator.CreateGUI(new ArrayList { new Button("", go, "OnPlay"), new Label("") }, ugf);
+		});
+		Host.LoadLevel("Exported");
+		Host.Frame(2);
+
+		Assert.True(Shows("Button", "Play", ButtonRect));
+		Assert.True(Shows("Label", "Hello", LabelRect));
+	}
+
+	[Fact]
+	public void ImportingAUgfGivesTheElementsBack()
+	{
+		Button_Object button;
+		Label_Object label;
+		AddButtonAndLabel(out button, out label);
+		string ugf = Export(button);
+		Assert.False(Shows("Button", "Play", ButtonRect));
+
+		// The layout has unsaved changes: "No" goes on without saving.
+		Menu("File", "Import");
+		Click("No");
+		FilePanel(ugf, "Open");
+
+		Assert.True(Shows("Button", "Play", ButtonRect));
+		Assert.True(Shows("Label", "Hello", LabelRect));
+		Assert.Equal("Greeting", objects.selectedObject.name);
+	}
+}
