@@ -64,9 +64,12 @@ public static class LoadModel
             }
         }
 
-        // Fixed objects get no rigidbody, so they never move.
+        // Fixed objects never move: a tagged one gets a kinematic rigidbody, so that its children's
+        // collider messages reach its Checkpoint, EndZone or Obstacle.
         if (info.Physics.Moveable)
             obj.AddComponent<Rigidbody>().mass = info.Physics.Mass;
+        else if (info.Tags.Count > 0)
+            obj.AddComponent<Rigidbody>().isKinematic = true;
 
         foreach (LB.Tags tag in info.Tags)
         {

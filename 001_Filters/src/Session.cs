@@ -20,14 +20,19 @@ public abstract class Session
 		callback(LoginResult.ERROR_NO_ACCESS);
 	}
 
-	/// <summary>Name, description and icon of an achievement; null when the session has no catalogue.</summary>
+	readonly System.Collections.Generic.HashSet<string> earned = new System.Collections.Generic.HashSet<string>();
+
+	/// <summary>The achievement named by slug, passed once this session has earned it.</summary>
 	public virtual Achievement GetAchievementInfo(string slug)
 	{
-		return null;
+		return new Achievement(slug, slug, string.Empty, earned.Contains(slug), new ResourceImage(slug));
 	}
 
-	/// <summary>Reports achievements reached; sessions without an achievement service keep none.</summary>
+	/// <summary>Keeps the achievements reached and reports each new one through AchievementEarned.</summary>
 	public virtual void SendAchievements(AchievementRef[] achievements)
 	{
+		foreach (var a in achievements)
+			if (earned.Add(a.slug) && AchievementEarned != null)
+				AchievementEarned(GetAchievementInfo(a.slug));
 	}
 }

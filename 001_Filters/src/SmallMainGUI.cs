@@ -1,8 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// The in-game main GUI; BadgeNotifier switches it off while the mastery movie plays.
+/// The in-game main GUI: shows the challenge's run time. BadgeNotifier switches it off while the
+/// mastery movie plays.
 /// </summary>
 public class SmallMainGUI : MonoBehaviour
 {
+	public Rect timeRect = new Rect(10, 25, 160, 20);
+
+	void OnGUI()
+	{
+		var cm = FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager;
+		if (cm != null)
+			GUI.Label(timeRect, "Time: " + cm.getTimer().ToString("0.00") + " s");
+	}
 }

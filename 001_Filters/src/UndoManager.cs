@@ -119,9 +119,9 @@ public class UndoRedoManager : MonoBehaviour
         if (CanUndo)
         {
             currentPosition = currentPosition.Previous;
-            // The level is swapped for the stored snapshot and the scene is rebuilt through
-            // ReloadWorld.
-            LevelInfo.current = CurrentCommand.worldState;
+            // The level is swapped for a copy of the stored snapshot, so later edits leave the
+            // snapshot as it was, and the scene is rebuilt through ReloadWorld.
+            LevelInfo.current = new DALRITOLevel(CurrentCommand.worldState);
 			transform.parent.BroadcastMessage("ReloadWorld");
         }
     }
@@ -131,7 +131,7 @@ public class UndoRedoManager : MonoBehaviour
         if (CanRedo)
         {
             currentPosition = currentPosition.Next;
-            LevelInfo.current = CurrentCommand.worldState;
+            LevelInfo.current = new DALRITOLevel(CurrentCommand.worldState);
 			transform.parent.BroadcastMessage("ReloadWorld");
         }
     }

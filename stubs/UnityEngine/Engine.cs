@@ -780,7 +780,7 @@ namespace UnityEngine
 		{
 			Camera cam = Camera.main;
 			RaycastHit hit;
-			if (cam == null || !Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit))
+			if (cam == null || !cam.pixelRect.Contains(Input.mousePosition) || !Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit))
 				return;
 			GameObject target = hit.collider.gameObject;
 			if (Input.GetMouseButtonDown(0))

@@ -431,7 +431,46 @@ namespace UnityEngine
 			}
 			m_Velocity = dt > 0f ? delta / dt : 0f;
 			if (delta != 0f)
+			{
 				transform.localRotation = transform.localRotation * Quaternion.AngleAxis(delta, axis);
+				Roll(delta);
+			}
+		}
+
+		/// <summary>
+		/// A motor-driven wheel (sphere) that rests on another body's collider rolls the body it is joined
+		/// to, without slipping: the body turns about the point across the body's centre on the axle line,
+		/// so two wheels of a pair add up to driving and steering.
+		/// </summary>
+		void Roll(float delta)
+		{
+			SphereCollider wheel = GetComponent<SphereCollider>();
+			Rigidbody body = connectedBody;
+			if (wheel == null || body == null || body.isKinematic)
+				return;
+			Bounds contact = wheel.bounds;
+			contact.Expand(0.002f);
+			bool grounded = false;
+			foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
+			{
+				Collider c = (Collider)o;
+				Rigidbody r = c.attachedRigidbody;
+				grounded |= c.enabled && !c.isTrigger && r != body && r != GetComponent<Rigidbody>() && c.bounds.Intersects(contact);
+			}
+			if (!grounded)
+				return;
+			Vector3 a = transform.TransformDirection(axis).normalized, up = body.transform.up;
+			float distance = delta * Mathf.Deg2Rad * wheel.bounds.extents.x;
+			float h = Vector3.Dot(transform.position - body.transform.position, a);
+			if (Mathf.Abs(h) < 0.001f)
+			{
+				body.transform.position += Vector3.Cross(a, up) * distance;
+				return;
+			}
+			Vector3 pivot = transform.position - 2f * h * a;
+			Quaternion turn = Quaternion.AngleAxis(-distance / (2f * h) * Mathf.Rad2Deg, up);
+			body.transform.position = pivot + turn * (body.transform.position - pivot);
+			body.transform.rotation = turn * body.transform.rotation;
 		}
 	}
 
