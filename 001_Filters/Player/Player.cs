@@ -527,6 +527,7 @@ static class Player
 		objects.mainmenu = builder;
 		objects.lib = lib;
 		objects.insp = insp;
+		insp.oHandler = objects;
 		objects.vHandler = view;
 		objects.fHandler = file;
 		objects.swr = setRect;

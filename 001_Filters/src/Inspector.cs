@@ -47,6 +47,9 @@ public class Inspector : MonoBehaviour
 
     public bool Draggable = false;
 
+    /// <summary>Set in the GUI builder: the window then edits the element selected there.</summary>
+    public ObjectHandler oHandler;
+
     private void OnGUI()
     {
         //Generally GUI.depth value for custom GUIs are kept greater than 0 so that the Cursor is visible when over our GUIs.
@@ -65,6 +68,12 @@ public class Inspector : MonoBehaviour
 
     private void WindowLoop(int id)
     {
+        if (oHandler != null)
+        {
+            if (oHandler.selectedObject != null)
+                oHandler.selectedObject.InspectorDraw();
+            return;
+        }
         //Create Properties Label
         GUIContent _lblPropertiesContent = new GUIContent();
         _lblPropertiesContent.text = "PROPERTIES";
