@@ -58,26 +58,4 @@ namespace Serialization
         public static explicit operator UnityEngine.Vector2(Vector2 v) { return new UnityEngine.Vector2(v.x, v.y); }
         public static explicit operator Vector2(UnityEngine.Vector2 v) { return new Vector2(v.x, v.y); }
     }
-
-    /// <summary>
-    /// A colour with channels from 0 to 1, stored as its A, R, G and B values. A class, so a model
-    /// without a colour holds null.
-    /// </summary>
-    [System.Serializable]
-    public class Color
-    {
-        public float A, R, G, B;
-
-        public Color() { }
-
-        public Color(float a, float r, float g, float b)
-        {
-            A = a;
-            R = r;
-            G = g;
-            B = b;
-        }
-
-        public Color(Color other) : this(other.A, other.R, other.G, other.B) { }
-    }
 }
