@@ -605,7 +605,7 @@ public class ObjectHandler: MonoBehaviour {
 				if (n == "CheckBox") return false;
 				if (n == "TextField") return false;
 				if (n == "TextView") return false;
-				if (n == "SrollView") return false;
+				if (n == "ScrollView") return false;
 				if (n == "GUI_Element") return false;
 			}
 		}
@@ -622,7 +622,7 @@ public class ObjectHandler: MonoBehaviour {
 			if (n == "CheckBox") return false;
 			if (n == "TextField") return false;
 			if (n == "TextView") return false;
-			if (n == "SrollView") return false;
+			if (n == "ScrollView") return false;
 			if (n == "GUI_Element") return false;
 		}
 		
