@@ -30,7 +30,7 @@ public class GuiBuilderTests : IDisposable
 		Directory.Delete(folder, true);
 	}
 
-	/// <summary>The builder's objects, wired as the Player's scene does.</summary>
+	/// <summary>The builder's objects these tests use, wired as the Player's scene does (no view handler).</summary>
 	void BuildScene()
 	{
 		new GameObject("FontPlugin") { tag = "FontPlugin" }.AddComponent<FontPlugins>();
@@ -44,24 +44,16 @@ public class GuiBuilderTests : IDisposable
 		var builder = new GameObject("BuilderMenu").AddComponent<UnityGUIBuilder_Menu>();
 		var file = new GameObject("FileHandler").AddComponent<UnityGUIBuilderFileHandler>();
 		objects = new GameObject("ObjectHandler").AddComponent<ObjectHandler>();
-		var view = new GameObject("ViewHandler").AddComponent<ViewHandler>();
 		builder.menu = menu;
 		builder.FileHandler = file.gameObject;
 		builder.ObjectHandler = objects.gameObject;
-		builder.ViewHandler = view.gameObject;
 		file.mainmenu = builder;
 		file.objHandler = objects;
 		objects.mainmenu = builder;
 		objects.lib = lib;
 		objects.insp = insp;
-		objects.vHandler = view;
 		objects.fHandler = file;
 		objects.swr = setRect;
-		view.mainmenu = builder;
-		view.Lib = lib.gameObject;
-		view.Insp = insp.gameObject;
-		view.SetRect = rect;
-		setRect.oHandler = objects;
 		new GameObject("GUIDialogShower") { tag = "GUIDialogShower" }.AddComponent<GUIDialogShower>();
 	}
 
@@ -96,11 +88,11 @@ public class GuiBuilderTests : IDisposable
 	static readonly Rect ButtonRect = new Rect(300f, 200f, 120f, 40f);
 	static readonly Rect LabelRect = new Rect(300f, 300f, 150f, 30f);
 
-	/// <summary>A button and a label added from the Object menu, then given their settings.</summary>
-	void AddButtonAndLabel(out Button_Object button, out Label_Object label)
+	/// <summary>A button and a label added from the Object menu, then given their settings; returns the button.</summary>
+	Button_Object AddButtonAndLabel()
 	{
 		Menu("Object", "Add BUTTON");
-		button = (Button_Object)objects.selectedObject;
+		var button = (Button_Object)objects.selectedObject;
 		button.name = "PlayButton";
 		button.title = "Play";
 		button.calledFunc = "OnPlay";
@@ -108,10 +100,11 @@ public class GuiBuilderTests : IDisposable
 		button.gstyle.normal.textColor = Color.red;
 		button.size = ButtonRect;
 		Menu("Object", "Add LABEL");
-		label = (Label_Object)objects.selectedObject;
+		var label = (Label_Object)objects.selectedObject;
 		label.name = "Greeting";
 		label.text = "Hello";
 		label.size = LabelRect;
+		return button;
 	}
 
 	string Export(Button_Object button)
@@ -127,9 +120,7 @@ public class GuiBuilderTests : IDisposable
 	[Fact]
 	public void ALayoutSavedAsUgefOpensWithTheSameElementsAndSettings()
 	{
-		Button_Object button;
-		Label_Object label;
-		AddButtonAndLabel(out button, out label);
+		Button_Object button = AddButtonAndLabel();
 		string path = Path.Combine(folder, "layout.ugef");
 		Menu("File", "Save As...");
 		FilePanel(path, "Save");
@@ -153,10 +144,7 @@ public class GuiBuilderTests : IDisposable
 	[Fact]
 	public void AnExportWritesItsFilesAndGUICreatorShowsTheElements()
 	{
-		Button_Object button;
-		Label_Object label;
-		AddButtonAndLabel(out button, out label);
-		string ugf = Export(button);
+		string ugf = Export(AddButtonAndLabel());
 
 		Assert.True(File.Exists(ugf));
 		Assert.True(File.Exists(Path.Combine(folder, "Menu", "Bilder", "normal.png")));
@@ -182,10 +170,7 @@ public class GuiBuilderTests : IDisposable
 	[Fact]
 	public void ImportingAUgfGivesTheElementsBack()
 	{
-		Button_Object button;
-		Label_Object label;
-		AddButtonAndLabel(out button, out label);
-		string ugf = Export(button);
+		string ugf = Export(AddButtonAndLabel());
 		Assert.False(Shows("Button", "Play", ButtonRect));
 
 		// The layout has unsaved changes: "No" goes on without saving.

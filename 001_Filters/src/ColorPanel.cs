@@ -4,37 +4,22 @@ using UnityEngine;
 /// Colour picker with red, green, blue and alpha sliders. Every change is sent to the caller as
 /// "ColorPanelDidChange" (ColorPanelResult); closing sends "ColorPanelDidClose".
 /// </summary>
-public class ColorPanel : Dialog
+public class ColorPanel : DialogPanel
 {
-	public GameObject m_caller;
-	public GUIDialogShower m_gds;
-	public Rect rect;
-	public int seqnum = -1;
 	public Color color = Color.white;
 	private Texture2D preview;
-	private bool back;
 
 	public static int Show(GameObject caller)
 	{
-		var scrp = ScriptableObject.CreateInstance<ColorPanel>();
-		scrp.visible = true;
-		scrp.m_caller = caller;
-		scrp.rect = new Rect(Screen.width / 2 - 150, Screen.height / 2 - 110, 300, 220);
+		var scrp = Create<ColorPanel>(caller, 300, 220);
 		scrp.preview = new Texture2D(1, 1);
 		scrp.UpdatePreview();
-		GameObject go = GameObject.FindWithTag("GUIDialogShower");
-		scrp.m_gds = (GUIDialogShower)go.GetComponent(typeof(GUIDialogShower));
-		scrp.m_gds.Dialogs.Add(scrp);
-		scrp.seqnum = scrp.m_gds.GetSeqNum();
-		return scrp.seqnum;
+		return scrp.Register();
 	}
 
 	public override void Draw(GUISkin skin, Texture FolderUp, Texture Folder, Texture File, Texture Device, Texture Hollow, bool background)
 	{
-		GUI.skin = skin;
-		back = background;
-		// All colour panels share window id 555.
-		rect = GUI.Window(555, rect, WindowLoop, "Color");
+		DrawWindow(skin, background, 555, "Color");
 	}
 
 	private void UpdatePreview()
@@ -51,14 +36,8 @@ public class ColorPanel : Dialog
 		return value;
 	}
 
-	void WindowLoop(int id)
+	protected override void DrawContents(int id)
 	{
-		if (!back)
-		{
-			GUI.BringWindowToFront(id);
-			GUI.FocusWindow(id);
-		}
-
 		Color picked = color;
 		picked.r = Channel(30, "Red", picked.r);
 		picked.g = Channel(55, "Green", picked.g);
@@ -78,10 +57,8 @@ public class ColorPanel : Dialog
 
 		if (GUI.Button(new Rect(220, 180, 60, 30), "Close"))
 		{
-			visible = false;
-			m_gds.Dialogs.Remove(this);
+			Close();
 			m_caller.BroadcastMessage("ColorPanelDidClose", SendMessageOptions.DontRequireReceiver);
 		}
-		GUI.DragWindow();
 	}
 }

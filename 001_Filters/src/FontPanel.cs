@@ -6,19 +6,14 @@ using UnityEngine;
 /// Picks a font plugin and a size. OK sends "FontPanelDidChange" (FontPanelResult, the font taken
 /// from FontPlugins) and then "FontPanelDidClose"; Cancel sends only "FontPanelDidClose".
 /// </summary>
-public class FontPanel : Dialog
+public class FontPanel : DialogPanel
 {
-	public GameObject m_caller;
-	public GUIDialogShower m_gds;
-	public Rect rect;
-	public int seqnum = -1;
 	public string size = string.Empty;
 	private FontPlugins fontPlugins;
 	private string[] fontPaths = new string[0];
 	private string[] fontNames = new string[0];
 	private int selected = -1;
 	private Vector2 scroller;
-	private bool back;
 
 	/// <summary>
 	/// Lists the "*.plugin" files where the tagged FontPlugins loads them from, with fontname
@@ -26,41 +21,23 @@ public class FontPanel : Dialog
 	/// </summary>
 	public static int Show(GameObject caller, string fontname, string fontsize)
 	{
-		var scrp = ScriptableObject.CreateInstance<FontPanel>();
-		scrp.visible = true;
-		scrp.m_caller = caller;
+		var scrp = Create<FontPanel>(caller, 400, 300);
 		scrp.size = fontsize;
-		scrp.rect = new Rect(Screen.width / 2 - 200, Screen.height / 2 - 150, 400, 300);
-
 		GameObject fp = GameObject.FindWithTag("FontPlugin");
 		scrp.fontPlugins = (FontPlugins)fp.GetComponent(typeof(FontPlugins));
 		scrp.fontPaths = Directory.GetFiles(scrp.fontPlugins.isGame ? "GUI/Plugins" : "Plugins", "*.plugin");
 		scrp.fontNames = Array.ConvertAll(scrp.fontPaths, p => Path.GetFileNameWithoutExtension(p));
 		scrp.selected = Array.IndexOf(scrp.fontPaths, fontname);
-
-		GameObject go = GameObject.FindWithTag("GUIDialogShower");
-		scrp.m_gds = (GUIDialogShower)go.GetComponent(typeof(GUIDialogShower));
-		scrp.m_gds.Dialogs.Add(scrp);
-		scrp.seqnum = scrp.m_gds.GetSeqNum();
-		return scrp.seqnum;
+		return scrp.Register();
 	}
 
 	public override void Draw(GUISkin skin, Texture FolderUp, Texture Folder, Texture File, Texture Device, Texture Hollow, bool background)
 	{
-		GUI.skin = skin;
-		back = background;
-		// All font panels share window id 666.
-		rect = GUI.Window(666, rect, WindowLoop, "Font");
+		DrawWindow(skin, background, 666, "Font");
 	}
 
-	void WindowLoop(int id)
+	protected override void DrawContents(int id)
 	{
-		if (!back)
-		{
-			GUI.BringWindowToFront(id);
-			GUI.FocusWindow(id);
-		}
-
 		GUI.Box(new Rect(20, 30, 360, 170), string.Empty);
 		scroller = GUI.BeginScrollView(new Rect(20, 30, 360, 170), scroller, new Rect(0, 0, 340, Mathf.Max(170, fontNames.Length * 25)));
 		selected = GUI.SelectionGrid(new Rect(0, 0, 340, fontNames.Length * 25), selected, fontNames, 1);
@@ -85,12 +62,5 @@ public class FontPanel : Dialog
 			Close();
 			m_caller.BroadcastMessage("FontPanelDidClose", SendMessageOptions.DontRequireReceiver);
 		}
-		GUI.DragWindow();
-	}
-
-	private void Close()
-	{
-		visible = false;
-		m_gds.Dialogs.Remove(this);
 	}
 }

@@ -8,24 +8,19 @@ using UnityEngine;
 /// asks before overwriting, and sends "SavePanelDidEnd" (FileDialogResult) to the caller; the
 /// file name gets the extension when it lacks it.
 /// </summary>
-public class SavePanel : Dialog
+public class SavePanel : DialogPanel
 {
 	public FileDialogResult result = new FileDialogResult();
-	public GUIDialogShower m_gds;
-	public GameObject m_caller;
-	public Rect rect;
 	public string title = String.Empty;
 	public string message = String.Empty;
 	public string extension = String.Empty;
 	public string currentFolder = "/";
-	public int seqnum = -1;
 	private string filename = String.Empty;
 	private List<PanelItem> Items = new List<PanelItem>();
 	private Vector2 Scroller;
 	private Texture folder;
 	private Texture folderUP;
 	private Texture file;
-	private bool back;
 	private int overwriteSeq = -1;
 	private string pendingPath;
 
@@ -34,38 +29,23 @@ public class SavePanel : Dialog
 	/// </summary>
 	public static int Show(string fileType, string ptitle, string pmessage, GameObject caller, string DefaultPath = null)
 	{
-		var scrp = ScriptableObject.CreateInstance<SavePanel>();
+		var scrp = Create<SavePanel>(caller, 600, 400);
 		if (string.IsNullOrEmpty(DefaultPath))
-		{
 			DefaultPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-		}
-		if (Path.GetFileName(DefaultPath) == string.Empty)
-			DefaultPath = Path.GetDirectoryName(DefaultPath);
-
-		scrp.currentFolder = Path.GetFullPath(DefaultPath);
-		scrp.visible = true;
-		scrp.m_caller = caller;
+		scrp.currentFolder = Path.GetFullPath(Path.GetFileName(DefaultPath) == string.Empty ? Path.GetDirectoryName(DefaultPath) : DefaultPath);
 		scrp.title = ptitle;
 		scrp.message = pmessage;
 		scrp.extension = fileType;
-		scrp.rect = new Rect(Screen.width / 2 - 300, Screen.height / 2 - 200, 600, 400);
 		scrp.ChangeFolder();
-		GameObject go = GameObject.FindWithTag("GUIDialogShower");
-		scrp.m_gds = (GUIDialogShower)go.GetComponent(typeof(GUIDialogShower));
-		scrp.m_gds.Dialogs.Add(scrp);
-		scrp.seqnum = scrp.m_gds.GetSeqNum();
-		return scrp.seqnum;
+		return scrp.Register();
 	}
 
 	public override void Draw(GUISkin skin, Texture FolderUp, Texture Folder, Texture File, Texture Device, Texture Hollow, bool background)
 	{
-		GUI.skin = skin;
 		folderUP = FolderUp;
 		folder = Folder;
 		file = File;
-		back = background;
-		// All save panels share window id 444.
-		rect = GUI.Window(444, rect, WindowLoop, title);
+		DrawWindow(skin, background, 444, title);
 	}
 
 	/// <summary>
@@ -107,8 +87,7 @@ public class SavePanel : Dialog
 		if (!canceled)
 			result.filename = path;
 		result.seqnum = seqnum;
-		visible = false;
-		m_gds.Dialogs.Remove(this);
+		Close();
 		m_caller.BroadcastMessage("SavePanelDidEnd", result, SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -137,17 +116,10 @@ public class SavePanel : Dialog
 		}
 	}
 
-	public void WindowLoop(int id)
+	protected override void DrawContents(int id)
 	{
-		if (!back)
-		{
-			GUI.BringWindowToFront(id);
-			GUI.FocusWindow(id);
-		}
-		else
-		{
+		if (back)
 			GUI.BringWindowToBack(id);
-		}
 		// While the overwrite box (or another) is open the panel only shows.
 		GUI.enabled = !back;
 		bool keyDown = !back && Event.current.type == EventType.KeyDown;
@@ -195,6 +167,5 @@ public class SavePanel : Dialog
 			End(true, null);
 		}
 		GUI.enabled = true;
-		GUI.DragWindow();
 	}
 }

@@ -3,47 +3,19 @@ using UnityEngine;
 /// <summary>
 /// Multi-line text in a scroll view, editable unless read-only.
 /// </summary>
-public class TextView : GUI_Element
+public class TextView : ScrollElement
 {
 	private bool readOnly;
-	private bool showScroller;
 	private Color? selectionColor;
-	private Vector2 scroll;
-	private GUIStyle vBar;
-	private GUIStyle hBar;
-	private GUIStyle vThumb;
-	private GUIStyle hThumb;
 
 	public void SetReadOnly(bool value)
 	{
 		readOnly = value;
 	}
 
-	/// <summary>
-	/// True shows the scrollbars always, not only when the text does not fit.
-	/// </summary>
-	public void ShowScroller(bool value)
-	{
-		showScroller = value;
-	}
-
 	public void SetSelectionColor(Color value)
 	{
 		selectionColor = value;
-	}
-
-	public void SetGUIStyle(GUIStyle textStyle, GUIStyle vScrollbar, GUIStyle hScrollbar, GUIStyle vScrollbarThumb, GUIStyle hScrollbarThumb)
-	{
-		style = textStyle;
-		vBar = vScrollbar;
-		hBar = hScrollbar;
-		vThumb = vScrollbarThumb;
-		hThumb = hScrollbarThumb;
-	}
-
-	public override void RemoveGUIStyle()
-	{
-		SetGUIStyle(null, null, null, null, null);
 	}
 
 	public override void Draw()
@@ -55,7 +27,7 @@ public class TextView : GUI_Element
 		Color saved = GUI.skin.settings.selectionColor;
 		if (selectionColor.HasValue) GUI.skin.settings.selectionColor = selectionColor.Value;
 
-		scroll = BeginScroll(scroll, new Rect(0, 0, width, height), showScroller, vBar, hBar, vThumb, hThumb);
+		BeginScroll(new Rect(0, 0, width, height));
 		if (readOnly)
 		{
 			GUI.Label(new Rect(0, 0, width, height), text, textStyle);

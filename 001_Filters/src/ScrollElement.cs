@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// What the scroll view and the text view share: the scroll position, scrollbars that may show
+/// always, and the element's style with the scrollbar and thumb styles.
+/// </summary>
+public class ScrollElement : GUI_Element
+{
+	private bool showScroller;
+	private Vector2 scroll;
+	private GUIStyle vBar;
+	private GUIStyle hBar;
+	private GUIStyle vThumb;
+	private GUIStyle hThumb;
+
+	/// <summary>
+	/// True shows the scrollbars always, not only when the content does not fit.
+	/// </summary>
+	public void ShowScroller(bool value)
+	{
+		showScroller = value;
+	}
+
+	public void SetGUIStyle(GUIStyle elementStyle, GUIStyle vScrollbar, GUIStyle hScrollbar, GUIStyle vScrollbarThumb, GUIStyle hScrollbarThumb)
+	{
+		style = elementStyle;
+		vBar = vScrollbar;
+		hBar = hScrollbar;
+		vThumb = vScrollbarThumb;
+		hThumb = hScrollbarThumb;
+	}
+
+	public override void RemoveGUIStyle()
+	{
+		SetGUIStyle(null, null, null, null, null);
+	}
+
+	/// <summary>
+	/// Begins the scroll view over the element's rect showing the view; EndScroll closes it.
+	/// </summary>
+	protected void BeginScroll(Rect view)
+	{
+		scroll = BeginScroll(scroll, view, showScroller, vBar, hBar, vThumb, hThumb);
+	}
+}
