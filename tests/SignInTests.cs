@@ -70,6 +70,19 @@ public class SignInTests
 	}
 
 	[Fact]
+	public void EnterSignsInALocalUser()
+	{
+		ShowLogin(2);
+		Assert.Equal(LoginResult.SUCCESS, new LocalSession().NewUser("ada", "engine", "B2", "Ada", "Lovelace"));
+		TypeInto(344, 98, "ada");
+		TypeInto(344, 127, "engine");
+		Host.PressKey(KeyCode.Return);
+		Host.Frame(2);
+		Assert.IsType<LocalSession>(Session.current);
+		Assert.True(Session.current.IsOnline());
+	}
+
+	[Fact]
 	public void WrongPasswordIsRefusedWithAMessage()
 	{
 		ShowLogin(2);

@@ -1,10 +1,12 @@
 // Stand-in for the engine's immediate-mode GUI (not Unity itself): GUI, GUIUtility, Event and the
 // GUIText/GUITexture components. GUIHost runs the OnGUI passes of a frame (Layout, then each queued
-// input event after its own Layout pass, then Repaint) and records the controls drawn in Repaint, in
-// screen GUI coordinates, so a host can read and click the screen.
+// input event after its own Layout pass, then Repaint; an input event reaches a script's windows before
+// its OnGUI) and records the controls drawn in Repaint, in screen GUI coordinates, so a host can read
+// and click the screen.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -62,6 +64,9 @@ namespace UnityEngine
 				type = EventType.Used;
 		}
 	}
+
+	/// <summary>What a mouse event did to the control that tracks it (not an engine type).</summary>
+	internal enum MouseStep { None, Press, Drag, Release }
 
 	/// <summary>A control drawn in the last Repaint pass (not an engine type).</summary>
 	public class GUIControl
@@ -237,33 +242,12 @@ namespace UnityEngine
 		static bool DoButton(int id, Rect position, GUIContent content, bool repeat, string kind)
 		{
 			Tooltip(position, content);
-			Event e = Event.current;
-			switch (e.type)
-			{
-				case EventType.MouseDown:
-					if (enabled && GUIHost.Hit(position))
-					{
-						GUIUtility.hotControl = id;
-						e.Use();
-					}
-					break;
-				case EventType.MouseDrag:
-					if (GUIUtility.hotControl == id)
-						e.Use();
-					break;
-				case EventType.MouseUp:
-					if (GUIUtility.hotControl == id)
-					{
-						GUIUtility.hotControl = 0;
-						e.Use();
-						return GUIHost.Hit(position);
-					}
-					break;
-				case EventType.Repaint:
-					GUIHost.Record(kind, position, content.text);
-					return repeat && GUIUtility.hotControl == id && GUIHost.Hit(position);
-			}
-			return false;
+			if (GUIHost.TrackMouse(id, enabled && GUIHost.Hit(position)) == MouseStep.Release)
+				return GUIHost.Hit(position);
+			if (Event.current.type != EventType.Repaint)
+				return false;
+			GUIHost.Record(kind, position, content.text);
+			return repeat && GUIUtility.hotControl == id && GUIHost.Hit(position);
 		}
 
 		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, GUIContent.Temp(text), skin.toggle); }
@@ -308,38 +292,20 @@ namespace UnityEngine
 			for (int i = 0; i < count; i++)
 				cells[i] = new Rect(position.x + (i % xCount) * (w + hSpace), position.y + (i / xCount) * (h + vSpace), w, h);
 
-			Event e = Event.current;
-			switch (e.type)
+			if (GUIHost.TrackMouse(id, enabled && CellAt(cells) >= 0) == MouseStep.Release)
 			{
-				case EventType.MouseDown:
-					if (enabled && CellAt(cells) >= 0)
-					{
-						GUIUtility.hotControl = id;
-						e.Use();
-					}
-					break;
-				case EventType.MouseDrag:
-					if (GUIUtility.hotControl == id)
-						e.Use();
-					break;
-				case EventType.MouseUp:
-					if (GUIUtility.hotControl == id)
-					{
-						GUIUtility.hotControl = 0;
-						e.Use();
-						int cell = CellAt(cells);
-						if (cell >= 0 && cell != selected)
-						{
-							selected = cell;
-							changed = true;
-						}
-					}
-					break;
-				case EventType.Repaint:
-					for (int i = 0; i < count; i++)
-						GUIHost.Record("Button", cells[i], contents[i].text);
-					GUIHost.Record("SelectionGrid", position, selected >= 0 && selected < count ? contents[selected].text : string.Empty);
-					break;
+				int cell = CellAt(cells);
+				if (cell >= 0 && cell != selected)
+				{
+					selected = cell;
+					changed = true;
+				}
+			}
+			if (Event.current.type == EventType.Repaint)
+			{
+				for (int i = 0; i < count; i++)
+					GUIHost.Record("Button", cells[i], contents[i].text);
+				GUIHost.Record("SelectionGrid", position, selected >= 0 && selected < count ? contents[selected].text : string.Empty);
 			}
 			return selected;
 		}
@@ -386,28 +352,11 @@ namespace UnityEngine
 			int id = GUIUtility.GetControlID(FocusType.Keyboard);
 			if (text == null)
 				text = string.Empty;
+			if (GUIHost.TrackMouse(id, enabled && GUIHost.Hit(position)) == MouseStep.Press)
+				GUIUtility.keyboardControl = id;
 			Event e = Event.current;
 			switch (e.type)
 			{
-				case EventType.MouseDown:
-					if (enabled && GUIHost.Hit(position))
-					{
-						GUIUtility.keyboardControl = id;
-						GUIUtility.hotControl = id;
-						e.Use();
-					}
-					break;
-				case EventType.MouseDrag:
-					if (GUIUtility.hotControl == id)
-						e.Use();
-					break;
-				case EventType.MouseUp:
-					if (GUIUtility.hotControl == id)
-					{
-						GUIUtility.hotControl = 0;
-						e.Use();
-					}
-					break;
 				case EventType.KeyDown:
 					if (!enabled || GUIUtility.keyboardControl != id)
 						break;
@@ -470,34 +419,11 @@ namespace UnityEngine
 		static float DoSlider(Rect position, float value, float start, float end, bool horizontal)
 		{
 			int id = GUIUtility.GetControlID(FocusType.Passive);
-			Event e = Event.current;
-			switch (e.type)
-			{
-				case EventType.MouseDown:
-					if (enabled && GUIHost.Hit(position))
-					{
-						GUIUtility.hotControl = id;
-						value = SliderValue(position, start, end, horizontal, value);
-						e.Use();
-					}
-					break;
-				case EventType.MouseDrag:
-					if (GUIUtility.hotControl == id)
-					{
-						value = SliderValue(position, start, end, horizontal, value);
-						e.Use();
-					}
-					break;
-				case EventType.MouseUp:
-					if (GUIUtility.hotControl == id)
-					{
-						GUIUtility.hotControl = 0;
-						e.Use();
-					}
-					break;
-			}
+			MouseStep step = GUIHost.TrackMouse(id, enabled && GUIHost.Hit(position));
+			if (step == MouseStep.Press || step == MouseStep.Drag)
+				value = SliderValue(position, start, end, horizontal, value);
 			value = Mathf.Clamp(value, Math.Min(start, end), Math.Max(start, end));
-			if (e.type == EventType.Repaint)
+			if (Event.current.type == EventType.Repaint)
 				GUIHost.Record("Slider", position, value.ToString(CultureInfo.InvariantCulture));
 			return value;
 		}
@@ -590,32 +516,9 @@ namespace UnityEngine
 
 		static float Scrollbar(int id, Rect bar, float value, float max, bool horizontal)
 		{
-			Event e = Event.current;
-			switch (e.type)
-			{
-				case EventType.MouseDown:
-					if (enabled && GUIHost.Hit(bar))
-					{
-						GUIUtility.hotControl = id;
-						value = SliderValue(bar, 0f, max, horizontal, value);
-						e.Use();
-					}
-					break;
-				case EventType.MouseDrag:
-					if (GUIUtility.hotControl == id)
-					{
-						value = SliderValue(bar, 0f, max, horizontal, value);
-						e.Use();
-					}
-					break;
-				case EventType.MouseUp:
-					if (GUIUtility.hotControl == id)
-					{
-						GUIUtility.hotControl = 0;
-						e.Use();
-					}
-					break;
-			}
+			MouseStep step = GUIHost.TrackMouse(id, enabled && GUIHost.Hit(bar));
+			if (step == MouseStep.Press || step == MouseStep.Drag)
+				value = SliderValue(bar, 0f, max, horizontal, value);
 			return value;
 		}
 
@@ -671,6 +574,22 @@ namespace UnityEngine
 			public int Window;
 		}
 
+		/// <summary>A GUI.Window call of a script's last pass, with the GUI state it was called in.</summary>
+		class WindowCall
+		{
+			public int Id;
+			public Rect Rect;
+			public GUI.WindowFunction Func;
+			public string Title;
+			public GUIStyle Style;
+			public bool Layout;
+			public GUILayoutOption[] Options;
+			public GUISkin Skin;
+			public Matrix4x4 Matrix;
+			public Color Color, BackgroundColor, ContentColor;
+			public bool Enabled;
+		}
+
 		const int NoWindow = int.MinValue;
 
 		static readonly List<Event> s_Queue = new List<Event>();
@@ -691,6 +610,11 @@ namespace UnityEngine
 		static readonly Dictionary<int, Vector2> s_WindowMoves = new Dictionary<int, Vector2>();
 		static Vector2 s_DragStart;
 		static Vector2 s_DragOrigin;
+		static readonly Dictionary<int, List<WindowCall>> s_ScriptWindows = new Dictionary<int, List<WindowCall>>();
+		static List<WindowCall> s_LastWindows;
+		static List<WindowCall> s_NewWindows = new List<WindowCall>();
+		static bool s_WindowsFirst;
+		static readonly Dictionary<int, int> s_WindowIds = new Dictionary<int, int>();
 
 		/// <summary>The controls of the last Repaint pass.</summary>
 		internal static List<GUIControl> Controls { get { return s_Controls; } }
@@ -709,6 +633,8 @@ namespace UnityEngine
 			s_ZBottom = 0;
 			s_Windows.Clear();
 			s_WindowMoves.Clear();
+			s_ScriptWindows.Clear();
+			s_WindowIds.Clear();
 			GUILayoutUtility.ResetAll();
 			GUI.ResetAll();
 		}
@@ -747,29 +673,68 @@ namespace UnityEngine
 		{
 			Event.current = e;
 			s_Layout = e.type == EventType.Layout;
+			bool input = !s_Layout && e.type != EventType.Repaint;
 			GUILayoutUtility.BeginPass(s_Layout);
 			s_WindowsDrawn = new List<KeyValuePair<int, Rect>>();
 			for (int i = 0; i < calls.Count; i++)
 			{
-				GUI.ResetState();
-				s_Inverse = Matrix4x4.identity;
-				s_NextId = (i + 1) * 100000;
-				s_Clips = new List<Clip> { new Clip { Origin = Vector2.zero, Visible = new Rect(-1e6f, -1e6f, 2e6f, 2e6f), Window = NoWindow } };
-				s_WindowStack.Clear();
-				Event.current = e;
-				UpdateMouse();
+				BeginScript(i, e);
 				GUILayoutUtility.BeginOnGUI(i);
+				s_ScriptWindows.TryGetValue(i, out s_LastWindows);
+				s_NewWindows = new List<WindowCall>();
 				try
 				{
+					if (input && s_LastWindows != null)
+					{
+						RunWindowsFirst(s_LastWindows);
+						BeginScript(i, e);
+					}
+					s_WindowsFirst = input;
 					calls[i]();
 				}
 				finally
 				{
+					s_WindowsFirst = false;
+					s_ScriptWindows[i] = s_NewWindows;
 					GUILayoutUtility.EndOnGUI();
 				}
 			}
 			GUILayoutUtility.EndPass(s_Layout);
 			s_Windows = s_WindowsDrawn;
+		}
+
+		/// <summary>The state the engine sets before a script's OnGUI.</summary>
+		static void BeginScript(int index, Event e)
+		{
+			GUI.ResetState();
+			s_Inverse = Matrix4x4.identity;
+			s_NextId = (index + 1) * 100000;
+			s_Clips = new List<Clip> { new Clip { Origin = Vector2.zero, Visible = new Rect(-1e6f, -1e6f, 2e6f, 2e6f), Window = NoWindow } };
+			s_WindowStack.Clear();
+			Event.current = e;
+			UpdateMouse();
+		}
+
+		/// <summary>
+		/// Windows lie over their script's GUI, so an input event reaches the windows of its last pass
+		/// first, front to back, until one uses it; each runs in the GUI state it was called in.
+		/// </summary>
+		static void RunWindowsFirst(List<WindowCall> windows)
+		{
+			foreach (WindowCall w in windows.OrderByDescending(w => Z(w.Id)))
+			{
+				if (Event.current.type == EventType.Used)
+					break;
+				GUI.skin = w.Skin;
+				GUI.color = w.Color;
+				GUI.backgroundColor = w.BackgroundColor;
+				GUI.contentColor = w.ContentColor;
+				GUI.enabled = w.Enabled;
+				GUI.matrix = w.Matrix;
+				int cursor = GUILayoutUtility.RootCursor;
+				CallWindow(w.Id, w.Rect, w.Func, GUIContent.Temp(w.Title), w.Style, w.Layout, w.Options);
+				GUILayoutUtility.RootCursor = cursor;
+			}
 		}
 
 		static Clip Top { get { return s_Clips[s_Clips.Count - 1]; } }
@@ -873,8 +838,10 @@ namespace UnityEngine
 		internal static void ToBack(int id) { s_Z[id] = --s_ZBottom; }
 
 		/// <summary>
-		/// Runs the window function at once, in the window's coordinates (rect is in screen GUI
-		/// coordinates). A layout window takes the size its contents need.
+		/// Registers the window for the script's next input event; in Layout and Repaint runs its function
+		/// at once, in the window's coordinates (rect is in screen GUI coordinates). An input event has
+		/// already been through it, so it only places the window. A layout window takes the size its
+		/// contents need.
 		/// </summary>
 		internal static Rect DoWindow(int id, Rect rect, GUI.WindowFunction func, GUIContent content, GUIStyle style, bool layout, GUILayoutOption[] options)
 		{
@@ -887,6 +854,42 @@ namespace UnityEngine
 				rect.y = moved.y;
 				s_WindowMoves.Remove(id);
 			}
+			var call = new WindowCall
+			{
+				Id = id, Func = func, Title = content.text, Style = style, Layout = layout, Options = options, Skin = GUI.skin, Matrix = GUI.matrix,
+				Color = GUI.color, BackgroundColor = GUI.backgroundColor, ContentColor = GUI.contentColor, Enabled = GUI.enabled
+			};
+			try
+			{
+				if (!s_WindowsFirst)
+					rect = CallWindow(id, rect, func, content, style, layout, options);
+				else if (layout && s_LastWindows != null)
+				{
+					WindowCall last = s_LastWindows.Find(w => w.Id == id);
+					if (last != null)
+					{
+						rect.width = last.Rect.width;
+						rect.height = last.Rect.height;
+					}
+				}
+			}
+			finally
+			{
+				call.Rect = rect;
+				s_NewWindows.Add(call);
+				s_WindowsDrawn.Add(new KeyValuePair<int, Rect>(id, ToScreen(rect)));
+			}
+			return rect;
+		}
+
+		/// <summary>Runs a window's function; its controls take ids of the window's own.</summary>
+		static Rect CallWindow(int id, Rect rect, GUI.WindowFunction func, GUIContent content, GUIStyle style, bool layout, GUILayoutOption[] options)
+		{
+			int bodyId = s_NextId;
+			int slot;
+			if (!s_WindowIds.TryGetValue(id, out slot))
+				s_WindowIds[id] = slot = s_WindowIds.Count + 1;
+			s_NextId = -slot * 100000;
 			LayoutGroup root = GUILayoutUtility.BeginWindow(id, rect, style, layout, options);
 			if (layout && !s_Layout)
 			{
@@ -911,6 +914,7 @@ namespace UnityEngine
 					ToFront(id);
 				s_WindowStack.RemoveAt(s_WindowStack.Count - 1);
 				s_Clips = saved;
+				s_NextId = bodyId;
 				UpdateMouse();
 				Vector2 size = GUILayoutUtility.EndWindow(root, layout, rect);
 				if (layout && s_Layout)
@@ -918,7 +922,6 @@ namespace UnityEngine
 					rect.width = size.x;
 					rect.height = size.y;
 				}
-				s_WindowsDrawn.Add(new KeyValuePair<int, Rect>(id, ToScreen(rect)));
 			}
 			return rect;
 		}
@@ -929,33 +932,41 @@ namespace UnityEngine
 			if (s_WindowStack.Count == 0)
 				return;
 			int window = s_WindowStack[s_WindowStack.Count - 1];
-			Event e = Event.current;
-			switch (e.type)
+			switch (TrackMouse(id, Hit(position)))
 			{
-				case EventType.MouseDown:
-					if (Hit(position))
-					{
-						GUIUtility.hotControl = id;
-						s_DragStart = GUIMouse;
-						s_DragOrigin = s_Clips[0].Origin;
-						e.Use();
-					}
+				case MouseStep.Press:
+					s_DragStart = GUIMouse;
+					s_DragOrigin = s_Clips[0].Origin;
 					break;
-				case EventType.MouseDrag:
-					if (GUIUtility.hotControl == id)
-					{
-						s_WindowMoves[window] = s_DragOrigin + (GUIMouse - s_DragStart);
-						e.Use();
-					}
-					break;
-				case EventType.MouseUp:
-					if (GUIUtility.hotControl == id)
-					{
-						GUIUtility.hotControl = 0;
-						e.Use();
-					}
+				case MouseStep.Drag:
+					s_WindowMoves[window] = s_DragOrigin + (GUIMouse - s_DragStart);
 					break;
 			}
+		}
+
+		/// <summary>
+		/// A control that holds the mouse: a mouse down over it makes it hot (Press), and while it is hot
+		/// mouse drags are Drag and the mouse up lets it go (Release); each of these uses the event.
+		/// </summary>
+		internal static MouseStep TrackMouse(int id, bool over)
+		{
+			Event e = Event.current;
+			MouseStep step = MouseStep.None;
+			if (e.type == EventType.MouseDown && over)
+			{
+				GUIUtility.hotControl = id;
+				step = MouseStep.Press;
+			}
+			else if (e.type == EventType.MouseDrag && GUIUtility.hotControl == id)
+				step = MouseStep.Drag;
+			else if (e.type == EventType.MouseUp && GUIUtility.hotControl == id)
+			{
+				GUIUtility.hotControl = 0;
+				step = MouseStep.Release;
+			}
+			if (step != MouseStep.None)
+				e.Use();
+			return step;
 		}
 	}
 

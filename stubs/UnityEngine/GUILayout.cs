@@ -72,33 +72,43 @@ namespace UnityEngine
 
 		protected void ApplyWidthOptions()
 		{
-			if (options == null)
-				return;
-			foreach (GUILayoutOption o in options)
-			{
-				switch (o.type)
-				{
-					case GUILayoutOption.Type.fixedWidth: minWidth = maxWidth = o.value; stretchWidth = 0f; break;
-					case GUILayoutOption.Type.minWidth: minWidth = o.value; if (maxWidth < minWidth) maxWidth = minWidth; break;
-					case GUILayoutOption.Type.maxWidth: maxWidth = o.value; if (minWidth > maxWidth) minWidth = maxWidth; break;
-					case GUILayoutOption.Type.stretchWidth: stretchWidth = o.value; break;
-				}
-			}
+			ApplyOptions(GUILayoutOption.Type.fixedWidth, GUILayoutOption.Type.minWidth, GUILayoutOption.Type.maxWidth, GUILayoutOption.Type.stretchWidth,
+				ref minWidth, ref maxWidth, ref stretchWidth);
 		}
 
 		protected void ApplyHeightOptions()
+		{
+			ApplyOptions(GUILayoutOption.Type.fixedHeight, GUILayoutOption.Type.minHeight, GUILayoutOption.Type.maxHeight, GUILayoutOption.Type.stretchHeight,
+				ref minHeight, ref maxHeight, ref stretchHeight);
+		}
+
+		/// <summary>Applies one axis's options (the four types given) to its least and most size and its stretch.</summary>
+		void ApplyOptions(GUILayoutOption.Type fix, GUILayoutOption.Type min, GUILayoutOption.Type max, GUILayoutOption.Type stretchType,
+			ref float least, ref float most, ref float stretch)
 		{
 			if (options == null)
 				return;
 			foreach (GUILayoutOption o in options)
 			{
-				switch (o.type)
+				if (o.type == fix)
 				{
-					case GUILayoutOption.Type.fixedHeight: minHeight = maxHeight = o.value; stretchHeight = 0f; break;
-					case GUILayoutOption.Type.minHeight: minHeight = o.value; if (maxHeight < minHeight) maxHeight = minHeight; break;
-					case GUILayoutOption.Type.maxHeight: maxHeight = o.value; if (minHeight > maxHeight) minHeight = maxHeight; break;
-					case GUILayoutOption.Type.stretchHeight: stretchHeight = o.value; break;
+					least = most = o.value;
+					stretch = 0f;
 				}
+				else if (o.type == min)
+				{
+					least = o.value;
+					if (most < least)
+						most = least;
+				}
+				else if (o.type == max)
+				{
+					most = o.value;
+					if (least > most)
+						least = most;
+				}
+				else if (o.type == stretchType)
+					stretch = o.value;
 			}
 		}
 
@@ -216,7 +226,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sets min and max along one axis (h: widths) from the entries and the padding.</summary>
-		protected void Measure(bool h)
+		protected virtual void Measure(bool h)
 		{
 			float least = 0f, most = 0f;
 			if (isVertical != h)
@@ -316,28 +326,20 @@ namespace UnityEngine
 			ApplyHeightOptions();
 		}
 
-		public override void CalcWidth()
+		/// <summary>Keeps the contents' least size; outside, the view asks for no more than 32 pixels.</summary>
+		protected override void Measure(bool h)
 		{
-			foreach (LayoutEntry e in entries)
-				e.CalcWidth();
-			Measure(true);
-			contentMinWidth = minWidth;
-			minWidth = Math.Min(minWidth, 32f);
-			ApplyWidthOptions();
-			if (maxWidth < minWidth)
-				maxWidth = minWidth;
-		}
-
-		public override void CalcHeight()
-		{
-			foreach (LayoutEntry e in entries)
-				e.CalcHeight();
-			Measure(false);
-			contentMinHeight = minHeight;
-			minHeight = Math.Min(minHeight, 32f);
-			ApplyHeightOptions();
-			if (maxHeight < minHeight)
-				maxHeight = minHeight;
+			base.Measure(h);
+			if (h)
+			{
+				contentMinWidth = minWidth;
+				minWidth = Math.Min(minWidth, 32f);
+			}
+			else
+			{
+				contentMinHeight = minHeight;
+				minHeight = Math.Min(minHeight, 32f);
+			}
 		}
 
 		public override void SetHorizontal(float x, float width)
@@ -366,6 +368,9 @@ namespace UnityEngine
 		static int s_RootCursor;
 
 		static LayoutGroup Current { get { return s_Stack[s_Stack.Count - 1]; } }
+
+		/// <summary>Where the next root is looked for; a window run before its script's GUI puts it back.</summary>
+		internal static int RootCursor { get { return s_RootCursor; } set { s_RootCursor = value; } }
 
 		internal static void BeginPass(bool layout)
 		{
