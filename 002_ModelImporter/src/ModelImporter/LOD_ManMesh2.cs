@@ -309,7 +309,7 @@ namespace ModelImporter
 
         /// <summary>
         /// Find edge regardless of order of vertices
-        /// Returns TaggedIndex.Empty() if the edge is not found
+        /// Returns TaggedIndex.Empty if the edge is not found
         /// </summary>
         /// <param name="v1"></param>
         /// <param name="v2"></param>
