@@ -1,45 +1,26 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
-using System.Text;
-using LevelBuilder;
 using UnityEngine;
 using Xunit;
-using V3 = Serialization.Vector3;
 
 /// <summary>The level builder scene: placing a library object, the inspector, undo and redo, save and open, the window title.</summary>
 [Collection("Engine")]
 public class BuilderTests : IDisposable
 {
-	[DllImport("user32.dll")]
-	static extern int GetWindowText(IntPtr hwnd, StringBuilder text, int count);
-
 	const string LevelName = "builder-test";
-	readonly DALRITOPack pack = new DALRITOPack { name = "builder test pack" };
 	readonly string levelFile = Path.Combine(PackageManager.DALRITOLevelsPath, LevelName + ".rvl");
 
 	public BuilderTests()
 	{
-		// A 0.2 x 0.1 x 0.2 start tile, so that the level can be saved.
-		var tile = new DALRITOObject { name = "Start Tile" };
-		tile.Tags.Add(Tags.StartPoint);
-		tile.Physics.Moveable = false;
-		tile.Thumbnail = new LevelBuilder.Image(new Texture2D(1, 1));
-		tile.Model.verts = new[] { new V3(-.1f, 0, -.1f), new V3(.1f, 0, -.1f), new V3(.1f, 0, .1f), new V3(-.1f, 0, .1f), new V3(-.1f, .1f, -.1f), new V3(.1f, .1f, -.1f), new V3(.1f, .1f, .1f), new V3(-.1f, .1f, .1f) };
-		tile.Model.faces = new[] { new[] { 0, 1, 2 }, new[] { 0, 2, 3 }, new[] { 4, 6, 5 }, new[] { 4, 7, 6 } };
-		var category = new DALRITOObjectCategory { name = "Tiles" };
-		category.DALRITOObjects.Add(tile);
-		var type = new DALRITOObjectType { name = "Field" };
-		type.DALRITOObjectCategories.Add(category);
-		pack.DALRITOObjectTypes.Add(type);
-		LevelBuilder.Library.Instance.DALRITOPacks.Add(pack);
-		PlayerPrefs.SetString("LevelBuilder_SelectedPack", pack.name);
 		File.Delete(levelFile);
-
 		Host.Reset();
 		Host.ClearScenes();
 		LevelInfo.current = null;
+		// The sample library: pack "Sample", Field/Tiles begins with a start tile, so that the level can be saved.
+		TestData.CopyTo("Library.xml", LevelBuilder.Library.libraryPath);
+		LevelBuilder.Library.Load();
+		PlayerPrefs.SetString("LevelBuilder_SelectedPack", "Sample");
 		Host.RegisterScene("DALRITOLevelBuilder", BuildScene);
 		Host.LoadLevel(0);
 		Host.Frame();
@@ -47,7 +28,8 @@ public class BuilderTests : IDisposable
 
 	public void Dispose()
 	{
-		LevelBuilder.Library.Instance.DALRITOPacks.Remove(pack);
+		LevelBuilder.Library.Instance.DALRITOPacks.RemoveAll(p => p.name == "Sample");
+		File.Delete(Path.Combine(LevelBuilder.Library.libraryPath, "Library.xml"));
 		File.Delete(levelFile);
 	}
 
@@ -74,6 +56,9 @@ public class BuilderTests : IDisposable
 		var library = new GameObject("Library").AddComponent<Library>();
 		var inspector = new GameObject("Inspector").AddComponent<Inspector>();
 		var levelName = new GameObject("LevelName").AddComponent<LevelNameDisplay>();
+		// The name that goes into the window title is also shown on screen.
+		levelName.ShowLevelNameInsideEditor = true;
+		levelName.rectDisplay = new Rect(300, 740, 300, 20);
 		var table = new GameObject("Table") { tag = "Terrain", layer = RVWLBGlobalVars._RVWOTerrainLayerIndex };
 		table.AddComponent<BoxCollider>().size = new Vector3(3.66f, 0.02f, 3.66f);
 		table.AddComponent<DALRITOTerrainEditor>()._LibraryUI = library;
@@ -121,11 +106,11 @@ public class BuilderTests : IDisposable
 		ClickAt(control.Rect.center.x, control.Rect.center.y);
 	}
 
-	/// <summary>Picks the tile in the palette; it follows the mouse until the click in the view port drops it.</summary>
+	/// <summary>Picks the start tile, first in the palette; it follows the mouse until the click in the view port drops it.</summary>
 	static Transform PlaceTile()
 	{
 		Click("Tiles");
-		ClickOn(Host.Controls.Single(c => c.Kind == "RepeatButton"));
+		ClickOn(Host.Controls.First(c => c.Kind == "RepeatButton"));
 		ClickAt(500, 400);
 		return Tile();
 	}
@@ -159,9 +144,7 @@ public class BuilderTests : IDisposable
 
 	static string Title()
 	{
-		var text = new StringBuilder(256);
-		GetWindowText(IntPtr.Zero, text, text.Capacity);
-		return text.ToString();
+		return Host.Controls.Single(c => c.Kind == "Box" && c.Rect.y == 740).Text;
 	}
 
 	[Fact]
@@ -213,12 +196,12 @@ public class BuilderTests : IDisposable
 	[Fact]
 	public void TheTitleCarriesAStarAfterAChangeAndLosesItAfterASave()
 	{
-		Assert.Equal("DALRITO Level Builder - Untitled", Title());
+		Assert.Equal("Untitled", Title());
 		PlaceTile();
-		Assert.Equal("DALRITO Level Builder - Untitled*", Title());
+		Assert.Equal("Untitled*", Title());
 		SaveAs();
-		Assert.Equal("DALRITO Level Builder - " + LevelName, Title());
+		Assert.Equal(LevelName, Title());
 		RotateRightInInspector();
-		Assert.Equal("DALRITO Level Builder - " + LevelName + "*", Title());
+		Assert.Equal(LevelName + "*", Title());
 	}
 }

@@ -7,16 +7,17 @@ using Xunit;
 public class ChallengeTests
 {
 	/// <summary>
-	/// Loads a play scene with the challenge scripts on "BrainCube", the run time on screen, a start
-	/// point at the origin and the level objects made by build; a robot program runs, so the timer runs.
+	/// Loads a play scene with the challenge scripts on "BrainCube", the run time on screen and the
+	/// sample level (tests/data): start tile at the origin, checkpoint tiles 0.4 and 0.8 m ahead, the
+	/// goal tile at 1.2 m, a wall beside the path; a robot program runs, so the timer runs.
 	/// </summary>
-	static ChallengeManager Play(System.Action build)
+	static ChallengeManager Play()
 	{
 		Host.Reset();
 		Host.ClearScenes();
 		BinderData.EmulatorState = TEmulatorState.Running;
 		RobotInfo.current = RobotInfo.List[0];
-		LevelInfo.currentStartingPoint = new LevelInfo.StartingPoint { name = "Start" };
+		ImportManager.LoadLevel(TestData.CopyTo("checkpoint-run.rvl", PackageManager.DALRITOLevelsPath));
 		ChallengeManager challenge = null;
 		Host.RegisterScene("DALRITO-Template", () =>
 		{
@@ -29,47 +30,35 @@ public class ChallengeTests
 			brain.AddComponent<BadgeNotifier>().progressWindowStyle = new GUIStyle { fixedWidth = 400, fixedHeight = 400 };
 			brain.AddComponent<InputController>();
 			new GameObject("GUI").AddComponent<SmallMainGUI>();
-			new GameObject("Start");
-			build();
+			var import = new GameObject("ImportManager");
+			import.SetActive(false);
+			import.AddComponent<ImportManager>().DALRITO = new GameObject("DALRITO");
+			import.SetActive(true);
 		});
 		Host.LoadLevel(0);
 		Host.Frame();
 		return challenge;
 	}
 
-	/// <summary>A fixed box at z metres ahead of the start; a trigger when asked.</summary>
-	static T Place<T>(string name, float z, bool trigger) where T : Component
+	/// <summary>Puts the robot on the level object of that name and runs frames there.</summary>
+	static void MoveRobot(ChallengeManager challenge, string name, int frames = 5)
 	{
-		var go = new GameObject(name);
-		go.transform.position = new Vector3(0, 0, z);
-		var box = go.AddComponent<BoxCollider>();
-		box.size = new Vector3(0.5f, 0.5f, 0.5f);
-		box.isTrigger = trigger;
-		return go.AddComponent<T>();
-	}
-
-	/// <summary>Puts the robot at z and runs frames there.</summary>
-	static void MoveRobot(ChallengeManager challenge, float z, int frames = 5)
-	{
-		challenge.currentRobot.transform.position = new Vector3(0, 0, z);
+		challenge.currentRobot.transform.position = GameObject.Find(name).transform.position;
 		Host.Frame(frames);
 	}
 
 	static bool Shows(string text) { return Host.Controls.Any(c => c.Text == text); }
 
 	[Fact]
-	public void ARobotEnteringACheckpointsTriggerMarksItPassed()
+	public void ARobotEnteringACheckpointMarksItPassed()
 	{
-		Checkpoint checkpoint = null;
-		var challenge = Play(() =>
-		{
-			checkpoint = Place<Checkpoint>("Checkpoint", 1, true);
-			checkpoint.achievement = "DALRITO-Test-1-gate-1";
-		});
+		var challenge = Play();
+		var checkpoint = GameObject.Find("Checkpoint Tile:1").GetComponent<Checkpoint>();
+		checkpoint.achievement = "DALRITO-Test-1-gate-1";
 		Host.Frame(5);
 		Assert.False(checkpoint.passed);
 
-		MoveRobot(challenge, 1);
+		MoveRobot(challenge, "Checkpoint Tile:1");
 
 		Assert.True(checkpoint.passed);
 		Assert.Contains(Host.Controls, c => c.Kind == "Texture");
@@ -78,19 +67,14 @@ public class ChallengeTests
 	[Fact]
 	public void TheEndZoneAfterAllCheckpointsCompletesTheChallengeWithItsTime()
 	{
-		var challenge = Play(() =>
-		{
-			Place<Checkpoint>("Checkpoint 1", 1, true);
-			Place<Checkpoint>("Checkpoint 2", 2, true);
-			Place<EndZone>("Goal", 3, true);
-		});
+		var challenge = Play();
 
-		MoveRobot(challenge, 1);
-		MoveRobot(challenge, 3);
+		MoveRobot(challenge, "Checkpoint Tile:1");
+		MoveRobot(challenge, "Goal Tile:1");
 		Assert.Equal(TEmulatorState.Running, BinderData.EmulatorState);
-		MoveRobot(challenge, 2);
-		MoveRobot(challenge, 0);
-		MoveRobot(challenge, 3);
+		MoveRobot(challenge, "Checkpoint Tile:2");
+		MoveRobot(challenge, "Start Tile:1");
+		MoveRobot(challenge, "Goal Tile:1");
 
 		Assert.Equal(TEmulatorState.Stopped, BinderData.EmulatorState);
 		float time = challenge.getTimer();
@@ -106,19 +90,17 @@ public class ChallengeTests
 	[Fact]
 	public void HittingAnObstacleFailsTheChallengeAndTheEndZoneNoLongerCompletesIt()
 	{
-		var challenge = Play(() =>
-		{
-			Place<Obstacle>("Wall", 1, false);
-			Place<EndZone>("Goal", 2, true);
-		});
+		var challenge = Play();
 		Assert.False(Shows("You hit an Obstacle!"));
 
-		MoveRobot(challenge, 1);
+		MoveRobot(challenge, "Wall:1");
 		Assert.True(Shows("You hit an Obstacle!"));
 		Assert.Equal(TEmulatorState.Stopped, BinderData.EmulatorState);
 
 		string failed = Host.DescribeScreen();
-		MoveRobot(challenge, 2);
+		MoveRobot(challenge, "Checkpoint Tile:1");
+		MoveRobot(challenge, "Checkpoint Tile:2");
+		MoveRobot(challenge, "Goal Tile:1");
 		Assert.Equal(failed, Host.DescribeScreen());
 	}
 
@@ -130,9 +112,12 @@ public class ChallengeTests
 		CS2N.showBadges = true;
 		try
 		{
-			var challenge = Play(() => Place<EndZone>("Goal", 1, true).achievement = slug);
+			var challenge = Play();
+			GameObject.Find("Goal Tile:1").GetComponent<EndZone>().achievement = slug;
 
-			MoveRobot(challenge, 1);
+			MoveRobot(challenge, "Checkpoint Tile:1");
+			MoveRobot(challenge, "Checkpoint Tile:2");
+			MoveRobot(challenge, "Goal Tile:1");
 
 			var earned = Session.current.GetAchievementInfo(slug);
 			Assert.True(earned.passed);

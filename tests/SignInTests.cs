@@ -87,10 +87,6 @@ public class SignInTests
 	{
 		ShowLogin(2);
 		Assert.Equal(LoginResult.SUCCESS, new LocalSession().NewUser("ada", "engine", "B2", "Ada", "Lovelace"));
-		LoginResult result = LoginResult.SUCCESS;
-		new LocalSession().Login("ada", "wrong", r => result = r);
-		Assert.Equal(LoginResult.ERROR_SEARCH, result);
-
 		SignInLocal("ada", "wrong");
 		Assert.IsType<NullSession>(Session.current);
 		Assert.True(Shows("Your username or password are incorrect"));

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Xml;
 using System.Xml.Serialization;
 
 /// <summary>
@@ -58,8 +57,7 @@ public class DALRITOLevel : LevelInfo
 
     static DALRITOLevel Load(Stream stream)
     {
-        // XmlResolver is null, so DTDs and external entities are never fetched.
-        return (DALRITOLevel)serializer.Deserialize(XmlReader.Create(stream, new XmlReaderSettings { XmlResolver = null }));
+        return (DALRITOLevel)serializer.Deserialize(stream);
     }
 
     /// <summary>

@@ -20,15 +20,19 @@ public static class ExtensionsForEnumerable
 	private static TSource Best<TSource, TKey>(IEnumerable<TSource> source, Func<TSource, TKey> key, int sign)
 	{
 		var comparer = Comparer<TKey>.Default;
-		using (var e = source.GetEnumerator()) {
-			if (!e.MoveNext()) {
+		using (var e = source.GetEnumerator())
+		{
+			if (!e.MoveNext())
+			{
 				throw new InvalidOperationException("Sequence contains no elements");
 			}
 			var best = e.Current;
 			var bestKey = key(best);
-			while (e.MoveNext()) {
+			while (e.MoveNext())
+			{
 				var k = key(e.Current);
-				if (sign * comparer.Compare(k, bestKey) > 0) {
+				if (sign * comparer.Compare(k, bestKey) > 0)
+				{
 					best = e.Current;
 					bestKey = k;
 				}

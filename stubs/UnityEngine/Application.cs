@@ -27,8 +27,6 @@ namespace UnityEngine
 
 	public class UnityException : Exception
 	{
-		public UnityException() { }
-		public UnityException(string message) : base(message) { }
 	}
 
 	public static class Application
@@ -200,7 +198,6 @@ namespace UnityEngine
 		}
 
 		public byte[] bytes { get { return m_Bytes; } }
-		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
 	}
 
 	/// <summary>Reads Resources/&lt;path&gt;.* files shipped beside the game or embedded in its assembly.</summary>

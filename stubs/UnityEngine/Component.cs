@@ -16,13 +16,10 @@ namespace UnityEngine
 		public Camera camera { get { return m_GameObject.camera; } }
 		public Light light { get { return m_GameObject.light; } }
 		public Renderer renderer { get { return m_GameObject.renderer; } }
-		public Collider collider { get { return m_GameObject.collider; } }
 		public AudioSource audio { get { return m_GameObject.audio; } }
 		public Animation animation { get { return m_GameObject.animation; } }
 		public HingeJoint hingeJoint { get { return m_GameObject.hingeJoint; } }
-		public GUIText guiText { get { return m_GameObject.guiText; } }
 
-		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }

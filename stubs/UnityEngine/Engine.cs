@@ -775,14 +775,14 @@ namespace UnityEngine
 				LoadScene(s_PendingLoad, null);
 		}
 
-		/// <summary>OnMouseDown and OnMouseOver go to the object whose collider is under the mouse in the main camera.</summary>
+		/// <summary>OnMouseDown and OnMouseOver go to the object whose collider is under the mouse in the main camera (its rigidbody's object, if it has one).</summary>
 		static void SendMouseEvents()
 		{
 			Camera cam = Camera.main;
 			RaycastHit hit;
 			if (cam == null || !cam.pixelRect.Contains(Input.mousePosition) || !Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit))
 				return;
-			GameObject target = hit.collider.gameObject;
+			GameObject target = hit.collider.attachedRigidbody != null ? hit.collider.attachedRigidbody.gameObject : hit.collider.gameObject;
 			if (Input.GetMouseButtonDown(0))
 				target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnMouseOver", null, SendMessageOptions.DontRequireReceiver);

@@ -30,13 +30,11 @@ namespace UnityEngine
 		None = 0,
 		Shift = 1,
 		Control = 2,
-		Alt = 4,
-		Command = 8
+		Alt = 4
 	}
 
 	public enum FocusType
 	{
-		Native = 0,
 		Keyboard = 1,
 		Passive = 2
 	}
@@ -52,10 +50,6 @@ namespace UnityEngine
 		public KeyCode keyCode { get; set; }
 		public char character { get; set; }
 		public EventModifiers modifiers { get; set; }
-
-		public bool shift { get { return (modifiers & EventModifiers.Shift) != 0; } }
-		public bool control { get { return (modifiers & EventModifiers.Control) != 0; } }
-		public bool alt { get { return (modifiers & EventModifiers.Alt) != 0; } }
 
 		/// <summary>Marks the event as handled; later controls see EventType.Used.</summary>
 		public void Use()
@@ -177,7 +171,6 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) { Label(position, GUIContent.Temp(text), skin.label); }
 		public static void Label(Rect position, Texture image) { Label(position, GUIContent.Temp(image), skin.label); }
-		public static void Label(Rect position, GUIContent content) { Label(position, content, skin.label); }
 		public static void Label(Rect position, string text, GUIStyle style) { Label(position, GUIContent.Temp(text), style); }
 		public static void Label(Rect position, Texture image, GUIStyle style) { Label(position, GUIContent.Temp(image), style); }
 
@@ -190,10 +183,7 @@ namespace UnityEngine
 		}
 
 		public static void Box(Rect position, string text) { Box(position, GUIContent.Temp(text), skin.box); }
-		public static void Box(Rect position, Texture image) { Box(position, GUIContent.Temp(image), skin.box); }
-		public static void Box(Rect position, GUIContent content) { Box(position, content, skin.box); }
 		public static void Box(Rect position, string text, GUIStyle style) { Box(position, GUIContent.Temp(text), style); }
-		public static void Box(Rect position, Texture image, GUIStyle style) { Box(position, GUIContent.Temp(image), style); }
 
 		public static void Box(Rect position, GUIContent content, GUIStyle style)
 		{
@@ -203,8 +193,6 @@ namespace UnityEngine
 		}
 
 		public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill, true, 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image, scaleMode, true, 0f); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { DrawTexture(position, image, scaleMode, alphaBlend, 0f); }
 
 		/// <summary>Records a "Texture" control; a missing texture draws nothing.</summary>
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
@@ -217,9 +205,7 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text) { return Button(position, GUIContent.Temp(text), skin.button); }
 		public static bool Button(Rect position, Texture image) { return Button(position, GUIContent.Temp(image), skin.button); }
-		public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, GUIContent.Temp(text), style); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, GUIContent.Temp(image), style); }
 
 		/// <summary>True on the mouse up over the button after a mouse down on it.</summary>
 		public static bool Button(Rect position, GUIContent content, GUIStyle style)
@@ -227,11 +213,7 @@ namespace UnityEngine
 			return DoButton(GUIUtility.GetControlID(FocusType.Passive), position, content, false, "Button");
 		}
 
-		public static bool RepeatButton(Rect position, string text) { return RepeatButton(position, GUIContent.Temp(text), skin.button); }
-		public static bool RepeatButton(Rect position, Texture image) { return RepeatButton(position, GUIContent.Temp(image), skin.button); }
-		public static bool RepeatButton(Rect position, GUIContent content) { return RepeatButton(position, content, skin.button); }
 		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return RepeatButton(position, GUIContent.Temp(text), style); }
-		public static bool RepeatButton(Rect position, Texture image, GUIStyle style) { return RepeatButton(position, GUIContent.Temp(image), style); }
 
 		/// <summary>True in every Repaint while the button is held with the mouse over it, and on the release.</summary>
 		public static bool RepeatButton(Rect position, GUIContent content, GUIStyle style)
@@ -251,10 +233,7 @@ namespace UnityEngine
 		}
 
 		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, GUIContent.Temp(text), skin.toggle); }
-		public static bool Toggle(Rect position, bool value, Texture image) { return Toggle(position, value, GUIContent.Temp(image), skin.toggle); }
-		public static bool Toggle(Rect position, bool value, GUIContent content) { return Toggle(position, value, content, skin.toggle); }
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Toggle(position, value, GUIContent.Temp(text), style); }
-		public static bool Toggle(Rect position, bool value, Texture image, GUIStyle style) { return Toggle(position, value, GUIContent.Temp(image), style); }
 
 		/// <summary>Flips the value on a click, as a button clicks.</summary>
 		public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style)
@@ -268,8 +247,6 @@ namespace UnityEngine
 		}
 
 		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) { return SelectionGrid(position, selected, Contents(texts), xCount, skin.button); }
-		public static int SelectionGrid(Rect position, int selected, GUIContent[] content, int xCount) { return SelectionGrid(position, selected, content, xCount, skin.button); }
-		public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount, GUIStyle style) { return SelectionGrid(position, selected, Contents(texts), xCount, style); }
 
 		/// <summary>
 		/// Cells xCount to a row; a click on a cell selects it. Repaint records one "Button" a cell, then the
@@ -329,19 +306,12 @@ namespace UnityEngine
 		// ---- text fields ----
 
 		public static string TextField(Rect position, string text) { return DoTextField(position, text, -1, skin.textField, false, '\0', "TextField"); }
-		public static string TextField(Rect position, string text, int maxLength) { return DoTextField(position, text, maxLength, skin.textField, false, '\0', "TextField"); }
 		public static string TextField(Rect position, string text, GUIStyle style) { return DoTextField(position, text, -1, style, false, '\0', "TextField"); }
-		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return DoTextField(position, text, maxLength, style, false, '\0', "TextField"); }
 
 		public static string PasswordField(Rect position, string password, char maskChar) { return DoTextField(position, password, -1, skin.textField, false, maskChar, "PasswordField"); }
-		public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { return DoTextField(position, password, maxLength, skin.textField, false, maskChar, "PasswordField"); }
-		public static string PasswordField(Rect position, string password, char maskChar, GUIStyle style) { return DoTextField(position, password, -1, style, false, maskChar, "PasswordField"); }
-		public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) { return DoTextField(position, password, maxLength, style, false, maskChar, "PasswordField"); }
 
 		public static string TextArea(Rect position, string text) { return DoTextField(position, text, -1, skin.textArea, true, '\0', "TextArea"); }
-		public static string TextArea(Rect position, string text, int maxLength) { return DoTextField(position, text, maxLength, skin.textArea, true, '\0', "TextArea"); }
 		public static string TextArea(Rect position, string text, GUIStyle style) { return DoTextField(position, text, -1, style, true, '\0', "TextArea"); }
-		public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) { return DoTextField(position, text, maxLength, style, true, '\0', "TextArea"); }
 
 		/// <summary>
 		/// A mouse down takes keyboard focus; key downs then type their characters at the end, Backspace
@@ -405,11 +375,6 @@ namespace UnityEngine
 			return DoSlider(position, value, leftValue, rightValue, true);
 		}
 
-		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue)
-		{
-			return VerticalSlider(position, value, topValue, bottomValue, skin.verticalSlider, skin.verticalSliderThumb);
-		}
-
 		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue, GUIStyle slider, GUIStyle thumb)
 		{
 			return DoSlider(position, value, topValue, bottomValue, false);
@@ -440,7 +405,6 @@ namespace UnityEngine
 
 		// ---- groups and scroll views ----
 
-		public static void BeginGroup(Rect position) { BeginGroup(position, GUIContent.none, GUIStyle.none); }
 		public static void BeginGroup(Rect position, GUIStyle style) { BeginGroup(position, GUIContent.none, style); }
 
 		/// <summary>Later controls are placed relative to the group and cut to it.</summary>
@@ -462,11 +426,6 @@ namespace UnityEngine
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
 		{
 			return BeginScrollView(position, scrollPosition, viewRect, alwaysShowHorizontal, alwaysShowVertical, skin.horizontalScrollbar, skin.verticalScrollbar);
-		}
-
-		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar)
-		{
-			return BeginScrollView(position, scrollPosition, viewRect, false, false, horizontalScrollbar, verticalScrollbar);
 		}
 
 		/// <summary>
@@ -546,9 +505,7 @@ namespace UnityEngine
 		// ---- windows ----
 
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return GUIHost.DoWindow(id, clientRect, func, GUIContent.Temp(text), skin.window, false, null); }
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content) { return GUIHost.DoWindow(id, clientRect, func, content, skin.window, false, null); }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return GUIHost.DoWindow(id, clientRect, func, GUIContent.Temp(text), style, false, null); }
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content, GUIStyle style) { return GUIHost.DoWindow(id, clientRect, func, content, style, false, null); }
 
 		/// <summary>The whole window drags it.</summary>
 		public static void DragWindow() { DragWindow(new Rect(0f, 0f, 10000f, 10000f)); }

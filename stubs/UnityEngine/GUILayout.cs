@@ -600,18 +600,10 @@ namespace UnityEngine
 	{
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(GUILayoutOption.Type.fixedWidth, width); }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption(GUILayoutOption.Type.fixedHeight, height); }
-		public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption(GUILayoutOption.Type.minWidth, minWidth); }
-		public static GUILayoutOption MaxWidth(float maxWidth) { return new GUILayoutOption(GUILayoutOption.Type.maxWidth, maxWidth); }
-		public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption(GUILayoutOption.Type.minHeight, minHeight); }
-		public static GUILayoutOption MaxHeight(float maxHeight) { return new GUILayoutOption(GUILayoutOption.Type.maxHeight, maxHeight); }
 		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption(GUILayoutOption.Type.stretchWidth, expand ? 1f : 0f); }
-		public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption(GUILayoutOption.Type.stretchHeight, expand ? 1f : 0f); }
 
 		// ---- controls ----
 
-		public static void Label(string text, params GUILayoutOption[] options) { Label(GUIContent.Temp(text), GUI.skin.label, options); }
-		public static void Label(Texture image, params GUILayoutOption[] options) { Label(GUIContent.Temp(image), GUI.skin.label, options); }
-		public static void Label(GUIContent content, params GUILayoutOption[] options) { Label(content, GUI.skin.label, options); }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { Label(GUIContent.Temp(text), style, options); }
 		public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) { Label(GUIContent.Temp(image), style, options); }
 
@@ -620,91 +612,36 @@ namespace UnityEngine
 			GUI.Label(GUILayoutUtility.GetRect(content, style, options), content, style);
 		}
 
-		public static void Box(string text, params GUILayoutOption[] options) { Box(GUIContent.Temp(text), GUI.skin.box, options); }
-		public static void Box(Texture image, params GUILayoutOption[] options) { Box(GUIContent.Temp(image), GUI.skin.box, options); }
-		public static void Box(GUIContent content, params GUILayoutOption[] options) { Box(content, GUI.skin.box, options); }
 		public static void Box(string text, GUIStyle style, params GUILayoutOption[] options) { Box(GUIContent.Temp(text), style, options); }
-		public static void Box(Texture image, GUIStyle style, params GUILayoutOption[] options) { Box(GUIContent.Temp(image), style, options); }
 
 		public static void Box(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
 		{
 			GUI.Box(GUILayoutUtility.GetRect(content, style, options), content, style);
 		}
 
-		public static bool Button(string text, params GUILayoutOption[] options) { return Button(GUIContent.Temp(text), GUI.skin.button, options); }
-		public static bool Button(Texture image, params GUILayoutOption[] options) { return Button(GUIContent.Temp(image), GUI.skin.button, options); }
-		public static bool Button(GUIContent content, params GUILayoutOption[] options) { return Button(content, GUI.skin.button, options); }
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return Button(GUIContent.Temp(text), style, options); }
-		public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) { return Button(GUIContent.Temp(image), style, options); }
 
 		public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
 		{
 			return GUI.Button(GUILayoutUtility.GetRect(content, style, options), content, style);
 		}
 
-		public static bool RepeatButton(string text, params GUILayoutOption[] options) { return RepeatButton(GUIContent.Temp(text), GUI.skin.button, options); }
-		public static bool RepeatButton(Texture image, params GUILayoutOption[] options) { return RepeatButton(GUIContent.Temp(image), GUI.skin.button, options); }
-		public static bool RepeatButton(GUIContent content, params GUILayoutOption[] options) { return RepeatButton(content, GUI.skin.button, options); }
-		public static bool RepeatButton(string text, GUIStyle style, params GUILayoutOption[] options) { return RepeatButton(GUIContent.Temp(text), style, options); }
-		public static bool RepeatButton(Texture image, GUIStyle style, params GUILayoutOption[] options) { return RepeatButton(GUIContent.Temp(image), style, options); }
-
 		public static bool RepeatButton(GUIContent content, GUIStyle style, params GUILayoutOption[] options)
 		{
 			return GUI.RepeatButton(GUILayoutUtility.GetRect(content, style, options), content, style);
 		}
 
-		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return Toggle(value, GUIContent.Temp(text), GUI.skin.toggle, options); }
-		public static bool Toggle(bool value, Texture image, params GUILayoutOption[] options) { return Toggle(value, GUIContent.Temp(image), GUI.skin.toggle, options); }
-		public static bool Toggle(bool value, GUIContent content, params GUILayoutOption[] options) { return Toggle(value, content, GUI.skin.toggle, options); }
 		public static bool Toggle(bool value, string text, GUIStyle style, params GUILayoutOption[] options) { return Toggle(value, GUIContent.Temp(text), style, options); }
-		public static bool Toggle(bool value, Texture image, GUIStyle style, params GUILayoutOption[] options) { return Toggle(value, GUIContent.Temp(image), style, options); }
 
 		public static bool Toggle(bool value, GUIContent content, GUIStyle style, params GUILayoutOption[] options)
 		{
 			return GUI.Toggle(GUILayoutUtility.GetRect(content, style, options), value, content, style);
 		}
 
-		public static string TextField(string text, params GUILayoutOption[] options) { return TextField(text, -1, GUI.skin.textField, options); }
-		public static string TextField(string text, int maxLength, params GUILayoutOption[] options) { return TextField(text, maxLength, GUI.skin.textField, options); }
-		public static string TextField(string text, GUIStyle style, params GUILayoutOption[] options) { return TextField(text, -1, style, options); }
-
-		public static string TextField(string text, int maxLength, GUIStyle style, params GUILayoutOption[] options)
-		{
-			Rect r = GUILayoutUtility.GetRect(GUIContent.Temp(text), style, options);
-			return GUI.DoTextField(r, text, maxLength, style, false, '\0', "TextField");
-		}
-
-		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)
-		{
-			return HorizontalSlider(value, leftValue, rightValue, GUI.skin.horizontalSlider, GUI.skin.horizontalSliderThumb, options);
-		}
-
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb, params GUILayoutOption[] options)
 		{
 			Rect r = GUILayoutUtility.GetRect(GUIContent.Temp("mmmm"), slider, options);
 			return GUI.HorizontalSlider(r, value, leftValue, rightValue, slider, thumb);
-		}
-
-		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) { return SelectionGrid(selected, GUI.Contents(texts), xCount, GUI.skin.button, options); }
-		public static int SelectionGrid(int selected, GUIContent[] content, int xCount, params GUILayoutOption[] options) { return SelectionGrid(selected, content, xCount, GUI.skin.button, options); }
-		public static int SelectionGrid(int selected, string[] texts, int xCount, GUIStyle style, params GUILayoutOption[] options) { return SelectionGrid(selected, GUI.Contents(texts), xCount, style, options); }
-
-		/// <summary>A grid whose cells are as large as the largest content.</summary>
-		public static int SelectionGrid(int selected, GUIContent[] contents, int xCount, GUIStyle style, params GUILayoutOption[] options)
-		{
-			int columns = xCount > 0 ? xCount : Math.Max(1, contents.Length);
-			int rows = (contents.Length + columns - 1) / columns;
-			float w = 0f, h = 0f;
-			foreach (GUIContent c in contents)
-			{
-				Vector2 size = style.CalcSize(c);
-				w = Math.Max(w, size.x);
-				h = Math.Max(h, size.y);
-			}
-			float hSpace = Math.Max(style.margin.left, style.margin.right);
-			float vSpace = Math.Max(style.margin.top, style.margin.bottom);
-			Rect r = GUILayoutUtility.GetRect(w * columns + hSpace * (columns - 1), h * rows + vSpace * Math.Max(0, rows - 1), style, options);
-			return GUI.SelectionGrid(r, selected, contents, xCount, style);
 		}
 
 		public static void Space(float pixels) { GUILayoutUtility.Space(pixels, false); }
@@ -715,15 +652,11 @@ namespace UnityEngine
 		// ---- groups ----
 
 		public static void BeginHorizontal(params GUILayoutOption[] options) { BeginGroup(false, GUIContent.none, GUIStyle.none, options); }
-		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { BeginGroup(false, GUIContent.none, style, options); }
-		public static void BeginHorizontal(string text, GUIStyle style, params GUILayoutOption[] options) { BeginGroup(false, GUIContent.Temp(text), style, options); }
 		public static void BeginHorizontal(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { BeginGroup(false, content, style, options); }
 		public static void EndHorizontal() { GUILayoutUtility.EndGroup(); }
 
 		public static void BeginVertical(params GUILayoutOption[] options) { BeginGroup(true, GUIContent.none, GUIStyle.none, options); }
 		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { BeginGroup(true, GUIContent.none, style, options); }
-		public static void BeginVertical(string text, GUIStyle style, params GUILayoutOption[] options) { BeginGroup(true, GUIContent.Temp(text), style, options); }
-		public static void BeginVertical(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { BeginGroup(true, content, style, options); }
 		public static void EndVertical() { GUILayoutUtility.EndGroup(); }
 
 		/// <summary>A group with a style draws it (and its content) as a box behind its controls.</summary>
@@ -755,11 +688,6 @@ namespace UnityEngine
 			return BeginScrollView(scrollPosition, false, false, GUI.skin.horizontalScrollbar, GUI.skin.verticalScrollbar, GUI.skin.scrollView, options);
 		}
 
-		public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, params GUILayoutOption[] options)
-		{
-			return BeginScrollView(scrollPosition, alwaysShowHorizontal, alwaysShowVertical, GUI.skin.horizontalScrollbar, GUI.skin.verticalScrollbar, GUI.skin.scrollView, options);
-		}
-
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar, params GUILayoutOption[] options)
 		{
 			return BeginScrollView(scrollPosition, alwaysShowHorizontal, alwaysShowVertical, horizontalScrollbar, verticalScrollbar, GUI.skin.scrollView, options);
@@ -784,21 +712,6 @@ namespace UnityEngine
 		}
 
 		// ---- windows ----
-
-		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options)
-		{
-			return GUIHost.DoWindow(id, screenRect, func, GUIContent.Temp(text), GUI.skin.window, true, options);
-		}
-
-		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, GUIContent content, params GUILayoutOption[] options)
-		{
-			return GUIHost.DoWindow(id, screenRect, func, content, GUI.skin.window, true, options);
-		}
-
-		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, GUIStyle style, params GUILayoutOption[] options)
-		{
-			return GUIHost.DoWindow(id, screenRect, func, GUIContent.Temp(text), style, true, options);
-		}
 
 		/// <summary>A window that sizes itself to its contents (screenRect's size as a start) and lays them out.</summary>
 		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, GUIContent content, GUIStyle style, params GUILayoutOption[] options)

@@ -15,7 +15,6 @@ namespace UnityEngine
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 
 		static HashSet<ColliderPair> s_Touching = new HashSet<ColliderPair>();
 
@@ -49,7 +48,6 @@ namespace UnityEngine
 					hitInfo.m_Collider = c;
 					hitInfo.distance = d;
 					hitInfo.point = ray.GetPoint(d);
-					hitInfo.normal = FaceNormal(b, hitInfo.point);
 				}
 			}
 			return found;
@@ -68,28 +66,6 @@ namespace UnityEngine
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
 		{
 			return Raycast(new Ray(start, end - start), out hitInfo, Vector3.Distance(start, end), DefaultRaycastLayers);
-		}
-
-		static Vector3 FaceNormal(Bounds b, Vector3 p)
-		{
-			Vector3 min = b.min, max = b.max, n = Vector3.zero;
-			float best = float.PositiveInfinity;
-			for (int i = 0; i < 3; i++)
-			{
-				if (Math.Abs(p[i] - min[i]) < best)
-				{
-					best = Math.Abs(p[i] - min[i]);
-					n = Vector3.zero;
-					n[i] = -1f;
-				}
-				if (Math.Abs(p[i] - max[i]) < best)
-				{
-					best = Math.Abs(p[i] - max[i]);
-					n = Vector3.zero;
-					n[i] = 1f;
-				}
-			}
-			return n;
 		}
 
 		/// <summary>One physics step: moves bodies and hinge motors, then sends trigger and collision messages.</summary>
@@ -158,7 +134,7 @@ namespace UnityEngine
 			string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
 			object arg = other;
 			if (!trigger)
-				arg = new Collision(other, self.attachedRigidbody);
+				arg = new Collision(other);
 			GameObject go = self.gameObject;
 			go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 			Rigidbody body = self.attachedRigidbody;
@@ -185,7 +161,6 @@ namespace UnityEngine
 		internal Collider m_Collider;
 
 		public Vector3 point;
-		public Vector3 normal;
 		public float distance;
 
 		public Collider collider { get { return m_Collider; } }
@@ -206,31 +181,13 @@ namespace UnityEngine
 	public class Collision
 	{
 		Collider m_Collider;
-		Rigidbody m_Self;
 
-		internal Collision(Collider other, Rigidbody self)
+		internal Collision(Collider other)
 		{
 			m_Collider = other;
-			m_Self = self;
 		}
 
 		public Collider collider { get { return m_Collider; } }
-		public Rigidbody rigidbody { get { return m_Collider.attachedRigidbody; } }
-		public GameObject gameObject { get { return m_Collider.gameObject; } }
-		public Transform transform { get { return m_Collider.transform; } }
-
-		public Vector3 relativeVelocity
-		{
-			get
-			{
-				Vector3 v = Vector3.zero;
-				if (m_Self != null)
-					v += m_Self.velocity;
-				if (rigidbody != null)
-					v -= rigidbody.velocity;
-				return v;
-			}
-		}
 	}
 
 	public class Rigidbody : Component
@@ -345,7 +302,6 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
 
 		internal override Bounds ComputeBounds()
 		{
@@ -366,14 +322,12 @@ namespace UnityEngine
 		public Rigidbody connectedBody { get; set; }
 		/// <summary>In the body's local space.</summary>
 		public Vector3 axis { get; set; } = Vector3.right;
-		public Vector3 anchor { get; set; }
 	}
 
 	public struct JointMotor
 	{
 		public float targetVelocity;
 		public float force;
-		public bool freeSpin;
 	}
 
 	public struct JointLimits
@@ -477,16 +431,12 @@ namespace UnityEngine
 	public enum JointDriveMode
 	{
 		None = 0,
-		Position = 1,
-		Velocity = 2,
-		PositionAndVelocity = 3
+		Velocity = 2
 	}
 
 	public struct JointDrive
 	{
 		public JointDriveMode mode;
-		public float positionSpring;
-		public float positionDamper;
 		public float maximumForce;
 	}
 
@@ -501,10 +451,7 @@ namespace UnityEngine
 	public enum CameraClearFlags
 	{
 		Skybox = 1,
-		Color = 2,
-		SolidColor = 2,
-		Depth = 3,
-		Nothing = 4
+		SolidColor = 2
 	}
 
 	public class Camera : Behaviour
@@ -514,7 +461,6 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
-		public float depth { get; set; }
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 		public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
@@ -657,19 +603,11 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public Color color { get; set; } = Color.white;
-		public float intensity { get; set; } = 1f;
 	}
 
 	public class Material : Object
 	{
 		public Material() { }
-
-		public Material(Material source)
-		{
-			color = source.color;
-			mainTexture = source.mainTexture;
-		}
 
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
@@ -739,12 +677,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh { get; set; }
-
-		public Mesh mesh
-		{
-			get { return sharedMesh; }
-			set { sharedMesh = value; }
-		}
 	}
 
 	public class Renderer : Component
@@ -782,12 +714,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Material sharedMaterial
-		{
-			get { return material; }
-			set { material = value; }
-		}
-
 		/// <summary>World bounds of the object's mesh, or a point at its position.</summary>
 		public Bounds bounds
 		{
@@ -812,14 +738,8 @@ namespace UnityEngine
 	{
 		Vector3[] m_Positions = new Vector3[2];
 
-		public bool useWorldSpace { get; set; } = true;
 		public float startWidth { get; private set; } = 1f;
 		public float endWidth { get; private set; } = 1f;
-
-		public void SetVertexCount(int count)
-		{
-			Array.Resize(ref m_Positions, count);
-		}
 
 		public void SetPosition(int index, Vector3 position)
 		{
@@ -853,18 +773,12 @@ namespace UnityEngine
 
 	public enum WrapMode
 	{
-		Default = 0,
-		Once = 1,
-		Clamp = 1,
 		Loop = 2,
-		PingPong = 4,
 		ClampForever = 8
 	}
 
 	public class AnimationClip : Object
 	{
-		public float length { get; set; }
-		public WrapMode wrapMode { get; set; }
 	}
 
 	public class AnimationState
@@ -906,18 +820,12 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
-		ARGB4444 = 2,
-		RGB24 = 3,
-		RGBA32 = 4,
 		ARGB32 = 5
 	}
 
 	public enum FilterMode
 	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
+		Bilinear = 1
 	}
 
 	public class Texture : Object
@@ -970,19 +878,9 @@ namespace UnityEngine
 				m_Pixels[Index(x, y)] = color;
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			return m_Pixels.Length > 0 ? m_Pixels[Index(x, y)] : Color.clear;
-		}
-
 		public Color[] GetPixels()
 		{
 			return (Color[])m_Pixels.Clone();
-		}
-
-		public void SetPixels(Color[] colors)
-		{
-			Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length));
 		}
 
 		public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { }
@@ -1077,9 +975,6 @@ namespace UnityEngine
 		}
 
 		public static void ReleaseTemporary(RenderTexture temp) { }
-
-		public bool Create() { return true; }
-		public void Release() { }
 	}
 
 	/// <summary>A movie that plays nothing; only the playing flags are kept.</summary>
@@ -1091,7 +986,6 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 	}
 
 	// ---------------------------------------------------------------- audio, downloads
@@ -1104,20 +998,16 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
-		public bool loop { get; set; }
-		public float volume { get; set; } = 1f;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 	}
 
 	/// <summary>A bundle with nothing in it: Load finds nothing.</summary>
 	public class AssetBundle : Object
 	{
 		public Object Load(string name, Type type) { return null; }
-		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 
 	/// <summary>Reads "file://" URLs at once; isDone is true as soon as it is made.</summary>
@@ -1157,19 +1047,6 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
-
-		public string text
-		{
-			get
-			{
-				if (m_Bytes == null)
-					return "";
-				using (StreamReader r = new StreamReader(new MemoryStream(m_Bytes), System.Text.Encoding.UTF8, true))
-					return r.ReadToEnd();
-			}
-		}
 
 		public Texture2D texture
 		{

@@ -1,6 +1,6 @@
 /* Stand-in for the two user32 window calls of LevelNameDisplay (FindWindow, SetWindowText).
    The window is the Player's: FindWindow hands back its one handle, SetWindowText prints the
-   title to stdout when it changes, and GetWindowText reads the current title back. */
+   title to stdout when it changes. */
 #include <stdio.h>
 #include <string.h>
 
@@ -20,10 +20,4 @@ int SetWindowText(void *hwnd, const char *text)
 		fflush(stdout);
 	}
 	return 1;
-}
-
-int GetWindowText(void *hwnd, char *text, int count)
-{
-	snprintf(text, count, "%s", title);
-	return (int)strlen(text);
 }

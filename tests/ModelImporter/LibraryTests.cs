@@ -34,7 +34,7 @@ public class LibraryTests
 		MI::LevelBuilder.Library.Instance.Save();
 
 		Assert.True(MI::LevelBuilder.Library.Load());
-		var back = MI::LevelBuilder.Library.Instance.DALRITOPacks.Single().DALRITOObjectTypes.Single().DALRITOObjectCategories.Single().DALRITOObjects.Single();
+		var back = MI::LevelBuilder.Library.Instance.DALRITOPacks.Single(p => p.name == "Custom").DALRITOObjectTypes.Single().DALRITOObjectCategories.Single().DALRITOObjects.Single();
 		Assert.Equal("tetra", back.name);
 		Assert.Equal(obj.Model.faces, back.Model.faces);
 		Assert.Equal(obj.Model.verts.Select(v => v.y), back.Model.verts.Select(v => v.y));
