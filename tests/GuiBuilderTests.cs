@@ -17,6 +17,8 @@ public class GuiBuilderTests : IDisposable
 		Directory.CreateDirectory(folder);
 		// The file panels start on the desktop, which a user's home has.
 		Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+		// As in the Player, the font panel lists the plugins in "Plugins" in the working folder.
+		Directory.CreateDirectory("Plugins");
 		Host.Reset();
 		Host.ClearScenes();
 		Host.RegisterScene("UnityGUIBuilder", BuildScene);
@@ -52,6 +54,7 @@ public class GuiBuilderTests : IDisposable
 		objects.mainmenu = builder;
 		objects.lib = lib;
 		objects.insp = insp;
+		insp.oHandler = objects;
 		objects.fHandler = file;
 		objects.swr = setRect;
 		new GameObject("GUIDialogShower") { tag = "GUIDialogShower" }.AddComponent<GUIDialogShower>();
@@ -181,5 +184,25 @@ public class GuiBuilderTests : IDisposable
 		Assert.True(Shows("Button", "Play", ButtonRect));
 		Assert.True(Shows("Label", "Hello", LabelRect));
 		Assert.Equal("Greeting", objects.selectedObject.name);
+	}
+
+	[Fact]
+	public void AnElementNamedScrollViewIsNotExported()
+	{
+		AddButtonAndLabel();
+		Assert.True(objects.CanExport());
+		objects.selectedObject.name = "ScrollView";
+		Assert.False(objects.CanExport());
+	}
+
+	[Fact]
+	public void AfterTheFontPanelClosesAClickSelectsAgain()
+	{
+		AddButtonAndLabel();
+		Click("Font");
+		Click("Cancel");
+		Host.ClickAt(ButtonRect.x + 10f, ButtonRect.y + 10f);
+		Host.Frame(3);
+		Assert.Equal("PlayButton", objects.selectedObject.name);
 	}
 }

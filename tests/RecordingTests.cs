@@ -88,4 +88,27 @@ public class RecordingTests
 		Assert.Equal(Vector3.zero, puppet.position);
 		File.Delete(file);
 	}
+
+	[Fact]
+	public void StoppedPlaybackPlaysAgain()
+	{
+		string file = Path.GetTempFileName();
+		var recording = new Recorder.Recording();
+		for (int i = 0; i < 3 * Hold; i++)
+			recording.entries.Add(new Hashtable());
+		for (int i = 0; i < 2; i++)
+			recording.entries[i * Hold].Add("Robot:GameObject", new Hashtable { { "Robot:Transform", new[] { Positions[i].x, Positions[i].y, Positions[i].z, 0f, 0f, 0f } } });
+		using (var f = File.Create(file))
+			new BinaryFormatter().Serialize(f, recording);
+
+		Transform puppet = StartPlayback(file);
+		var playback = GameObject.Find("Playback").GetComponent<Playback>();
+		Host.Frame(2 * Hold);
+		playback.playback = false;
+		Host.Frame();
+		playback.playback = true;
+		Host.Frame(Hold - 1);
+		Assert.True(Vector3.Distance(Positions[0], puppet.position) < 0.01f, "back at the start: " + puppet.position);
+		File.Delete(file);
+	}
 }
