@@ -29,15 +29,15 @@ namespace UnityEngine
 		static int s_Frame;
 		static double s_BaseTime;
 		static int s_Steps;
-		static float s_LastTime;
 
 		// ---- objects ----
 
 		internal static void Register(GameObject go) { s_Objects.Add(go); }
 
+		/// <summary>Walks the live list itself: callers must not create or destroy objects while enumerating.</summary>
 		internal static IEnumerable<GameObject> LiveObjects()
 		{
-			foreach (var go in s_Objects.ToArray())
+			foreach (var go in s_Objects)
 				if (!go.m_Destroyed)
 					yield return go;
 		}
@@ -51,7 +51,7 @@ namespace UnityEngine
 					continue;
 				if (type.IsInstanceOfType(go))
 					yield return go;
-				foreach (var c in go.m_Components.ToArray())
+				foreach (var c in go.m_Components)
 					if (!c.m_Destroyed && type.IsInstanceOfType(c))
 						yield return c;
 			}
@@ -203,7 +203,7 @@ namespace UnityEngine
 				Call(mb, MethodsOf(mb).OnDestroy);
 			mb.m_Destroyed = true;
 			s_Behaviours.Remove(mb);
-			s_Invokes.RemoveAll(i => ReferenceEquals(i.Owner, mb));
+			CancelInvoke(mb, null);
 			StopCoroutines(mb, null);
 		}
 
@@ -347,9 +347,10 @@ namespace UnityEngine
 			s_Invokes.Add(new InvokeEntry { Owner = owner, Name = name, Due = Time.time + time, Rate = rate });
 		}
 
+		/// <summary>Cancels the owner's invokes of that name (all of them for null).</summary>
 		internal static void CancelInvoke(MonoBehaviour owner, string name)
 		{
-			s_Invokes.RemoveAll(i => ReferenceEquals(i.Owner, owner) && i.Name == name);
+			s_Invokes.RemoveAll(i => ReferenceEquals(i.Owner, owner) && (name == null || i.Name == name));
 		}
 
 		internal static bool IsInvoking(MonoBehaviour owner, string name)
@@ -530,9 +531,7 @@ namespace UnityEngine
 		{
 			if ((object)original == null)
 				throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject source = original as GameObject;
-			if ((object)source == null && original is Component)
-				source = ((Component)original).m_GameObject;
+			GameObject source = Object.GameObjectOf(original);
 			if ((object)source == null)
 			{
 				var copy = (Object)s_MemberwiseClone.Invoke(original, null);
@@ -688,9 +687,7 @@ namespace UnityEngine
 			if (!CheckScene(index, name))
 				return;
 			s_PendingLoad = -1;
-			foreach (var go in LiveObjects())
-				if ((object)go.transform.m_Parent == null && !go.m_DontDestroyOnLoad)
-					DestroyNow(go);
+			DestroyRoots(true);
 			LoadedIndex = index;
 			LevelLoadTime = Time.time;
 			s_Deferring++;
@@ -710,12 +707,18 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Destroys every root GameObject (with its children), but those kept by DontDestroyOnLoad if asked.</summary>
+		static void DestroyRoots(bool keepDontDestroyOnLoad)
+		{
+			foreach (var go in s_Objects.ToArray())
+				if ((object)go.transform.m_Parent == null && !(keepDontDestroyOnLoad && go.m_DontDestroyOnLoad))
+					DestroyNow(go);
+		}
+
 		/// <summary>Destroys everything and sets time, frames and pending work back to the start.</summary>
 		internal static void Reset()
 		{
-			foreach (var go in LiveObjects())
-				if ((object)go.transform.m_Parent == null)
-					DestroyNow(go);
+			DestroyRoots(false);
 			s_DestroyQueue.Clear();
 			s_Invokes.Clear();
 			s_Routines.Clear();
@@ -723,8 +726,6 @@ namespace UnityEngine
 			LoadedIndex = -1;
 			LevelLoadTime = 0f;
 			Time.time = 0f;
-			Time.fixedTime = 0f;
-			s_LastTime = 0f;
 			s_BaseTime = 0;
 			s_Steps = 0;
 			s_Frame = 0;
@@ -736,15 +737,13 @@ namespace UnityEngine
 		internal static void RunFrame()
 		{
 			s_Frame++;
-			if (Time.time != s_LastTime)
+			if (Time.time != StepTime())
 			{
 				s_BaseTime = Time.time;
 				s_Steps = 0;
 			}
 			s_Steps++;
-			Time.time = (float)(s_BaseTime + s_Steps * 0.02);
-			s_LastTime = Time.time;
-			Time.fixedTime = Time.time;
+			Time.time = StepTime();
 
 			foreach (var mb in s_Behaviours.ToArray())
 				EnsureStarted(mb);
@@ -774,6 +773,9 @@ namespace UnityEngine
 			if (s_PendingLoad >= 0)
 				LoadScene(s_PendingLoad, null);
 		}
+
+		/// <summary>The time after s_Steps steps from s_BaseTime; Time.time differs from it only if a test set Time.time.</summary>
+		static float StepTime() { return (float)(s_BaseTime + s_Steps * 0.02); }
 
 		/// <summary>OnMouseDown and OnMouseOver go to the object whose collider is under the mouse in the main camera (its rigidbody's object, if it has one).</summary>
 		static void SendMouseEvents()

@@ -72,11 +72,16 @@ namespace UnityEngine
 		/// <summary>Keeps the object's root GameObject when another scene loads.</summary>
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject;
-			if ((object)go == null && target is Component)
-				go = ((Component)target).m_GameObject;
+			GameObject go = GameObjectOf(target);
 			if ((object)go != null)
 				go.transform.root.m_GameObject.m_DontDestroyOnLoad = true;
+		}
+
+		/// <summary>The object itself if it is a GameObject, a component's GameObject, else null.</summary>
+		internal static GameObject GameObjectOf(Object obj)
+		{
+			var c = obj as Component;
+			return (object)c != null ? c.m_GameObject : obj as GameObject;
 		}
 
 		public static Object Instantiate(Object original)

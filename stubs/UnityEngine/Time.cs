@@ -11,8 +11,8 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float smoothDeltaTime { get { return fixedDeltaTime; } }
 
-		/// <summary>The time of the latest FixedUpdate step.</summary>
-		public static float fixedTime { get; internal set; }
+		/// <summary>The time of the latest FixedUpdate step: every frame is one step, so the frame's time.</summary>
+		public static float fixedTime { get { return time; } }
 
 		public static float timeSinceLevelLoad { get { return time - Engine.LevelLoadTime; } }
 	}
