@@ -45,7 +45,6 @@ namespace UnityEngine
 
 		public EventType type { get; set; }
 		public Vector2 mousePosition { get; set; }
-		public Vector2 delta { get; set; }
 		public int button { get; set; }
 		public KeyCode keyCode { get; set; }
 		public char character { get; set; }
@@ -60,7 +59,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>What a mouse event did to the control that tracks it (not an engine type).</summary>
-	internal enum MouseStep { None, Press, Drag, Release }
+	internal enum MouseStep { None, Press, Release }
 
 	/// <summary>A control drawn in the last Repaint pass (not an engine type).</summary>
 	public class GUIControl
@@ -92,17 +91,6 @@ namespace UnityEngine
 		static GUISkin s_DefaultSkin;
 		static Matrix4x4 s_Matrix = Matrix4x4.identity;
 		static string s_Tooltip = string.Empty;
-
-		class ScrollState
-		{
-			public int Id;
-			public Rect Position;
-			public Vector2 Scroll;
-			public Vector2 Max;
-		}
-
-		static readonly List<ScrollState> s_Scrolls = new List<ScrollState>();
-		static readonly Dictionary<int, Vector2> s_ScrollApply = new Dictionary<int, Vector2>();
 
 		static GUI() { ResetState(); }
 
@@ -151,13 +139,11 @@ namespace UnityEngine
 			changed = false;
 			s_Tooltip = string.Empty;
 			s_Matrix = Matrix4x4.identity;
-			s_Scrolls.Clear();
 		}
 
 		internal static void ResetAll()
 		{
 			s_DefaultSkin = null;
-			s_ScrollApply.Clear();
 			ResetState();
 		}
 
@@ -224,12 +210,13 @@ namespace UnityEngine
 		static bool DoButton(int id, Rect position, GUIContent content, bool repeat, string kind)
 		{
 			Tooltip(position, content);
-			if (GUIHost.TrackMouse(id, enabled && GUIHost.Hit(position)) == MouseStep.Release)
-				return GUIHost.Hit(position);
+			bool over = GUIHost.Hit(position);
+			if (GUIHost.TrackMouse(id, enabled && over) == MouseStep.Release)
+				return over;
 			if (Event.current.type != EventType.Repaint)
 				return false;
 			GUIHost.Record(kind, position, content.text);
-			return repeat && GUIUtility.hotControl == id && GUIHost.Hit(position);
+			return repeat && GUIUtility.hotControl == id && over;
 		}
 
 		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, GUIContent.Temp(text), skin.toggle); }
@@ -269,14 +256,11 @@ namespace UnityEngine
 			for (int i = 0; i < count; i++)
 				cells[i] = new Rect(position.x + (i % xCount) * (w + hSpace), position.y + (i / xCount) * (h + vSpace), w, h);
 
-			if (GUIHost.TrackMouse(id, enabled && CellAt(cells) >= 0) == MouseStep.Release)
+			int cell = CellAt(cells);
+			if (GUIHost.TrackMouse(id, enabled && cell >= 0) == MouseStep.Release && cell >= 0 && cell != selected)
 			{
-				int cell = CellAt(cells);
-				if (cell >= 0 && cell != selected)
-				{
-					selected = cell;
-					changed = true;
-				}
+				selected = cell;
+				changed = true;
 			}
 			if (Event.current.type == EventType.Repaint)
 			{
@@ -305,19 +289,19 @@ namespace UnityEngine
 
 		// ---- text fields ----
 
-		public static string TextField(Rect position, string text) { return DoTextField(position, text, -1, skin.textField, false, '\0', "TextField"); }
-		public static string TextField(Rect position, string text, GUIStyle style) { return DoTextField(position, text, -1, style, false, '\0', "TextField"); }
+		public static string TextField(Rect position, string text) { return DoTextField(position, text, false, '\0', "TextField"); }
+		public static string TextField(Rect position, string text, GUIStyle style) { return DoTextField(position, text, false, '\0', "TextField"); }
 
-		public static string PasswordField(Rect position, string password, char maskChar) { return DoTextField(position, password, -1, skin.textField, false, maskChar, "PasswordField"); }
+		public static string PasswordField(Rect position, string password, char maskChar) { return DoTextField(position, password, false, maskChar, "PasswordField"); }
 
-		public static string TextArea(Rect position, string text) { return DoTextField(position, text, -1, skin.textArea, true, '\0', "TextArea"); }
-		public static string TextArea(Rect position, string text, GUIStyle style) { return DoTextField(position, text, -1, style, true, '\0', "TextArea"); }
+		public static string TextArea(Rect position, string text) { return DoTextField(position, text, true, '\0', "TextArea"); }
+		public static string TextArea(Rect position, string text, GUIStyle style) { return DoTextField(position, text, true, '\0', "TextArea"); }
 
 		/// <summary>
 		/// A mouse down takes keyboard focus; key downs then type their characters at the end, Backspace
 		/// deletes the last one. Return and other keys are left to the scripts.
 		/// </summary>
-		internal static string DoTextField(Rect position, string text, int maxLength, GUIStyle style, bool multiline, char maskChar, string kind)
+		internal static string DoTextField(Rect position, string text, bool multiline, char maskChar, string kind)
 		{
 			int id = GUIUtility.GetControlID(FocusType.Keyboard);
 			if (text == null)
@@ -345,8 +329,6 @@ namespace UnityEngine
 					else
 						break;
 					e.Use();
-					if (edited.Length > text.Length && maxLength >= 0 && edited.Length > maxLength)
-						break;
 					if (edited != text)
 					{
 						text = edited;
@@ -380,12 +362,11 @@ namespace UnityEngine
 			return DoSlider(position, value, topValue, bottomValue, false);
 		}
 
-		/// <summary>A mouse down on the slider, and dragging while held, set the value under the mouse.</summary>
+		/// <summary>A mouse down on the slider sets the value under the mouse.</summary>
 		static float DoSlider(Rect position, float value, float start, float end, bool horizontal)
 		{
 			int id = GUIUtility.GetControlID(FocusType.Passive);
-			MouseStep step = GUIHost.TrackMouse(id, enabled && GUIHost.Hit(position));
-			if (step == MouseStep.Press || step == MouseStep.Drag)
+			if (GUIHost.TrackMouse(id, enabled && GUIHost.Hit(position)) == MouseStep.Press)
 				value = SliderValue(position, start, end, horizontal, value);
 			value = Mathf.Clamp(value, Math.Min(start, end), Math.Max(start, end));
 			if (Event.current.type == EventType.Repaint)
@@ -430,20 +411,14 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Shows viewRect through position, scrolled by scrollPosition. Scrollbars appear when the view is
-		/// larger (or always when asked); a mouse down or drag on a bar scrolls to that point.
+		/// larger (or always when asked); a mouse down on a bar scrolls to that point.
 		/// </summary>
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical,
 			GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar)
 		{
-			int id = GUIUtility.GetControlID(FocusType.Passive);
+			GUIUtility.GetControlID(FocusType.Passive); // the view's own, so later ids stay as they were
 			int hBarId = GUIUtility.GetControlID(FocusType.Passive);
 			int vBarId = GUIUtility.GetControlID(FocusType.Passive);
-			Vector2 applied;
-			if (s_ScrollApply.TryGetValue(id, out applied))
-			{
-				scrollPosition = applied;
-				s_ScrollApply.Remove(id);
-			}
 			float barWidth = ScrollbarWidth(verticalScrollbar);
 			float barHeight = horizontalScrollbar.fixedHeight > 0f ? horizontalScrollbar.fixedHeight : 15f;
 			bool needV = alwaysShowVertical || viewRect.height > position.height;
@@ -464,7 +439,6 @@ namespace UnityEngine
 			}
 			GUIHost.Record("Scroll", position, string.Empty);
 			GUIHost.PushClip(clip, new Vector2(-scrollPosition.x - viewRect.x, -scrollPosition.y - viewRect.y));
-			s_Scrolls.Add(new ScrollState { Id = id, Position = position, Scroll = scrollPosition, Max = max });
 			return scrollPosition;
 		}
 
@@ -475,42 +449,21 @@ namespace UnityEngine
 
 		static float Scrollbar(int id, Rect bar, float value, float max, bool horizontal)
 		{
-			MouseStep step = GUIHost.TrackMouse(id, enabled && GUIHost.Hit(bar));
-			if (step == MouseStep.Press || step == MouseStep.Drag)
+			if (GUIHost.TrackMouse(id, enabled && GUIHost.Hit(bar)) == MouseStep.Press)
 				value = SliderValue(bar, 0f, max, horizontal, value);
 			return value;
 		}
 
-		/// <summary>Ends the scroll view; the mouse wheel over it scrolls it from the next pass on.</summary>
-		public static void EndScrollView()
-		{
-			GUIHost.PopClip();
-			if (s_Scrolls.Count == 0)
-				return;
-			ScrollState state = s_Scrolls[s_Scrolls.Count - 1];
-			s_Scrolls.RemoveAt(s_Scrolls.Count - 1);
-			Event e = Event.current;
-			if (e.type == EventType.ScrollWheel && GUIHost.Hit(state.Position))
-			{
-				var s = new Vector2(Mathf.Clamp(state.Scroll.x + e.delta.x * 20f, 0f, state.Max.x), Mathf.Clamp(state.Scroll.y + e.delta.y * 20f, 0f, state.Max.y));
-				if (s != state.Scroll)
-				{
-					s_ScrollApply[state.Id] = s;
-					changed = true;
-				}
-				e.Use();
-			}
-		}
+		public static void EndScrollView() { GUIHost.PopClip(); }
 
 		// ---- windows ----
 
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return GUIHost.DoWindow(id, clientRect, func, GUIContent.Temp(text), skin.window, false, null); }
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) { return GUIHost.DoWindow(id, clientRect, func, GUIContent.Temp(text), style, false, null); }
 
-		/// <summary>The whole window drags it.</summary>
 		public static void DragWindow() { DragWindow(new Rect(0f, 0f, 10000f, 10000f)); }
 
-		/// <summary>A mouse down in position (window coordinates) and then mouse drags move the window.</summary>
+		/// <summary>Takes a mouse down in position (window coordinates); the host sends no drags, so the window stays put.</summary>
 		public static void DragWindow(Rect position) { GUIHost.DragWindow(position); }
 
 		public static void FocusWindow(int windowID) { GUIHost.ToFront(windowID); }
@@ -563,10 +516,6 @@ namespace UnityEngine
 		static int s_ZBottom;
 		static List<KeyValuePair<int, Rect>> s_Windows = new List<KeyValuePair<int, Rect>>();
 		static List<KeyValuePair<int, Rect>> s_WindowsDrawn = new List<KeyValuePair<int, Rect>>();
-		static readonly List<int> s_WindowStack = new List<int>();
-		static readonly Dictionary<int, Vector2> s_WindowMoves = new Dictionary<int, Vector2>();
-		static Vector2 s_DragStart;
-		static Vector2 s_DragOrigin;
 		static readonly Dictionary<int, List<WindowCall>> s_ScriptWindows = new Dictionary<int, List<WindowCall>>();
 		static List<WindowCall> s_LastWindows;
 		static List<WindowCall> s_NewWindows = new List<WindowCall>();
@@ -589,7 +538,6 @@ namespace UnityEngine
 			s_ZTop = 0;
 			s_ZBottom = 0;
 			s_Windows.Clear();
-			s_WindowMoves.Clear();
 			s_ScriptWindows.Clear();
 			s_WindowIds.Clear();
 			GUILayoutUtility.ResetAll();
@@ -605,7 +553,7 @@ namespace UnityEngine
 			foreach (Event e in events)
 			{
 				EventType raw = e.type;
-				if (raw == EventType.MouseDown || raw == EventType.MouseUp || raw == EventType.MouseMove || raw == EventType.MouseDrag || raw == EventType.ScrollWheel)
+				if (raw == EventType.MouseDown || raw == EventType.MouseUp)
 					s_Mouse = e.mousePosition;
 				RunPass(onGUICalls, new Event { type = EventType.Layout, modifiers = e.modifiers });
 				RunPass(onGUICalls, e);
@@ -667,7 +615,6 @@ namespace UnityEngine
 			s_Inverse = Matrix4x4.identity;
 			s_NextId = (index + 1) * 100000;
 			s_Clips = new List<Clip> { new Clip { Origin = Vector2.zero, Visible = new Rect(-1e6f, -1e6f, 2e6f, 2e6f), Window = NoWindow } };
-			s_WindowStack.Clear();
 			Event.current = e;
 			UpdateMouse();
 		}
@@ -804,13 +751,6 @@ namespace UnityEngine
 		{
 			if (!s_Z.ContainsKey(id))
 				ToFront(id);
-			Vector2 moved;
-			if (s_WindowMoves.TryGetValue(id, out moved))
-			{
-				rect.x = moved.x;
-				rect.y = moved.y;
-				s_WindowMoves.Remove(id);
-			}
 			var call = new WindowCall
 			{
 				Id = id, Func = func, Title = content.text, Style = style, Layout = layout, Options = options, Skin = GUI.skin, Matrix = GUI.matrix,
@@ -855,7 +795,6 @@ namespace UnityEngine
 			}
 			List<Clip> saved = s_Clips;
 			s_Clips = new List<Clip> { new Clip { Origin = new Vector2(rect.x, rect.y), Visible = rect, Window = id } };
-			s_WindowStack.Add(id);
 			UpdateMouse();
 			var whole = new Rect(0f, 0f, rect.width, rect.height);
 			bool down = Event.current.type == EventType.MouseDown && Hit(whole);
@@ -869,7 +808,6 @@ namespace UnityEngine
 			{
 				if (down)
 					ToFront(id);
-				s_WindowStack.RemoveAt(s_WindowStack.Count - 1);
 				s_Clips = saved;
 				s_NextId = bodyId;
 				UpdateMouse();
@@ -886,24 +824,13 @@ namespace UnityEngine
 		internal static void DragWindow(Rect position)
 		{
 			int id = GUIUtility.GetControlID(FocusType.Passive);
-			if (s_WindowStack.Count == 0)
-				return;
-			int window = s_WindowStack[s_WindowStack.Count - 1];
-			switch (TrackMouse(id, Hit(position)))
-			{
-				case MouseStep.Press:
-					s_DragStart = GUIMouse;
-					s_DragOrigin = s_Clips[0].Origin;
-					break;
-				case MouseStep.Drag:
-					s_WindowMoves[window] = s_DragOrigin + (GUIMouse - s_DragStart);
-					break;
-			}
+			if (Top.Window != NoWindow)
+				TrackMouse(id, Hit(position));
 		}
 
 		/// <summary>
-		/// A control that holds the mouse: a mouse down over it makes it hot (Press), and while it is hot
-		/// mouse drags are Drag and the mouse up lets it go (Release); each of these uses the event.
+		/// A control that holds the mouse: a mouse down over it makes it hot (Press), and the mouse up
+		/// lets it go (Release); each of these uses the event.
 		/// </summary>
 		internal static MouseStep TrackMouse(int id, bool over)
 		{
@@ -914,8 +841,6 @@ namespace UnityEngine
 				GUIUtility.hotControl = id;
 				step = MouseStep.Press;
 			}
-			else if (e.type == EventType.MouseDrag && GUIUtility.hotControl == id)
-				step = MouseStep.Drag;
 			else if (e.type == EventType.MouseUp && GUIUtility.hotControl == id)
 			{
 				GUIUtility.hotControl = 0;

@@ -51,10 +51,8 @@ namespace UnityEngine
 		/// <summary>The entry for content in a style; wrapped text gets its height from the width it is given.</summary>
 		public static LayoutEntry ForContent(GUIContent content, GUIStyle style, GUILayoutOption[] options)
 		{
-			float minW, maxW;
-			style.CalcMinMaxWidth(content, out minW, out maxW);
-			float h = style.CalcSize(content).y;
-			var e = new LayoutEntry(minW, maxW, h, h, style, null);
+			Vector2 size = style.CalcSize(content);
+			var e = new LayoutEntry(style.CalcMinWidth(content, size.x), size.x, size.y, size.y, style, null);
 			if (style.fixedWidth > 0f)
 				e.stretchWidth = 0f;
 			if (style.fixedHeight > 0f)
@@ -539,15 +537,11 @@ namespace UnityEngine
 				s_Stack.RemoveAt(s_Stack.Count - 1);
 		}
 
-		/// <summary>Space as the entry asks; in the Layout pass a blank rect.</summary>
-		internal static Rect DoGetRect(LayoutEntry entry)
+		/// <summary>Records the entry in the Layout pass, which gets a blank rect.</summary>
+		static Rect DoGetRect(LayoutEntry entry)
 		{
-			if (GUIHost.s_Layout)
-			{
-				Current.entries.Add(entry);
-				return LayoutEntry.Dummy;
-			}
-			return Current.Next().rect;
+			Current.entries.Add(entry);
+			return LayoutEntry.Dummy;
 		}
 
 		/// <summary>Space along the current group that stretches (FlexibleSpace) or is fixed (Space).</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the engine's GUI styling types (not Unity itself): GUIStyle, GUIStyleState, RectOffset,
 // GUIContent, GUISkin, GUISettings, Font and the GUI enums. Text is measured at about 7 pixels a
-// character and 20 pixels a line at the default font size.
+// character and 20 pixels a line.
 using System;
 using System.Collections.Generic;
 
@@ -17,28 +17,6 @@ namespace UnityEngine
 		LowerLeft = 6,
 		LowerCenter = 7,
 		LowerRight = 8
-	}
-
-	public enum FontStyle
-	{
-		Normal = 0,
-		Bold = 1,
-		Italic = 2,
-		BoldAndItalic = 3
-	}
-
-	public enum ImagePosition
-	{
-		ImageLeft = 0,
-		ImageAbove = 1,
-		ImageOnly = 2,
-		TextOnly = 3
-	}
-
-	public enum TextClipping
-	{
-		Overflow = 0,
-		Clip = 1
 	}
 
 	public enum ScaleMode
@@ -122,7 +100,6 @@ namespace UnityEngine
 	{
 		internal const float CharWidth = 7f;
 		internal const float LineHeight = 20f;
-		const float DefaultFontSize = 13f;
 
 		static GUIStyle s_None;
 
@@ -160,12 +137,8 @@ namespace UnityEngine
 			padding = other.padding.Copy();
 			overflow = other.overflow.Copy();
 			font = other.font;
-			fontSize = other.fontSize;
-			fontStyle = other.fontStyle;
 			alignment = other.alignment;
 			wordWrap = other.wordWrap;
-			clipping = other.clipping;
-			imagePosition = other.imagePosition;
 			contentOffset = other.contentOffset;
 			fixedWidth = other.fixedWidth;
 			fixedHeight = other.fixedHeight;
@@ -196,21 +169,15 @@ namespace UnityEngine
 		public RectOffset padding { get; set; }
 		public RectOffset overflow { get; set; }
 		public Font font { get; set; }
-		public int fontSize { get; set; }
-		public FontStyle fontStyle { get; set; }
 		public TextAnchor alignment { get; set; }
 		public bool wordWrap { get; set; }
-		public TextClipping clipping { get; set; }
-		public ImagePosition imagePosition { get; set; }
 		public Vector2 contentOffset { get; set; }
 		public float fixedWidth { get; set; }
 		public float fixedHeight { get; set; }
 		public bool stretchWidth { get; set; }
 		public bool stretchHeight { get; set; }
 
-		float Scale { get { return fontSize > 0 ? fontSize / DefaultFontSize : 1f; } }
-
-		/// <summary>The size the content takes in this style, padding included.</summary>
+		/// <summary>The size the content takes in this style, padding included; an image goes left of the text.</summary>
 		public Vector2 CalcSize(GUIContent content)
 		{
 			string text = content != null ? content.text : string.Empty;
@@ -219,25 +186,17 @@ namespace UnityEngine
 			int longest = 0;
 			foreach (string line in lines)
 				longest = Math.Max(longest, line.Length);
-			float w = longest * CharWidth * Scale;
-			float h = lines.Length * LineHeight * Scale;
-			if (image != null && imagePosition != ImagePosition.TextOnly)
+			float w = longest * CharWidth;
+			float h = lines.Length * LineHeight;
+			if (image != null && text.Length == 0)
 			{
-				if (imagePosition == ImagePosition.ImageOnly || text.Length == 0)
-				{
-					w = image.width;
-					h = image.height;
-				}
-				else if (imagePosition == ImagePosition.ImageAbove)
-				{
-					w = Math.Max(w, image.width);
-					h += image.height;
-				}
-				else
-				{
-					w += image.width;
-					h = Math.Max(h, image.height);
-				}
+				w = image.width;
+				h = image.height;
+			}
+			else if (image != null)
+			{
+				w += image.width;
+				h = Math.Max(h, image.height);
 			}
 			w += padding.horizontal;
 			h += padding.vertical;
@@ -255,25 +214,22 @@ namespace UnityEngine
 				return fixedHeight;
 			if (!wordWrap || content == null || (content.image != null && content.text.Length == 0))
 				return CalcSize(content).y;
-			int perLine = Math.Max(1, (int)((width - padding.horizontal) / (CharWidth * Scale)));
+			int perLine = Math.Max(1, (int)((width - padding.horizontal) / CharWidth));
 			int count = 0;
 			foreach (string line in content.text.Split('\n'))
 				count += Math.Max(1, (line.Length + perLine - 1) / perLine);
-			return count * LineHeight * Scale + padding.vertical;
+			return count * LineHeight + padding.vertical;
 		}
 
-		/// <summary>The longest word (least) and the whole text (most) widths.</summary>
-		internal void CalcMinMaxWidth(GUIContent content, out float minWidth, out float maxWidth)
+		/// <summary>The least width of content whose CalcSize width is width: a wrapped style's longest word, else width.</summary>
+		internal float CalcMinWidth(GUIContent content, float width)
 		{
-			maxWidth = CalcSize(content).x;
-			minWidth = maxWidth;
-			if (wordWrap && fixedWidth <= 0f && content != null && content.text.Length > 0)
-			{
-				int word = 0;
-				foreach (string w in content.text.Split(' ', '\n'))
-					word = Math.Max(word, w.Length);
-				minWidth = Math.Min(maxWidth, word * CharWidth * Scale + padding.horizontal);
-			}
+			if (!wordWrap || fixedWidth > 0f || content == null || content.text.Length == 0)
+				return width;
+			int word = 0;
+			foreach (string w in content.text.Split(' ', '\n'))
+				word = Math.Max(word, w.Length);
+			return Math.Min(width, word * CharWidth + padding.horizontal);
 		}
 
 		public override string ToString() { return "GUIStyle '" + name + "'"; }
