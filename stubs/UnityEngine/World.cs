@@ -73,13 +73,14 @@ namespace UnityEngine
 		{
 			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody)))
 				((Rigidbody)o).Step(dt);
+			Object[] all = Object.FindObjectsOfType(typeof(Collider));
 			foreach (Object o in Object.FindObjectsOfType(typeof(HingeJoint)))
-				((HingeJoint)o).Step(dt);
+				((HingeJoint)o).Step(dt, all);
 
 			List<Collider> colliders = new List<Collider>();
-			foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
-				if (((Collider)o).enabled)
-					colliders.Add((Collider)o);
+			foreach (Collider c in all)
+				if (c.enabled)
+					colliders.Add(c);
 			Bounds[] bounds = new Bounds[colliders.Count];
 			Rigidbody[] bodies = new Rigidbody[colliders.Count];
 			for (int i = 0; i < colliders.Count; i++)
@@ -364,7 +365,7 @@ namespace UnityEngine
 		/// <summary>Degrees per second.</summary>
 		public float velocity { get { return m_Velocity; } }
 
-		internal void Step(float dt)
+		internal void Step(float dt, Object[] colliders)
 		{
 			if (!m_HasRest)
 			{
@@ -387,7 +388,7 @@ namespace UnityEngine
 			if (delta != 0f)
 			{
 				transform.localRotation = transform.localRotation * Quaternion.AngleAxis(delta, axis);
-				Roll(delta);
+				Roll(delta, body, colliders);
 			}
 		}
 
@@ -396,25 +397,29 @@ namespace UnityEngine
 		/// to, without slipping: the body turns about the point across the body's centre on the axle line,
 		/// so two wheels of a pair add up to driving and steering.
 		/// </summary>
-		void Roll(float delta)
+		void Roll(float delta, Rigidbody own, Object[] colliders)
 		{
 			SphereCollider wheel = GetComponent<SphereCollider>();
 			Rigidbody body = connectedBody;
 			if (wheel == null || body == null || body.isKinematic)
 				return;
-			Bounds contact = wheel.bounds;
+			Bounds wheelBounds = wheel.bounds;
+			Bounds contact = wheelBounds;
 			contact.Expand(0.002f);
 			bool grounded = false;
-			foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
+			foreach (Collider c in colliders)
 			{
-				Collider c = (Collider)o;
 				Rigidbody r = c.attachedRigidbody;
-				grounded |= c.enabled && !c.isTrigger && r != body && r != GetComponent<Rigidbody>() && c.bounds.Intersects(contact);
+				if (c.enabled && !c.isTrigger && r != body && r != own && c.bounds.Intersects(contact))
+				{
+					grounded = true;
+					break;
+				}
 			}
 			if (!grounded)
 				return;
 			Vector3 a = transform.TransformDirection(axis).normalized, up = body.transform.up;
-			float distance = delta * Mathf.Deg2Rad * wheel.bounds.extents.x;
+			float distance = delta * Mathf.Deg2Rad * wheelBounds.extents.x;
 			float h = Vector3.Dot(transform.position - body.transform.position, a);
 			if (Mathf.Abs(h) < 0.001f)
 			{
@@ -623,7 +628,6 @@ namespace UnityEngine
 
 		public Vector3[] vertices
 		{
-			get { return (Vector3[])m_Vertices.Clone(); }
 			set
 			{
 				m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0];
@@ -734,23 +738,11 @@ namespace UnityEngine
 	{
 	}
 
+	/// <summary>Nothing is drawn: positions and widths are not kept.</summary>
 	public class LineRenderer : Renderer
 	{
-		Vector3[] m_Positions = new Vector3[2];
-
-		public float startWidth { get; private set; } = 1f;
-		public float endWidth { get; private set; } = 1f;
-
-		public void SetPosition(int index, Vector3 position)
-		{
-			m_Positions[index] = position;
-		}
-
-		public void SetWidth(float start, float end)
-		{
-			startWidth = start;
-			endWidth = end;
-		}
+		public void SetPosition(int index, Vector3 position) { }
+		public void SetWidth(float start, float end) { }
 	}
 
 	/// <summary>Drawing calls do nothing.</summary>
