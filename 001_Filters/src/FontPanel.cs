@@ -16,7 +16,7 @@ public class FontPanel : DialogPanel
 	private Vector2 scroller;
 
 	/// <summary>
-	/// Lists the "*.plugin" files where the tagged FontPlugins loads them from, with fontname
+	/// Lists the "*.plugin" files the tagged FontPlugins found, with fontname
 	/// (a path as listed there) and fontsize preselected.
 	/// </summary>
 	public static int Show(GameObject caller, string fontname, string fontsize)
@@ -25,7 +25,7 @@ public class FontPanel : DialogPanel
 		scrp.size = fontsize;
 		GameObject fp = GameObject.FindWithTag("FontPlugin");
 		scrp.fontPlugins = (FontPlugins)fp.GetComponent(typeof(FontPlugins));
-		scrp.fontPaths = Directory.GetFiles(scrp.fontPlugins.isGame ? "GUI/Plugins" : "Plugins", "*.plugin");
+		scrp.fontPaths = scrp.fontPlugins.PluginPaths;
 		scrp.fontNames = Array.ConvertAll(scrp.fontPaths, p => Path.GetFileNameWithoutExtension(p));
 		scrp.selected = Array.IndexOf(scrp.fontPaths, fontname);
 		return scrp.Register();

@@ -16,6 +16,14 @@ public class FontPlugins : MonoBehaviour
 
     private ArrayList paths = new ArrayList();
 
+    /// <summary>
+    /// A copy of the "*.plugin" paths found at Awake, in the order they were listed.
+    /// </summary>
+    public string[] PluginPaths
+    {
+        get { return (string[])paths.ToArray(typeof(string)); }
+    }
+
     void Awake()
     {
         // Survives scene loads so the loaded bundles stay reachable.

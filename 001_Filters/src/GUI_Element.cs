@@ -63,27 +63,4 @@ public class GUI_Element
 		withFont.font = font;
 		return withFont;
 	}
-
-	/// <summary>
-	/// Begins a scroll view with optional scrollbar and thumb styles; the thumbs are put into the
-	/// skin until EndScroll, the way the engine looks them up.
-	/// </summary>
-	protected Vector2 BeginScroll(Vector2 scroll, Rect view, bool always, GUIStyle vBar, GUIStyle hBar, GUIStyle vThumb, GUIStyle hThumb)
-	{
-		savedVThumb = GUI.skin.verticalScrollbarThumb;
-		savedHThumb = GUI.skin.horizontalScrollbarThumb;
-		if (vThumb != null) GUI.skin.verticalScrollbarThumb = vThumb;
-		if (hThumb != null) GUI.skin.horizontalScrollbarThumb = hThumb;
-		return GUI.BeginScrollView(rect, scroll, view, always, always, hBar ?? GUI.skin.horizontalScrollbar, vBar ?? GUI.skin.verticalScrollbar);
-	}
-
-	protected void EndScroll()
-	{
-		GUI.EndScrollView();
-		GUI.skin.verticalScrollbarThumb = savedVThumb;
-		GUI.skin.horizontalScrollbarThumb = savedHThumb;
-	}
-
-	private GUIStyle savedVThumb;
-	private GUIStyle savedHThumb;
 }

@@ -4,19 +4,13 @@ using UnityEngine;
 /// <summary>
 /// Scrolling list of text items; a click selects one item, drawn in the item style's on state.
 /// </summary>
-public class ListView : GUI_Element
+public class ListView : ScrollElement
 {
 	public List<string> Items = new List<string>();
 	private int selected = -1;
-	private Vector2 scroll;
-	private bool alwaysShowScrollbars;
 	private GUIStyle baseItemStyle;
 	private GUIStyle itemStyle;
 	private GUIStyle background;
-	private GUIStyle vBar;
-	private GUIStyle hBar;
-	private GUIStyle vThumb;
-	private GUIStyle hThumb;
 
 	/// <summary>
 	/// The given item style is the one RemoveItemStyle returns to.
@@ -29,15 +23,15 @@ public class ListView : GUI_Element
 
 	public void SetShowScrollbarsAllways(bool value)
 	{
-		alwaysShowScrollbars = value;
+		ShowScroller(value);
 	}
 
+	/// <summary>
+	/// Sets only the scrollbar and thumb styles; the element style is not used by the list.
+	/// </summary>
 	public void SetScrollbarStyle(GUIStyle vScrollbar, GUIStyle hScrollbar, GUIStyle vScrollbarThumb, GUIStyle hScrollbarThumb)
 	{
-		vBar = vScrollbar;
-		hBar = hScrollbar;
-		vThumb = vScrollbarThumb;
-		hThumb = hScrollbarThumb;
+		SetGUIStyle(style, vScrollbar, hScrollbar, vScrollbarThumb, hScrollbarThumb);
 	}
 
 	public void RemoveScrollbarStyle()
@@ -71,9 +65,9 @@ public class ListView : GUI_Element
 		GUIStyle items = Styled(itemStyle, GUI.skin.button);
 		float itemHeight = items.fixedHeight > 0 ? items.fixedHeight : 20;
 		float height = Items.Count * itemHeight;
-		float width = alwaysShowScrollbars || height > rect.height ? rect.width - 16 : rect.width;
+		float width = showScroller || height > rect.height ? rect.width - 16 : rect.width;
 
-		scroll = BeginScroll(scroll, new Rect(0, 0, width, height), alwaysShowScrollbars, vBar, hBar, vThumb, hThumb);
+		BeginScroll(new Rect(0, 0, width, height));
 		for (int i = 0; i < Items.Count; i++)
 		{
 			if (GUI.Toggle(new Rect(0, i * itemHeight, width, itemHeight), i == selected, Items[i], items))

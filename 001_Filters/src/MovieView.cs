@@ -3,13 +3,11 @@ using UnityEngine;
 /// <summary>
 /// Shows a movie and plays its sound through the given audio source.
 /// </summary>
-public class MovieView : GUI_Element
+public class MovieView : FramedView
 {
 	private MovieTexture movie;
 	private AudioSource audio;
 	private bool autoPlay;
-	private BorderStyle border = BorderStyle.NONE;
-	private int borderSize;
 
 	public MovieView(MovieTexture movie, AudioSource audio)
 	{
@@ -65,18 +63,8 @@ public class MovieView : GUI_Element
 		}
 	}
 
-	public void SetBorder(BorderStyle value)
-	{
-		border = value;
-	}
-
-	public void SetBorderSize(int value)
-	{
-		borderSize = value;
-	}
-
 	public override void Draw()
 	{
-		ImageView.DrawFramed(rect, movie, style, border, borderSize);
+		DrawFramed(movie);
 	}
 }

@@ -40,20 +40,12 @@ public class OpenPanel : Dialog
     }
 
     /// <summary>
-    /// An empty or null DefaultPath falls back to the desktop. A path ending in a separator is
-    /// trimmed to its directory before it is made absolute.
+    /// The first folder shown is StartFolder(DefaultPath).
     /// </summary>
     public static int Show(IEnumerable<string> allowedFileTypes, string ptitle, string pmessage, GameObject caller, string DefaultPath = null)
     {
         var scrp = ScriptableObject.CreateInstance<OpenPanel>();
-        if (string.IsNullOrEmpty(DefaultPath))
-        {
-            DefaultPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-        }
-        if (Path.GetFileName(DefaultPath) == string.Empty)           
-            DefaultPath = Path.GetDirectoryName(DefaultPath);
-
-        scrp.currentFolder = Path.GetFullPath(DefaultPath);
+        scrp.currentFolder = StartFolder(DefaultPath);
 
         scrp.visible = true;
         scrp.m_caller = caller;
@@ -70,6 +62,22 @@ public class OpenPanel : Dialog
         scrp.seqnum = scrp.m_gds.GetSeqNum();
 
         return (scrp.seqnum);
+    }
+
+    /// <summary>
+    /// An empty or null DefaultPath falls back to the desktop. A path ending in a separator is
+    /// trimmed to its directory before it is made absolute. SavePanel uses it too.
+    /// </summary>
+    public static string StartFolder(string DefaultPath)
+    {
+        if (string.IsNullOrEmpty(DefaultPath))
+        {
+            DefaultPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+        }
+        if (Path.GetFileName(DefaultPath) == string.Empty)           
+            DefaultPath = Path.GetDirectoryName(DefaultPath);
+
+        return Path.GetFullPath(DefaultPath);
     }
 
     public override void Draw(GUISkin skin, Texture FolderUp, Texture Folder, Texture File, Texture Device, Texture Hollow, bool background)
@@ -168,6 +176,16 @@ public class OpenPanel : Dialog
         }
 
 
+        AddFolderItems(Items, currentFolder, extension => FileTypes.Contains(extension) || FileTypes.Contains("*"));
+    }
+
+    /// <summary>
+    /// Adds the folders of currentFolder, then its files whose lower-cased extension (with the
+    /// dot) passes allowed. Hidden and system entries and ".app" folders are skipped. SavePanel
+    /// uses it too.
+    /// </summary>
+    public static void AddFolderItems(List<PanelItem> Items, string currentFolder, Func<string, bool> allowed)
+    {
         foreach (string folderpath in Directory.GetDirectories(currentFolder))
         {
             var item = new PanelItem();
@@ -185,7 +203,7 @@ public class OpenPanel : Dialog
 
         foreach (string filepath in Directory.GetFiles(currentFolder))
         {
-            if (FileTypes.Contains(Path.GetExtension(filepath).ToLower()) || FileTypes.Contains("*"))
+            if (allowed(Path.GetExtension(filepath).ToLower()))
             {
                 var item = new PanelItem();
                 item.name = Path.GetFileName(filepath);

@@ -25,14 +25,12 @@ public class SavePanel : DialogPanel
 	private string pendingPath;
 
 	/// <summary>
-	/// The default path is handled as in OpenPanel.Show: empty means the desktop.
+	/// The default path is handled by OpenPanel.StartFolder: empty means the desktop.
 	/// </summary>
 	public static int Show(string fileType, string ptitle, string pmessage, GameObject caller, string DefaultPath = null)
 	{
 		var scrp = Create<SavePanel>(caller, 600, 400);
-		if (string.IsNullOrEmpty(DefaultPath))
-			DefaultPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-		scrp.currentFolder = Path.GetFullPath(Path.GetFileName(DefaultPath) == string.Empty ? Path.GetDirectoryName(DefaultPath) : DefaultPath);
+		scrp.currentFolder = OpenPanel.StartFolder(DefaultPath);
 		scrp.title = ptitle;
 		scrp.message = pmessage;
 		scrp.extension = fileType;
@@ -49,22 +47,13 @@ public class SavePanel : DialogPanel
 	}
 
 	/// <summary>
-	/// ".." first, then the visible folders, then the files with the extension.
+	/// ".." first, then the folders and the files with the extension, listed as OpenPanel lists them.
 	/// </summary>
 	private void ChangeFolder()
 	{
 		Items = new List<PanelItem>();
 		Items.Add(new PanelItem { isFolder = true, name = ".." });
-		foreach (string path in Directory.GetDirectories(currentFolder))
-		{
-			if ((new DirectoryInfo(path).Attributes & (FileAttributes.Hidden | FileAttributes.System)) == 0)
-				Items.Add(new PanelItem { isFolder = true, name = Path.GetFileName(path) });
-		}
-		foreach (string path in Directory.GetFiles(currentFolder))
-		{
-			if (Path.GetExtension(path).ToLower() == extension && (File.GetAttributes(path) & (FileAttributes.Hidden | FileAttributes.System)) == 0)
-				Items.Add(new PanelItem { name = Path.GetFileName(path) });
-		}
+		OpenPanel.AddFolderItems(Items, currentFolder, ext => ext == extension);
 	}
 
 	/// <summary>

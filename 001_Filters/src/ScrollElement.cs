@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ScrollElement : GUI_Element
 {
-	private bool showScroller;
+	protected bool showScroller;
 	private Vector2 scroll;
 	private GUIStyle vBar;
 	private GUIStyle hBar;
@@ -36,10 +36,25 @@ public class ScrollElement : GUI_Element
 	}
 
 	/// <summary>
-	/// Begins the scroll view over the element's rect showing the view; EndScroll closes it.
+	/// Begins the scroll view over the element's rect showing the view; EndScroll closes it. The
+	/// thumb styles are put into the skin until EndScroll, the way the engine looks them up.
 	/// </summary>
 	protected void BeginScroll(Rect view)
 	{
-		scroll = BeginScroll(scroll, view, showScroller, vBar, hBar, vThumb, hThumb);
+		savedVThumb = GUI.skin.verticalScrollbarThumb;
+		savedHThumb = GUI.skin.horizontalScrollbarThumb;
+		if (vThumb != null) GUI.skin.verticalScrollbarThumb = vThumb;
+		if (hThumb != null) GUI.skin.horizontalScrollbarThumb = hThumb;
+		scroll = GUI.BeginScrollView(rect, scroll, view, showScroller, showScroller, hBar ?? GUI.skin.horizontalScrollbar, vBar ?? GUI.skin.verticalScrollbar);
 	}
+
+	protected void EndScroll()
+	{
+		GUI.EndScrollView();
+		GUI.skin.verticalScrollbarThumb = savedVThumb;
+		GUI.skin.horizontalScrollbarThumb = savedHThumb;
+	}
+
+	private GUIStyle savedVThumb;
+	private GUIStyle savedHThumb;
 }

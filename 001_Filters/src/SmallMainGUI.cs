@@ -7,10 +7,15 @@ using UnityEngine;
 public class SmallMainGUI : MonoBehaviour
 {
 	public Rect timeRect = new Rect(10, 25, 160, 20);
+	private ChallengeManager cm;
+
+	void Start()
+	{
+		cm = FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager;
+	}
 
 	void OnGUI()
 	{
-		var cm = FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager;
 		if (cm != null)
 			GUI.Label(timeRect, "Time: " + cm.getTimer().ToString("0.00") + " s");
 	}

@@ -91,18 +91,16 @@ public static class UnityExtensions
 	private static Bounds Encapsulate(IEnumerable<Vector3> points)
 	{
 		bool any = false;
-		Vector3 min = Vector3.zero, max = Vector3.zero;
+		var box = new Bounds();
 		foreach (var p in points) {
-			if (!any) {
-				min = p;
-				max = p;
-				any = true;
+			if (any) {
+				box.Encapsulate(p);
 			} else {
-				min = new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
-				max = Vector3.Max(max, p);
+				box = new Bounds(p, Vector3.zero);
+				any = true;
 			}
 		}
-		return new Bounds((min + max) / 2, max - min);
+		return box;
 	}
 
 	private static IEnumerable<Vector3> Corners(Bounds b)
