@@ -14,16 +14,19 @@ public class BuilderTests : IDisposable
 	public BuilderTests()
 	{
 		File.Delete(levelFile);
-		Host.Reset();
-		Host.ClearScenes();
 		LevelInfo.current = null;
 		// The sample library: pack "Sample", Field/Tiles begins with a start tile, so that the level can be saved.
 		TestData.CopyTo("Library.xml", LevelBuilder.Library.libraryPath);
 		LevelBuilder.Library.Load();
 		PlayerPrefs.SetString("LevelBuilder_SelectedPack", "Sample");
-		Host.RegisterScene("DALRITOLevelBuilder", BuildScene);
-		Host.LoadLevel(0);
-		Host.Frame();
+		Ui.Start("DALRITOLevelBuilder", () =>
+		{
+			Scenes.BuildLevelBuilder();
+			// The name that goes into the window title is also shown on screen.
+			var levelName = (LevelNameDisplay)UnityEngine.Object.FindObjectOfType(typeof(LevelNameDisplay));
+			levelName.ShowLevelNameInsideEditor = true;
+			levelName.rectDisplay = new Rect(300, 740, 300, 20);
+		});
 	}
 
 	public void Dispose()
@@ -31,68 +34,6 @@ public class BuilderTests : IDisposable
 		LevelBuilder.Library.Instance.DALRITOPacks.RemoveAll(p => p.name == "Sample");
 		File.Delete(Path.Combine(LevelBuilder.Library.libraryPath, "Library.xml"));
 		File.Delete(levelFile);
-	}
-
-	/// <summary>The builder scene as the Player builds it; Awake runs once it is built.</summary>
-	static void BuildScene()
-	{
-		var dalrito = new GameObject("DALRITO");
-		var managers = new GameObject("Managers");
-		var mainMenu = managers.AddComponent<MainMenu>();
-		var undo = Child<UndoRedoManager>(managers);
-		var package = Child<PackageManager>(managers);
-		var import = Child<ImportManager>(managers);
-		var menu = new GameObject("MenuBar").AddComponent<Menu>();
-		menu.MenuPosition = new Rect(0, 0, Screen.width, 30);
-		var thumbnail = new GameObject("ThumbnailCamera").AddComponent<Camera>();
-		thumbnail.enabled = false;
-		var camera = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-		camera.orthographic = true;
-		camera.pixelRect = new Rect(260, 0, 550, 743);
-		camera.transform.position = new Vector3(0, 10, 0);
-		camera.transform.rotation = Quaternion.Euler(90, 0, 0);
-		var scroll = camera.gameObject.AddComponent<scrollCamera>();
-		var viewPort = camera.gameObject.AddComponent<ViewPortFunction>();
-		var library = new GameObject("Library").AddComponent<Library>();
-		var inspector = new GameObject("Inspector").AddComponent<Inspector>();
-		var levelName = new GameObject("LevelName").AddComponent<LevelNameDisplay>();
-		// The name that goes into the window title is also shown on screen.
-		levelName.ShowLevelNameInsideEditor = true;
-		levelName.rectDisplay = new Rect(300, 740, 300, 20);
-		var table = new GameObject("Table") { tag = "Terrain", layer = RVWLBGlobalVars._RVWOTerrainLayerIndex };
-		table.AddComponent<BoxCollider>().size = new Vector3(3.66f, 0.02f, 3.66f);
-		table.AddComponent<DALRITOTerrainEditor>()._LibraryUI = library;
-		new GameObject("GUIDialogShower") { tag = "GUIDialogShower" }.AddComponent<GUIDialogShower>();
-
-		mainMenu.menu = menu;
-		mainMenu._UndoRedoManager = import._UndoRedoManager = package._UndoRedoManager = viewPort._UndoRedoManager = levelName._UndoRedoManager = undo;
-		mainMenu._PackageManager = viewPort._PackageManager = package;
-		mainMenu._ImportManager = import;
-		import.isEditor = true;
-		import.DALRITO = package.DALRITO = dalrito;
-		package.thumbnailCamera = thumbnail;
-		package.thumbnailTexture = new RenderTexture(256, 256, 24);
-		scroll._LibraryUI = viewPort._LibraryUI = library;
-		viewPort.DALRITO = dalrito.transform;
-		viewPort.HighLightMaterial = new Material();
-		viewPort.HighLightMaterialInValid = new Material();
-		library._ViewPortController = inspector._ViewPortController = viewPort;
-		library.LibraryItemStyle = new GUIStyle { fixedWidth = 40, fixedHeight = 40 };
-		library.ObjectGroupRect = new Rect(205, 25, 50, 470);
-		inspector.TypeGroupRect = new Rect(5, 20, 190, 675);
-	}
-
-	static T Child<T>(GameObject parent) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
-	}
-
-	static void Click(string text)
-	{
-		Assert.True(Host.Click(text), "no control " + text);
-		Host.Frame(3);
 	}
 
 	static void ClickAt(float x, float y)
@@ -109,7 +50,7 @@ public class BuilderTests : IDisposable
 	/// <summary>Picks the start tile, first in the palette; it follows the mouse until the click in the view port drops it.</summary>
 	static Transform PlaceTile()
 	{
-		Click("Tiles");
+		Ui.Click("Tiles");
 		ClickOn(Host.Controls.First(c => c.Kind == "RepeatButton"));
 		ClickAt(500, 400);
 		return Tile();
@@ -122,19 +63,13 @@ public class BuilderTests : IDisposable
 		ClickOn(Host.Controls.Where(c => c.Kind == "Button" && c.Text == string.Empty).ElementAt(1));
 	}
 
-	static void Menu(string strip, string item)
-	{
-		Click(strip);
-		Click(item);
-	}
-
 	void SaveAs()
 	{
-		Menu("FILE", "Save");
+		Ui.Menu("FILE", "Save");
 		ClickOn(Host.Controls.Single(c => c.Kind == "TextField"));
 		Host.TypeText(LevelName);
 		Host.Frame();
-		Click("Save");
+		Ui.Click("Save");
 	}
 
 	static Transform Tile()
@@ -159,17 +94,17 @@ public class BuilderTests : IDisposable
 		RotateRightInInspector();
 		Assert.Equal(90f, Tile().eulerAngles.y, 3);
 
-		Menu("EDIT", "Undo");
+		Ui.Menu("EDIT", "Undo");
 		Assert.Equal(0f, Tile().eulerAngles.y, 3);
 		Assert.Equal(position, Tile().position);
 
-		Menu("EDIT", "Redo");
+		Ui.Menu("EDIT", "Redo");
 		Assert.Equal(90f, Tile().eulerAngles.y, 3);
 
 		// An edit made after an undo is undone in its turn.
-		Menu("EDIT", "Undo");
+		Ui.Menu("EDIT", "Undo");
 		RotateRightInInspector();
-		Menu("EDIT", "Undo");
+		Ui.Menu("EDIT", "Undo");
 		Assert.Equal(0f, Tile().eulerAngles.y, 3);
 	}
 
@@ -182,12 +117,12 @@ public class BuilderTests : IDisposable
 		SaveAs();
 		Assert.True(File.Exists(levelFile));
 
-		Menu("FILE", "New");
+		Ui.Menu("FILE", "New");
 		Assert.Empty(GameObject.Find("DALRITO").transform.Cast<Transform>());
 
-		Menu("FILE", "Open");
-		Click(LevelName + ".rvl");
-		Click("Open");
+		Ui.Menu("FILE", "Open");
+		Ui.Click(LevelName + ".rvl");
+		Ui.Click("Open");
 		Assert.Equal("Start Tile:1", Tile().name);
 		Assert.Equal(position, Tile().position);
 		Assert.Equal(90f, Tile().eulerAngles.y, 3);

@@ -13,13 +13,11 @@ public class ChallengeTests
 	/// </summary>
 	static ChallengeManager Play()
 	{
-		Host.Reset();
-		Host.ClearScenes();
 		BinderData.EmulatorState = TEmulatorState.Running;
 		RobotInfo.current = RobotInfo.List[0];
 		ImportManager.LoadLevel(TestData.CopyTo("checkpoint-run.rvl", PackageManager.DALRITOLevelsPath));
 		ChallengeManager challenge = null;
-		Host.RegisterScene("DALRITO-Template", () =>
+		Ui.Start("DALRITO-Template", () =>
 		{
 			var brain = new GameObject("BrainCube");
 			challenge = brain.AddComponent<ChallengeManager>();
@@ -35,8 +33,6 @@ public class ChallengeTests
 			import.AddComponent<ImportManager>().DALRITO = new GameObject("DALRITO");
 			import.SetActive(true);
 		});
-		Host.LoadLevel(0);
-		Host.Frame();
 		return challenge;
 	}
 
@@ -46,8 +42,6 @@ public class ChallengeTests
 		challenge.currentRobot.transform.position = GameObject.Find(name).transform.position;
 		Host.Frame(frames);
 	}
-
-	static bool Shows(string text) { return Host.Controls.Any(c => c.Text == text); }
 
 	[Fact]
 	public void ARobotEnteringACheckpointMarksItPassed()
@@ -82,7 +76,7 @@ public class ChallengeTests
 		Assert.InRange(time, 0.4f, 0.44f);
 		Host.Frame(10);
 		Assert.Equal(time, challenge.getTimer());
-		Assert.True(Shows("Time: " + time.ToString("0.00") + " s"));
+		Assert.True(Ui.Shows("Time: " + time.ToString("0.00") + " s"));
 		// The success window's continue and exit buttons.
 		Assert.Equal(2, Host.Controls.Count(c => c.Kind == "Button" && c.Text == string.Empty));
 	}
@@ -91,10 +85,10 @@ public class ChallengeTests
 	public void HittingAnObstacleFailsTheChallengeAndTheEndZoneNoLongerCompletesIt()
 	{
 		var challenge = Play();
-		Assert.False(Shows("You hit an Obstacle!"));
+		Assert.False(Ui.Shows("You hit an Obstacle!"));
 
 		MoveRobot(challenge, "Wall:1");
-		Assert.True(Shows("You hit an Obstacle!"));
+		Assert.True(Ui.Shows("You hit an Obstacle!"));
 		Assert.Equal(TEmulatorState.Stopped, BinderData.EmulatorState);
 
 		string failed = Host.DescribeScreen();
@@ -121,7 +115,7 @@ public class ChallengeTests
 
 			var earned = Session.current.GetAchievementInfo(slug);
 			Assert.True(earned.passed);
-			Assert.True(Shows(earned.name));
+			Assert.True(Ui.Shows(earned.name));
 		}
 		finally
 		{

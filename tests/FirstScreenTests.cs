@@ -19,12 +19,8 @@ public class FirstScreenTests
 	/// <summary>Loads a first scene made by build, with an empty builder scene at index 1.</summary>
 	static void Start(Action build)
 	{
-		Host.Reset();
-		Host.ClearScenes();
-		Host.RegisterScene("First", build);
+		Ui.Start("First", build);
 		Host.RegisterScene("DALRITOLevelBuilder", () => { });
-		Host.LoadLevel(0);
-		Host.Frame();
 	}
 
 	static void StartSplash()
@@ -48,17 +44,11 @@ public class FirstScreenTests
 		return caller;
 	}
 
-	static void Click(string text)
-	{
-		Assert.True(Host.Click(text), "no control " + text);
-		Host.Frame(3);
-	}
-
 	[Fact]
 	public void BuildLoadsTheLevelBuilderScene()
 	{
 		StartSplash();
-		Click("BUILD");
+		Ui.Click("BUILD");
 		Assert.Equal("DALRITOLevelBuilder", Host.LoadedScene);
 	}
 
@@ -67,7 +57,7 @@ public class FirstScreenTests
 	{
 		BinderData.PlatformType = TPlatformType.NONE;
 		StartSplash();
-		Click("PLAY");
+		Ui.Click("PLAY");
 		Assert.Equal("First", Host.LoadedScene);
 		Assert.Contains(Host.Controls, c => c.Text == "Please download a program before entering PLAY mode!");
 	}
@@ -78,7 +68,7 @@ public class FirstScreenTests
 		var caller = StartWithDialogShower();
 		int seqnum = MessageBox.Show("Overwrite?", "The file exists.", "Yes", "No", "Cancel", caller.gameObject);
 		Host.Frame();
-		Click("No");
+		Ui.Click("No");
 		Assert.Equal(MessageBoxResult.CANCEL, caller.Box.result);
 		Assert.Equal(seqnum, caller.Box.seqnum);
 		Assert.DoesNotContain(Host.Controls, c => c.Text == "Overwrite?");
@@ -97,9 +87,9 @@ public class FirstScreenTests
 			OpenPanel.Show(".xml", "Open file", "Open a level", caller.gameObject, folder);
 			Host.Frame();
 			Assert.DoesNotContain(Host.Controls, c => c.Text == "notes.txt");
-			Click("levels");
-			Click("first.xml");
-			Click("Open");
+			Ui.Click("levels");
+			Ui.Click("first.xml");
+			Ui.Click("Open");
 			Assert.False(caller.File.canceled);
 			Assert.Equal(Path.Combine(folder, "levels", "first.xml"), caller.File.filename);
 		}

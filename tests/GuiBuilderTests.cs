@@ -17,59 +17,14 @@ public class GuiBuilderTests : IDisposable
 		Directory.CreateDirectory(folder);
 		// The file panels start on the desktop, which a user's home has.
 		Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
-		// As in the Player, the font panel lists the plugins in "Plugins" in the working folder.
-		Directory.CreateDirectory("Plugins");
-		Host.Reset();
-		Host.ClearScenes();
-		Host.RegisterScene("UnityGUIBuilder", BuildScene);
-		Host.LoadLevel(0);
-		Host.Frame();
+		Ui.Start("UnityGUIBuilder", Scenes.BuildGUIBuilder);
+		objects = (ObjectHandler)UnityEngine.Object.FindObjectOfType(typeof(ObjectHandler));
 	}
 
 	public void Dispose()
 	{
 		Host.Reset();
 		Directory.Delete(folder, true);
-	}
-
-	/// <summary>The builder's objects these tests use, wired as the Player's scene does (no view handler).</summary>
-	void BuildScene()
-	{
-		new GameObject("FontPlugin") { tag = "FontPlugin" }.AddComponent<FontPlugins>();
-		var menu = new GameObject("MenuBar").AddComponent<Menu>();
-		menu.MenuPosition = new Rect(0f, 0f, Screen.width, 30f);
-		var lib = new GameObject("Lib").AddComponent<Library>();
-		var insp = new GameObject("Insp").AddComponent<Inspector>();
-		var rect = new GameObject("SetRect");
-		rect.SetActive(false);
-		var setRect = rect.AddComponent<SetWorkingRect>();
-		var builder = new GameObject("BuilderMenu").AddComponent<UnityGUIBuilder_Menu>();
-		var file = new GameObject("FileHandler").AddComponent<UnityGUIBuilderFileHandler>();
-		objects = new GameObject("ObjectHandler").AddComponent<ObjectHandler>();
-		builder.menu = menu;
-		builder.FileHandler = file.gameObject;
-		builder.ObjectHandler = objects.gameObject;
-		file.mainmenu = builder;
-		file.objHandler = objects;
-		objects.mainmenu = builder;
-		objects.lib = lib;
-		objects.insp = insp;
-		insp.oHandler = objects;
-		objects.fHandler = file;
-		objects.swr = setRect;
-		new GameObject("GUIDialogShower") { tag = "GUIDialogShower" }.AddComponent<GUIDialogShower>();
-	}
-
-	static void Click(string text)
-	{
-		Assert.True(Host.Click(text), "no control " + text);
-		Host.Frame(3);
-	}
-
-	static void Menu(string strip, string item)
-	{
-		Click(strip);
-		Click(item);
 	}
 
 	/// <summary>Types the path into the open file panel and presses its button.</summary>
@@ -80,7 +35,7 @@ public class GuiBuilderTests : IDisposable
 		Host.Frame(3);
 		Host.TypeText(path);
 		Host.Frame(2);
-		Click(button);
+		Ui.Click(button);
 	}
 
 	static bool Shows(string kind, string text, Rect rect)
@@ -94,7 +49,7 @@ public class GuiBuilderTests : IDisposable
 	/// <summary>A button and a label added from the Object menu, then given their settings; returns the button.</summary>
 	Button_Object AddButtonAndLabel()
 	{
-		Menu("Object", "Add BUTTON");
+		Ui.Menu("Object", "Add BUTTON");
 		var button = (Button_Object)objects.selectedObject;
 		button.name = "PlayButton";
 		button.title = "Play";
@@ -102,7 +57,7 @@ public class GuiBuilderTests : IDisposable
 		button.comment = "starts the game";
 		button.gstyle.normal.textColor = Color.red;
 		button.size = ButtonRect;
-		Menu("Object", "Add LABEL");
+		Ui.Menu("Object", "Add LABEL");
 		var label = (Label_Object)objects.selectedObject;
 		label.name = "Greeting";
 		label.text = "Hello";
@@ -115,7 +70,7 @@ public class GuiBuilderTests : IDisposable
 		string image = Path.Combine(folder, "normal.png");
 		File.WriteAllBytes(image, new Texture2D(2, 2).EncodeToPNG());
 		button.normalBack = image;
-		Menu("File", "Export final");
+		Ui.Menu("File", "Export final");
 		FilePanel(Path.Combine(folder, "Menu.ugf"), "Save");
 		return Path.Combine(folder, "Menu", "Menu.ugf");
 	}
@@ -125,12 +80,12 @@ public class GuiBuilderTests : IDisposable
 	{
 		Button_Object button = AddButtonAndLabel();
 		string path = Path.Combine(folder, "layout.ugef");
-		Menu("File", "Save As...");
+		Ui.Menu("File", "Save As...");
 		FilePanel(path, "Save");
-		Menu("File", "New");
+		Ui.Menu("File", "New");
 		Assert.False(Shows("Label", "Hello", LabelRect));
 
-		Menu("File", "Open...");
+		Ui.Menu("File", "Open...");
 		FilePanel(path, "Open");
 
 		Assert.True(Shows("Button", "Play", ButtonRect));
@@ -177,8 +132,8 @@ public class GuiBuilderTests : IDisposable
 		Assert.False(Shows("Button", "Play", ButtonRect));
 
 		// The layout has unsaved changes: "No" goes on without saving.
-		Menu("File", "Import");
-		Click("No");
+		Ui.Menu("File", "Import");
+		Ui.Click("No");
 		FilePanel(ugf, "Open");
 
 		Assert.True(Shows("Button", "Play", ButtonRect));
@@ -199,8 +154,8 @@ public class GuiBuilderTests : IDisposable
 	public void AfterTheFontPanelClosesAClickSelectsAgain()
 	{
 		AddButtonAndLabel();
-		Click("Font");
-		Click("Cancel");
+		Ui.Click("Font");
+		Ui.Click("Cancel");
 		Host.ClickAt(ButtonRect.x + 10f, ButtonRect.y + 10f);
 		Host.Frame(3);
 		Assert.Equal("PlayButton", objects.selectedObject.name);

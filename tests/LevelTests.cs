@@ -139,34 +139,13 @@ public class LevelTests
 	public void ALevelSavedAsRvlLoadsBackEqual()
 	{
 		string xml = LevelsFile("levelsjob-saved.xml"), rvl = Path.ChangeExtension(xml, "rvl");
-		PackageManager package = null;
-		GameObject dalrito = null;
 		LevelInfo.current = Level("Saved level", xml);
-		Host.Reset();
-		Host.ClearScenes();
-		Host.RegisterScene("DALRITOLevelBuilder", () =>
-		{
-			dalrito = new GameObject("DALRITO");
-			var managers = new GameObject("Managers");
-			var undo = new GameObject("UndoRedoManager").AddComponent<UndoRedoManager>();
-			undo.transform.parent = managers.transform;
-			var import = new GameObject("ImportManager").AddComponent<ImportManager>();
-			import.transform.parent = managers.transform;
-			import.DALRITO = dalrito;
-			package = new GameObject("PackageManager").AddComponent<PackageManager>();
-			package.transform.parent = managers.transform;
-			package.DALRITO = dalrito;
-			package._UndoRedoManager = undo;
-			package.thumbnailCamera = new GameObject("ThumbnailCamera").AddComponent<Camera>();
-			package.thumbnailTexture = new RenderTexture(256, 256, 24);
-		});
 		try
 		{
-			Host.LoadLevel(0);
-			Host.Frame();
+			Ui.Start("DALRITOLevelBuilder", Scenes.BuildLevelBuilder);
 			// The player moved the block in the builder.
 			GameObject.Find("Block").transform.position = new UnityEngine.Vector3(1, 0, 1);
-			package.SaveCurrentLevel();
+			((PackageManager)UnityEngine.Object.FindObjectOfType(typeof(PackageManager))).SaveCurrentLevel();
 			var saved = (DALRITOLevel)LevelInfo.current;
 
 			ImportManager.LoadLevel(rvl);
@@ -202,24 +181,18 @@ public class LevelTests
 		string pref = PlayerPrefs.GetString(PlayLevelKey);
 		PlayerPrefs.SetString(PlayLevelKey, first);
 		LevelInfo.current = null;
-		Host.Reset();
-		Host.ClearScenes();
-		Host.RegisterScene("LaunchMenu", () =>
-		{
-			var menu = new GameObject("LaunchMenu").AddComponent<LaunchMenu>();
-			menu.selectButtonStyle = new GUIStyle { fixedWidth = 250, fixedHeight = 30 };
-		});
 		try
 		{
-			Host.LoadLevel(0);
-			Host.Frame();
+			Ui.Start("LaunchMenu", () =>
+			{
+				var menu = new GameObject("LaunchMenu").AddComponent<LaunchMenu>();
+				menu.selectButtonStyle = new GUIStyle { fixedWidth = 250, fixedHeight = 30 };
+			});
 			Assert.Equal("First level", LevelInfo.current.name);
 
-			Assert.True(Host.Click("First level"));
-			Host.Frame(3);
+			Ui.Click("First level");
 			Assert.Contains(Host.Controls, c => c.Text == "levelsjob-first");
-			Assert.True(Host.Click("levelsjob-second"));
-			Host.Frame(3);
+			Ui.Click("levelsjob-second");
 
 			Assert.Equal("Second level", LevelInfo.current.name);
 			Assert.Equal(second, ((DALRITOLevel)LevelInfo.current).FilePath);

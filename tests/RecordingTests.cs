@@ -16,7 +16,7 @@ public class RecordingTests
 	static readonly Vector3[] Angles = { new Vector3(0f, 90f, 0f), new Vector3(0f, 180f, 0f), new Vector3(0f, 45f, 0f) };
 
 	/// <summary>A puppet named like the recorded object, attached as ChallengeManager.SpawnRemotePlayer does, and a Playback of file.</summary>
-	static Transform StartPlayback(string file)
+	static Playback StartPlayback(string file)
 	{
 		Host.Reset();
 		var puppet = new GameObject("Robot");
@@ -25,7 +25,16 @@ public class RecordingTests
 		playback.puppets = new GameObjectPuppet[] { puppet.AddComponent<RobotPuppet>() };
 		playback.playback = true;
 		Host.Frame();
-		return puppet.transform;
+		return playback;
+	}
+
+	/// <summary>Writes the recording to a new temporary file, as Recorder does, and gives its path.</summary>
+	static string Save(Recorder.Recording recording)
+	{
+		string file = Path.GetTempFileName();
+		using (var f = File.Create(file))
+			new BinaryFormatter().Serialize(f, recording);
+		return file;
 	}
 
 	[Fact]
@@ -49,7 +58,7 @@ public class RecordingTests
 		Host.Frame();
 		Assert.True(new FileInfo(file).Length > 0);
 
-		Transform puppet = StartPlayback(file);
+		Transform puppet = StartPlayback(file).puppets[0].transform;
 		for (int i = 0; i < Positions.Length; i++)
 		{
 			Host.Frame(Hold);
@@ -62,12 +71,10 @@ public class RecordingTests
 	[Fact]
 	public void FileWithAnotherTypeIsRefusedAndLogged()
 	{
-		string file = Path.GetTempFileName();
 		var pose = new Hashtable { { "Robot:Transform", new ArrayList { 1f, 2f, 3f, 0f, 0f, 0f } } };
 		var recording = new Recorder.Recording();
 		recording.entries.Add(new Hashtable { { "Robot:GameObject", pose } });
-		using (var f = File.Create(file))
-			new BinaryFormatter().Serialize(f, recording);
+		string file = Save(recording);
 
 		TextWriter console = Console.Out;
 		var log = new StringWriter();
@@ -75,7 +82,7 @@ public class RecordingTests
 		Transform puppet;
 		try
 		{
-			puppet = StartPlayback(file);
+			puppet = StartPlayback(file).puppets[0].transform;
 			Host.Frame(5);
 		}
 		finally
@@ -92,17 +99,15 @@ public class RecordingTests
 	[Fact]
 	public void StoppedPlaybackPlaysAgain()
 	{
-		string file = Path.GetTempFileName();
 		var recording = new Recorder.Recording();
 		for (int i = 0; i < 3 * Hold; i++)
 			recording.entries.Add(new Hashtable());
 		for (int i = 0; i < 2; i++)
 			recording.entries[i * Hold].Add("Robot:GameObject", new Hashtable { { "Robot:Transform", new[] { Positions[i].x, Positions[i].y, Positions[i].z, 0f, 0f, 0f } } });
-		using (var f = File.Create(file))
-			new BinaryFormatter().Serialize(f, recording);
+		string file = Save(recording);
 
-		Transform puppet = StartPlayback(file);
-		var playback = GameObject.Find("Playback").GetComponent<Playback>();
+		var playback = StartPlayback(file);
+		Transform puppet = playback.puppets[0].transform;
 		Host.Frame(2 * Hold);
 		playback.playback = false;
 		Host.Frame();

@@ -14,12 +14,12 @@ public class RobotTests : IDisposable
 		RobotInfo.current = RobotInfo.List[0];
 	}
 
-	/// <summary>A copy of RobotInfo's default robot at the origin, awake and started, for a program on that platform.</summary>
-	static GameObject SpawnRobot(TPlatformType platform)
+	/// <summary>A copy of RobotInfo's default robot at the origin, awake and started, for a program on the NXT.</summary>
+	static GameObject SpawnRobot()
 	{
 		Host.Reset();
 		Host.ClearScenes();
-		BinderData.PlatformType = platform;
+		BinderData.PlatformType = TPlatformType.NXT;
 		BinderData.EmulatorState = TEmulatorState.Running;
 		var robot = ChallengeStart.SpawnRobot(Vector3.zero, Quaternion.identity);
 		Host.Frame();
@@ -37,7 +37,7 @@ public class RobotTests : IDisposable
 	[Fact]
 	public void MotorPowerTurnsTheWheelAndTheEncoderCountsItsDegrees()
 	{
-		var robot = SpawnRobot(TPlatformType.NXT);
+		var robot = SpawnRobot();
 		var hinge = robot.FindComponentsInDescendents<HingeJoint>(h => h.name == "left wheel").First();
 		new BinderData.Motor(0).Command = 127;
 		Host.Frame(10);
@@ -51,7 +51,7 @@ public class RobotTests : IDisposable
 	[Fact]
 	public void TouchSensorReadsPressedWhileABoxTouchesItAndCountsTheBump()
 	{
-		SpawnRobot(TPlatformType.NXT);
+		SpawnRobot();
 		var touch = new BinderData.TouchSensor(4);
 		Assert.Equal(0, touch.TouchValue.Value);
 		// The sensor sits at z 0.105 and feels 0.015 ahead.
@@ -67,7 +67,7 @@ public class RobotTests : IDisposable
 	[Fact]
 	public void SonarReadsTheDistanceToABoxInCentimetres()
 	{
-		SpawnRobot(TPlatformType.NXT);
+		SpawnRobot();
 		// The sonar is at z 0.11; the box's near face at z 1.11.
 		Box(new Vector3(0f, 0.06f, 1.21f), new Vector3(0.5f, 0.5f, 0.2f));
 		Host.Frame(2);
@@ -79,7 +79,7 @@ public class RobotTests : IDisposable
 	[Fact]
 	public void GyroReadsTheChangeOfHeadingInTenthsOfADegree()
 	{
-		var robot = SpawnRobot(TPlatformType.NXT);
+		var robot = SpawnRobot();
 		var gyro = new BinderData.Gyro(2);
 		Assert.Equal(0, gyro.Position.Value);
 		robot.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
@@ -93,7 +93,7 @@ public class RobotTests : IDisposable
 	[Fact]
 	public void LightSensorReadsTheGreyPictureOfTheCameraThatRendersNothing()
 	{
-		SpawnRobot(TPlatformType.NXT);
+		SpawnRobot();
 		Host.Frame(2);
 		var light = new BinderData.ColorSensor(5);
 		// A new 16 x 16 texture is grey (0.5) and nothing is drawn into it: 0.5 of the NXT's 100.

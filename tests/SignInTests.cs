@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,21 +22,15 @@ public class SignInTests
 
 	static LoginGUI ShowLogin(int tab)
 	{
-		Host.Reset();
-		Host.ClearScenes();
 		PlayerPrefs.SetInt("EnableLogin", 1);
 		PlayerPrefs.SetInt("RememberCreds", 0);
 		PlayerPrefs.SetInt("ActiveLoginTab", tab);
 		Session.current = new NullSession();
 		File.Delete(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DALRITO Level Builder"), "LocalUsers.xml"));
 		LoginGUI gui = null;
-		Host.RegisterScene("Login", () => gui = new GameObject("Login").AddComponent<LoginGUI>());
-		Host.LoadLevel("Login");
-		Host.Frame();
+		Ui.Start("Login", () => gui = new GameObject("Login").AddComponent<LoginGUI>());
 		return gui;
 	}
-
-	static bool Shows(string text) { return Host.Controls.Any(c => c.Text == text); }
 
 	static void SignInLocal(string user, string password)
 	{
@@ -89,7 +82,7 @@ public class SignInTests
 		Assert.Equal(LoginResult.SUCCESS, new LocalSession().NewUser("ada", "engine", "B2", "Ada", "Lovelace"));
 		SignInLocal("ada", "wrong");
 		Assert.IsType<NullSession>(Session.current);
-		Assert.True(Shows("Your username or password are incorrect"));
+		Assert.True(Ui.Shows("Your username or password are incorrect"));
 	}
 
 	[Fact]
@@ -106,7 +99,7 @@ public class SignInTests
 	public void OnlineTabReportsTheServiceUnavailable()
 	{
 		ShowLogin(1);
-		Assert.True(Shows("Connecting to CS2N...\nMake sure you are connected to the Internet or use a local account"));
+		Assert.True(Ui.Shows("Connecting to CS2N...\nMake sure you are connected to the Internet or use a local account"));
 		ClickIn(402, 235, 180, 40);
 		Assert.IsType<NullSession>(Session.current);
 	}
