@@ -47,6 +47,23 @@ public class ImportTests : IDisposable
 	}
 
 	[Fact]
+	public void AsciiStlCubeWithZeroNormalsImportsWithUnitNormalsAndMergedCorners()
+	{
+		// Each side's corners counter-clockwise from outside; corner i is at (bit 0, bit 1, bit 2) of i, which '0'..'7' end in too.
+		var stl = "solid cube\n";
+		foreach (var q in new[] { "0462", "1375", "0154", "2673", "0231", "4576" })
+			foreach (var f in new[] { new[] { q[0], q[1], q[2] }, new[] { q[0], q[2], q[3] } })
+				stl += "facet normal 0 0 0\nouter loop\n" + string.Concat(f.Select(c => string.Format("vertex {0} {1} {2}\n", c & 1, c >> 1 & 1, c >> 2 & 1))) + "endloop\nendfacet\n";
+		var path = Path.Combine(dir, "cube.stl");
+		File.WriteAllText(path, stl + "endsolid cube\n");
+
+		var model = new MOD_decimate(STLFile.import(path, null).ToPolyData(null), null).GetPolyData().ToModel();
+
+		Assert.Equal(24, model.verts.Length);
+		Assert.All(model.vert_norms, n => Assert.Equal(1, n.dot(n), 9));
+	}
+
+	[Fact]
 	public void BinaryStlImportsWithSharedCornersMergedAndFacetColoursUnderAColorHeader()
 	{
 		var path = Path.Combine(dir, "tetra.stl");

@@ -353,7 +353,8 @@ namespace ModelImporter
 				parent.objCategory = cat;
 			}
 
-			// Open editor
+			// Open editor on a new object, replacing none
+			parent.Object = null;
 			var nextPage = new Editor(parent, obj);
 			nextPage.Save();
 			this.NavigationService.Navigate(nextPage);

@@ -13,7 +13,7 @@ namespace ModelImporter
         private LOD lod;
 
         /// <summary>
-        /// Fans polygons into triangles, leaving out repeated corners, and fills in missing normals and colours.
+        /// Fans polygons into triangles, leaving out repeated corners, and fills in missing or zero normals and missing colours.
         /// </summary>
         public MOD_decimate(PolyData pd, ProgressListener reporter)
         {
@@ -25,7 +25,7 @@ namespace ModelImporter
                 {
                     if (f[0] == f[i - 1] || f[i - 1] == f[i] || f[i] == f[0]) continue;
                     tris.faces.Add(new int[] { f[0], f[i - 1], f[i] });
-                    tris.face_norms.Add(fi < pd.face_norms.Count ? new Vector3(pd.face_norms[fi]) : Normal(pd, f[0], f[i - 1], f[i]));
+                    tris.face_norms.Add(fi < pd.face_norms.Count && !pd.face_norms[fi].fuzzyZero() ? new Vector3(pd.face_norms[fi]) : Normal(pd, f[0], f[i - 1], f[i]));
                     tris.face_colors.Add(fi < pd.face_colors.Count ? new Serialization.Color(pd.face_colors[fi]) : new Serialization.Color(1.0f, 0.5f, 0.5f, 0.5f));
                 }
             }
