@@ -36,9 +36,9 @@ public class BuilderTests : IDisposable
 		File.Delete(levelFile);
 	}
 
-	static void ClickAt(float x, float y)
+	static void ClickAt(float x, float y, int button = 0)
 	{
-		Host.ClickAt(x, y);
+		Host.ClickAt(x, y, button);
 		Host.Frame(4);
 	}
 
@@ -125,6 +125,16 @@ public class BuilderTests : IDisposable
 		Ui.Click("Open");
 		Assert.Equal("Start Tile:1", Tile().name);
 		Assert.Equal(position, Tile().position);
+		Assert.Equal(90f, Tile().eulerAngles.y, 3);
+	}
+
+	/// <summary>A right click on the tile opens the context menu; its item lies over the table, which must keep the selection.</summary>
+	[Fact]
+	public void TheContextMenuTurnsTheTileItWasOpenedOn()
+	{
+		PlaceTile();
+		ClickAt(500, 400, 1);
+		Ui.Click("Rotate Right 90");
 		Assert.Equal(90f, Tile().eulerAngles.y, 3);
 	}
 

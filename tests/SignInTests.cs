@@ -10,7 +10,7 @@ public class SignInTests
 	static void ClickIn(float x, float y, float w, float h)
 	{
 		Host.ClickAt(100 + x + w / 2, 150 + y + h / 2);
-		Host.Frame(2);
+		Host.Frame(3);
 	}
 
 	static void TypeInto(float x, float y, string text)

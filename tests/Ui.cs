@@ -19,7 +19,7 @@ static class Ui
 	public static void Click(string text)
 	{
 		Assert.True(Host.Click(text), "no control " + text);
-		Host.Frame(3);
+		Host.Frame(4);
 	}
 
 	public static void Menu(string strip, string item)

@@ -1,7 +1,7 @@
 // The host's part of the game, nothing more: it registers the scenes (built in Scenes.cs) with the
 // engine stand-in, loads the first one (or the one named on the command line) and runs frames while
 // it reads typed commands, one a line:
-//   click <text> | at <x> <y> | type <text> | key <KeyCode> | frames <n> | screen | objects <name> | record on|off|play
+//   click <text> | at <x> <y> [right] | type <text> | key [ctrl+][shift+][alt+]<KeyCode> | frames <n> | screen | objects <name> | record on|off|play
 //   | robot platform <name> | robot motor <port> <power> | robot sensors | show <exported GUI .cs> | quit
 // Options: --no-login sets PlayerPrefs "EnableLogin" to 0 before the first scene loads.
 using System;
@@ -76,21 +76,21 @@ static class Player
 		{
 			case "click":
 				if (Host.Click(rest))
-					Host.Frame(3);
+					Host.Frame(4);
 				else
 					Console.WriteLine("no control " + rest);
 				break;
 			case "at":
 				string[] xy = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				float x, y;
-				if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+				if (xy.Length < 2 || xy.Length > 3 || (xy.Length == 3 && xy[2] != "right") || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
 					|| !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
 				{
-					Console.WriteLine("usage: at <x> <y>");
+					Console.WriteLine("usage: at <x> <y> [right]");
 					break;
 				}
-				Host.ClickAt(x, y);
-				Host.Frame(3);
+				Host.ClickAt(x, y, xy.Length == 3 ? 1 : 0);
+				Host.Frame(4);
 				break;
 			case "type":
 				Host.TypeText(rest);
@@ -98,16 +98,20 @@ static class Player
 				break;
 			case "key":
 				KeyCode key;
+				var modifiers = EventModifiers.None;
+				string[] parts = rest.Split('+');
 				try
 				{
-					key = (KeyCode)Enum.Parse(typeof(KeyCode), rest, true);
+					for (int i = 0; i < parts.Length - 1; i++)
+						modifiers |= parts[i] == "ctrl" ? EventModifiers.Control : (EventModifiers)Enum.Parse(typeof(EventModifiers), parts[i], true);
+					key = (KeyCode)Enum.Parse(typeof(KeyCode), parts[parts.Length - 1], true);
 				}
 				catch (ArgumentException)
 				{
 					Console.WriteLine("no key " + rest);
 					break;
 				}
-				Host.PressKey(key);
+				Host.PressKey(key, modifiers);
 				Host.Frame(3);
 				break;
 			case "frames":
@@ -156,7 +160,7 @@ static class Player
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("commands: click <text>, at <x> <y>, type <text>, key <KeyCode>, frames <n>, screen, objects <name>, record on|off|play, robot platform|motor|sensors, show <exported GUI .cs>, quit");
+				Console.WriteLine("commands: click <text>, at <x> <y> [right], type <text>, key [ctrl+][shift+][alt+]<KeyCode>, frames <n>, screen, objects <name>, record on|off|play, robot platform|motor|sensors, show <exported GUI .cs>, quit");
 				break;
 		}
 		return true;

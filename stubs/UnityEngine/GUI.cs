@@ -804,6 +804,11 @@ namespace UnityEngine
 				if (func != null)
 					func(id);
 			}
+			catch (Exception e)
+			{
+				// Logged as the engine logs a script's exception; the frame goes on.
+				Debug.LogException(e, func.Target as Object);
+			}
 			finally
 			{
 				if (down)

@@ -59,9 +59,10 @@ namespace UnityEngine
 
 		static bool IsPassive(GUIControl c) { return c.Kind == "Label" || c.Kind == "Box" || c.Kind == "Window"; }
 
-		/// <summary>Mouse down at that GUI point in the next frame, mouse up in the frame after.</summary>
+		/// <summary>The pointer over that GUI point for the next frame, the button down in the frame after it, up in the third.</summary>
 		public static void ClickAt(float x, float y, int button = 0)
 		{
+			s_InputSteps.Enqueue(() => MoveMouse(x, y));
 			s_InputSteps.Enqueue(() =>
 			{
 				MoveMouse(x, y);
