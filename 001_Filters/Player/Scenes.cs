@@ -199,9 +199,28 @@ internal static class Scenes
 		annotation.transform.parent = prefabs.transform;
 		annotation.AddComponent<GUIText>();
 
+		var wayPoint = Make("WayPoint", prefabs.transform);
+		Make("Marker", wayPoint.transform).AddComponent<MeshRenderer>();
+		var labels = new GameObject[2];
+		for (int i = 0; i < 2; i++)
+		{
+			labels[i] = Make(i == 0 ? "LabelLeft" : "LabelRight", prefabs.transform);
+			labels[i].AddComponent<GUIText>();
+			labels[i].AddComponent<GUITexture>();
+			labels[i].AddComponent<ObjectLabel>();
+		}
+
+		// The table the toolkit's waypoints are dropped on.
+		var table = Make("Table", null, "Terrain");
+		table.layer = RVWLBGlobalVars._RVWOTerrainLayerIndex;
+		table.AddComponent<BoxCollider>().size = new Vector3(3.66f, 0.02f, 3.66f);
+
 		var toolkitGo = Make("Toolkit");
 		var toolkit = toolkitGo.AddComponent<Toolkit>();
-		toolkit.LineSegHeadingPrefab = heading;
+		toolkit.LineSegHeadingPrefab = toolkit.LineSegPrefab = heading;
+		toolkit.WayPointPrefab = wayPoint;
+		toolkit.LabelPrefabLeft = labels[0];
+		toolkit.LabelPrefabRight = labels[1];
 		toolkit.WayPointsRoot = Make("WayPoints", toolkitGo.transform).transform;
 		toolkit.LabelsRoot = Make("Labels", toolkitGo.transform).transform;
 		toolkit.LineSegmentRoot = Make("LineSegments", toolkitGo.transform).transform;

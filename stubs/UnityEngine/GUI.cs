@@ -565,6 +565,11 @@ namespace UnityEngine
 			try
 			{
 				RunPass(onGUICalls, new Event { type = EventType.Repaint });
+				// Each shown GUIText is drawn at the pixel of its viewport position, moved by its pixel offset.
+				foreach (GUIText t in Engine.FindObjects(typeof(GUIText)))
+					if (t.enabled && t.text.Length > 0)
+						s_Recording.Add(new GUIControl { Kind = "GUIText", Text = t.text, Rect = new Rect(Mathf.Round(t.transform.position.x * Screen.width + t.pixelOffset.x),
+							Mathf.Round(Screen.height - t.transform.position.y * Screen.height - t.pixelOffset.y), 0f, 0f) });
 				s_Controls = s_Recording;
 			}
 			finally
@@ -861,7 +866,7 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>Screen text placed by the object's position; nothing is drawn.</summary>
+	/// <summary>Screen text placed by the object's position; the host's screen lists it, nothing is drawn.</summary>
 	public class GUIText : GUIElement
 	{
 		Material m_Material;
