@@ -201,14 +201,10 @@ internal static class Scenes
 
 		var wayPoint = Make("WayPoint", prefabs.transform);
 		Make("Marker", wayPoint.transform).AddComponent<MeshRenderer>();
-		var labels = new GameObject[2];
-		for (int i = 0; i < 2; i++)
-		{
-			labels[i] = Make(i == 0 ? "LabelLeft" : "LabelRight", prefabs.transform);
-			labels[i].AddComponent<GUIText>();
-			labels[i].AddComponent<GUITexture>();
-			labels[i].AddComponent<ObjectLabel>();
-		}
+		var label = Make("Label", prefabs.transform);
+		label.AddComponent<GUIText>();
+		label.AddComponent<GUITexture>();
+		label.AddComponent<ObjectLabel>();
 
 		// The table the toolkit's waypoints are dropped on.
 		var table = Make("Table", null, "Terrain");
@@ -219,8 +215,7 @@ internal static class Scenes
 		var toolkit = toolkitGo.AddComponent<Toolkit>();
 		toolkit.LineSegHeadingPrefab = toolkit.LineSegPrefab = heading;
 		toolkit.WayPointPrefab = wayPoint;
-		toolkit.LabelPrefabLeft = labels[0];
-		toolkit.LabelPrefabRight = labels[1];
+		toolkit.LabelPrefabLeft = toolkit.LabelPrefabRight = label;
 		toolkit.WayPointsRoot = Make("WayPoints", toolkitGo.transform).transform;
 		toolkit.LabelsRoot = Make("Labels", toolkitGo.transform).transform;
 		toolkit.LineSegmentRoot = Make("LineSegments", toolkitGo.transform).transform;
