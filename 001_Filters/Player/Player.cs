@@ -276,10 +276,9 @@ static class Player
 	{
 		// GUICreatorPrefab: a template under an inactive holder, so only its copies run. The
 		// builder's "FontPlugin" object outlives scene loads and gives the fonts.
-		var prefabs = new GameObject("Prefabs");
+		var prefabs = Scenes.Make("Prefabs");
 		prefabs.SetActive(false);
-		var creatorGo = new GameObject("GUICreator");
-		creatorGo.transform.parent = prefabs.transform;
+		var creatorGo = Scenes.Make("GUICreator", prefabs.transform);
 		var creator = creatorGo.AddComponent<GUICreator>();
 		creator.guiElementShower = creatorGo.AddComponent<GUIElementsShower>();
 

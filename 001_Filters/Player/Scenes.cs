@@ -7,7 +7,7 @@ using UnityEngine;
 internal static class Scenes
 {
 	/// <summary>A new object, under parent and with tag when given.</summary>
-	static GameObject Make(string name, Transform parent = null, string tag = null)
+	internal static GameObject Make(string name, Transform parent = null, string tag = null)
 	{
 		var go = new GameObject(name);
 		if (parent != null)
@@ -20,6 +20,15 @@ internal static class Scenes
 	static GUIDialogShower MakeDialogShower()
 	{
 		return Make("GUIDialogShower", null, "GUIDialogShower").AddComponent<GUIDialogShower>();
+	}
+
+	/// <summary>The table, on the terrain layer.</summary>
+	static GameObject MakeTable()
+	{
+		var table = Make("Table", null, "Terrain");
+		table.layer = RVWLBGlobalVars._RVWOTerrainLayerIndex;
+		table.AddComponent<BoxCollider>().size = new Vector3(3.66f, 0.02f, 3.66f);
+		return table;
 	}
 
 	static GUIStyle Sized(float width, float height)
@@ -81,10 +90,7 @@ internal static class Scenes
 		var inspector = Make("Inspector").AddComponent<Inspector>();
 		var levelName = Make("LevelName").AddComponent<LevelNameDisplay>();
 
-		var table = Make("Table", null, "Terrain");
-		table.layer = RVWLBGlobalVars._RVWOTerrainLayerIndex;
-		table.AddComponent<BoxCollider>().size = new Vector3(3.66f, 0.02f, 3.66f);
-		table.AddComponent<DALRITOTerrainEditor>()._LibraryUI = library;
+		MakeTable().AddComponent<DALRITOTerrainEditor>()._LibraryUI = library;
 
 		mainMenu.menu = menu;
 		mainMenu._UndoRedoManager = undo;
@@ -192,11 +198,9 @@ internal static class Scenes
 		// Templates for Instantiate, below an inactive object so that nothing on them runs.
 		var prefabs = Make("Prefabs");
 		prefabs.SetActive(false);
-		var heading = new GameObject("Heading");
-		heading.transform.parent = prefabs.transform;
+		var heading = Make("Heading", prefabs.transform);
 		heading.AddComponent<LineRenderer>();
-		var annotation = new GameObject("Annotation");
-		annotation.transform.parent = prefabs.transform;
+		var annotation = Make("Annotation", prefabs.transform);
 		annotation.AddComponent<GUIText>();
 
 		var wayPoint = Make("WayPoint", prefabs.transform);
@@ -207,9 +211,7 @@ internal static class Scenes
 		label.AddComponent<ObjectLabel>();
 
 		// The table the toolkit's waypoints are dropped on.
-		var table = Make("Table", null, "Terrain");
-		table.layer = RVWLBGlobalVars._RVWOTerrainLayerIndex;
-		table.AddComponent<BoxCollider>().size = new Vector3(3.66f, 0.02f, 3.66f);
+		MakeTable();
 
 		var toolkitGo = Make("Toolkit");
 		var toolkit = toolkitGo.AddComponent<Toolkit>();

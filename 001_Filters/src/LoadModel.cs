@@ -26,7 +26,6 @@ public static class LoadModel
             mesh.colors = model.vert_colors.Select(c => new Color(c.R, c.G, c.B, c.A)).ToArray();
         if (model.vert_tex != null)
             mesh.uv = model.vert_tex.Select(t => (Vector2)t).ToArray();
-        mesh.RecalculateBounds();
         obj.AddComponent<MeshFilter>().sharedMesh = mesh;
 
         Material material = obj.AddComponent<MeshRenderer>().material;
