@@ -170,12 +170,16 @@ namespace ModelImporter
 
         private const double BOUNDARY_WEIGHT = 1000;
 
-        // The unit normal of the face's plane, or null for a face without area.
         private Vector3 Normal(LOD_TriFace face)
         {
             var verts = m_mesh.VertexSet;
-            Vector3 p0 = verts[face.m_verts[0]].pos;
-            Vector3 n = (verts[face.m_verts[1]].pos - p0).cross(verts[face.m_verts[2]].pos - p0);
+            return Normal(verts[face.m_verts[0]].pos, verts[face.m_verts[1]].pos, verts[face.m_verts[2]].pos);
+        }
+
+        // The unit normal of the triangle's plane, or null for a triangle without area.
+        internal static Vector3 Normal(Vector3 p0, Vector3 p1, Vector3 p2)
+        {
+            Vector3 n = (p1 - p0).cross(p2 - p0);
             if (n.fuzzyZero()) return null;
             n.normalize();
             return n;

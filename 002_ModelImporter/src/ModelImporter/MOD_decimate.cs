@@ -69,10 +69,7 @@ namespace ModelImporter
 
         private static Vector3 Normal(PolyData pd, int a, int b, int c)
         {
-            Vector3 n = (pd.verts[b] - pd.verts[a]).cross(pd.verts[c] - pd.verts[a]);
-            if (n.fuzzyZero()) return new Vector3(1.0, 0, 0);
-            n.normalize();
-            return n;
+            return LOD_QSDecimator.Normal(pd.verts[a], pd.verts[b], pd.verts[c]) ?? new Vector3(1.0, 0, 0);
         }
     }
 }
