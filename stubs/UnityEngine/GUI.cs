@@ -89,8 +89,8 @@ namespace UnityEngine
 
 		static GUISkin s_Skin;
 		static GUISkin s_DefaultSkin;
-		static Matrix4x4 s_Matrix = Matrix4x4.identity;
-		static string s_Tooltip = string.Empty;
+		static Matrix4x4 s_Matrix;
+		static string s_Tooltip;
 
 		static GUI() { ResetState(); }
 

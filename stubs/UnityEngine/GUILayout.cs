@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public sealed class GUILayoutOption
 	{
-		internal enum Type { fixedWidth, fixedHeight, minWidth, maxWidth, minHeight, maxHeight, stretchWidth, stretchHeight }
+		internal enum Type { fixedWidth, fixedHeight, stretchWidth, stretchHeight }
 
 		internal readonly Type type;
 		internal readonly float value;
@@ -70,19 +70,16 @@ namespace UnityEngine
 
 		protected void ApplyWidthOptions()
 		{
-			ApplyOptions(GUILayoutOption.Type.fixedWidth, GUILayoutOption.Type.minWidth, GUILayoutOption.Type.maxWidth, GUILayoutOption.Type.stretchWidth,
-				ref minWidth, ref maxWidth, ref stretchWidth);
+			ApplyOptions(GUILayoutOption.Type.fixedWidth, GUILayoutOption.Type.stretchWidth, ref minWidth, ref maxWidth, ref stretchWidth);
 		}
 
 		protected void ApplyHeightOptions()
 		{
-			ApplyOptions(GUILayoutOption.Type.fixedHeight, GUILayoutOption.Type.minHeight, GUILayoutOption.Type.maxHeight, GUILayoutOption.Type.stretchHeight,
-				ref minHeight, ref maxHeight, ref stretchHeight);
+			ApplyOptions(GUILayoutOption.Type.fixedHeight, GUILayoutOption.Type.stretchHeight, ref minHeight, ref maxHeight, ref stretchHeight);
 		}
 
-		/// <summary>Applies one axis's options (the four types given) to its least and most size and its stretch.</summary>
-		void ApplyOptions(GUILayoutOption.Type fix, GUILayoutOption.Type min, GUILayoutOption.Type max, GUILayoutOption.Type stretchType,
-			ref float least, ref float most, ref float stretch)
+		/// <summary>Applies one axis's options (the two types given) to its least and most size and its stretch.</summary>
+		void ApplyOptions(GUILayoutOption.Type fix, GUILayoutOption.Type stretchType, ref float least, ref float most, ref float stretch)
 		{
 			if (options == null)
 				return;
@@ -92,18 +89,6 @@ namespace UnityEngine
 				{
 					least = most = o.value;
 					stretch = 0f;
-				}
-				else if (o.type == min)
-				{
-					least = o.value;
-					if (most < least)
-						most = least;
-				}
-				else if (o.type == max)
-				{
-					most = o.value;
-					if (least > most)
-						least = most;
 				}
 				else if (o.type == stretchType)
 					stretch = o.value;
@@ -171,8 +156,6 @@ namespace UnityEngine
 				e.CalcWidth();
 			Measure(true);
 			ApplyWidthOptions();
-			if (maxWidth < minWidth)
-				maxWidth = minWidth;
 		}
 
 		public override void CalcHeight()
@@ -181,8 +164,6 @@ namespace UnityEngine
 				e.CalcHeight();
 			Measure(false);
 			ApplyHeightOptions();
-			if (maxHeight < minHeight)
-				maxHeight = minHeight;
 		}
 
 		public override void SetHorizontal(float x, float width)

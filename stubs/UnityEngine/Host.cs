@@ -53,7 +53,7 @@ namespace UnityEngine
 					found = c;
 			if (found == null)
 				return false;
-			ClickAt(found.Rect.x + found.Rect.width / 2f, found.Rect.y + found.Rect.height / 2f, button);
+			ClickAt(found.Rect.center.x, found.Rect.center.y, button);
 			return true;
 		}
 
