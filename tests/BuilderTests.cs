@@ -36,15 +36,9 @@ public class BuilderTests : IDisposable
 		File.Delete(levelFile);
 	}
 
-	static void ClickAt(float x, float y, int button = 0)
-	{
-		Host.ClickAt(x, y, button);
-		Host.Frame(4);
-	}
-
 	static void ClickOn(GUIControl control)
 	{
-		ClickAt(control.Rect.center.x, control.Rect.center.y);
+		Ui.ClickAt(control.Rect.center.x, control.Rect.center.y);
 	}
 
 	/// <summary>Picks the start tile, first in the palette; it follows the mouse until the click in the view port drops it.</summary>
@@ -52,14 +46,14 @@ public class BuilderTests : IDisposable
 	{
 		Ui.Click("Tiles");
 		ClickOn(Host.Controls.First(c => c.Kind == "RepeatButton"));
-		ClickAt(500, 400);
+		Ui.ClickAt(500, 400);
 		return Tile();
 	}
 
 	/// <summary>Selects the tile by clicking it, then clicks the inspector's Rotate Right button (its second, text-less).</summary>
 	static void RotateRightInInspector()
 	{
-		ClickAt(500, 400);
+		Ui.ClickAt(500, 400);
 		ClickOn(Host.Controls.Where(c => c.Kind == "Button" && c.Text == string.Empty).ElementAt(1));
 	}
 
@@ -133,7 +127,7 @@ public class BuilderTests : IDisposable
 	public void TheContextMenuTurnsTheTileItWasOpenedOn()
 	{
 		PlaceTile();
-		ClickAt(500, 400, 1);
+		Ui.ClickAt(500, 400, 1);
 		Ui.Click("Rotate Right 90");
 		Assert.Equal(90f, Tile().eulerAngles.y, 3);
 	}

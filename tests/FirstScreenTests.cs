@@ -59,7 +59,7 @@ public class FirstScreenTests
 		StartSplash();
 		Ui.Click("PLAY");
 		Assert.Equal("First", Host.LoadedScene);
-		Assert.Contains(Host.Controls, c => c.Text == "Please download a program before entering PLAY mode!");
+		Assert.True(Ui.Shows("Please download a program before entering PLAY mode!"));
 	}
 
 	[Fact]
@@ -71,7 +71,7 @@ public class FirstScreenTests
 		Ui.Click("No");
 		Assert.Equal(MessageBoxResult.CANCEL, caller.Box.result);
 		Assert.Equal(seqnum, caller.Box.seqnum);
-		Assert.DoesNotContain(Host.Controls, c => c.Text == "Overwrite?");
+		Assert.False(Ui.Shows("Overwrite?"));
 	}
 
 	[Fact]
@@ -86,7 +86,7 @@ public class FirstScreenTests
 			var caller = StartWithDialogShower();
 			OpenPanel.Show(".xml", "Open file", "Open a level", caller.gameObject, folder);
 			Host.Frame();
-			Assert.DoesNotContain(Host.Controls, c => c.Text == "notes.txt");
+			Assert.False(Ui.Shows("notes.txt"));
 			Ui.Click("levels");
 			Ui.Click("first.xml");
 			Ui.Click("Open");

@@ -31,8 +31,7 @@ public class GuiBuilderTests : IDisposable
 	static void FilePanel(string path, string button)
 	{
 		GUIControl field = Host.Controls.Last(c => c.Kind == "TextField");
-		Host.ClickAt(field.Rect.x + 5f, field.Rect.y + 5f);
-		Host.Frame(3);
+		Ui.ClickAt(field.Rect.x + 5f, field.Rect.y + 5f);
 		Host.TypeText(path);
 		Host.Frame(2);
 		Ui.Click(button);
@@ -91,8 +90,7 @@ public class GuiBuilderTests : IDisposable
 		Assert.True(Shows("Button", "Play", ButtonRect));
 		Assert.True(Shows("Label", "Hello", LabelRect));
 		Assert.Equal("Greeting", objects.selectedObject.name);
-		Host.ClickAt(ButtonRect.x + 10f, ButtonRect.y + 10f);
-		Host.Frame(3);
+		Ui.ClickAt(ButtonRect.x + 10f, ButtonRect.y + 10f);
 		var opened = (Button_Object)objects.selectedObject;
 		Assert.NotSame(button, opened);
 		Assert.Equal(new[] { "PlayButton", "Play", "OnPlay", "starts the game" }, new[] { opened.name, opened.title, opened.calledFunc, opened.comment });
@@ -156,8 +154,7 @@ public class GuiBuilderTests : IDisposable
 		AddButtonAndLabel();
 		Ui.Click("Font");
 		Ui.Click("Cancel");
-		Host.ClickAt(ButtonRect.x + 10f, ButtonRect.y + 10f);
-		Host.Frame(3);
+		Ui.ClickAt(ButtonRect.x + 10f, ButtonRect.y + 10f);
 		Assert.Equal("PlayButton", objects.selectedObject.name);
 	}
 }

@@ -191,7 +191,7 @@ public class LevelTests
 			Assert.Equal("First level", LevelInfo.current.name);
 
 			Ui.Click("First level");
-			Assert.Contains(Host.Controls, c => c.Text == "levelsjob-first");
+			Assert.True(Ui.Shows("levelsjob-first"));
 			Ui.Click("levelsjob-second");
 
 			Assert.Equal("Second level", LevelInfo.current.name);

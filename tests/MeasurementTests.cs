@@ -22,8 +22,7 @@ public class MeasurementTests
 		pixel = new Vector3(Mathf.Round(pixel.x), Mathf.Round(pixel.y), 0f);
 		Ray ray = Camera.main.ScreenPointToRay(pixel);
 		Vector3 leg = ray.origin + ray.direction * ((0.01f - ray.origin.y) / ray.direction.y) - robot.position;
-		Host.ClickAt(pixel.x, Screen.height - pixel.y);
-		Host.Frame(4);
+		Ui.ClickAt(pixel.x, Screen.height - pixel.y);
 
 		// Centimetres and hundredths of a degree, a turn to the right signed +.
 		float distance = Mathf.Round(leg.magnitude * 100) / 100;
@@ -31,8 +30,7 @@ public class MeasurementTests
 		string label = distance + " m \n" + (turn < 0 ? "" : "+") + turn;
 		Assert.Contains(Host.Controls, c => c.Kind == "GUIText" && c.Text == label);
 
-		Host.ClickAt(pixel.x, Screen.height - pixel.y, 1);
-		Host.Frame(4);
+		Ui.ClickAt(pixel.x, Screen.height - pixel.y, 1);
 		Assert.DoesNotContain(Host.Controls, c => c.Kind == "GUIText" && c.Text == label);
 	}
 }

@@ -9,8 +9,7 @@ public class SignInTests
 	// LoginGUI's window is at (100, 150); its buttons are textures without text, so they are clicked by position.
 	static void ClickIn(float x, float y, float w, float h)
 	{
-		Host.ClickAt(100 + x + w / 2, 150 + y + h / 2);
-		Host.Frame(3);
+		Ui.ClickAt(100 + x + w / 2, 150 + y + h / 2);
 	}
 
 	static void TypeInto(float x, float y, string text)

@@ -22,6 +22,13 @@ static class Ui
 		Host.Frame(4);
 	}
 
+	/// <summary>Clicks that GUI point with the button (0 left, 1 right).</summary>
+	public static void ClickAt(float x, float y, int button = 0)
+	{
+		Host.ClickAt(x, y, button);
+		Host.Frame(4);
+	}
+
 	public static void Menu(string strip, string item)
 	{
 		Click(strip);
