@@ -784,7 +784,7 @@ namespace UnityEngine
 			RaycastHit hit;
 			if (cam == null || !cam.pixelRect.Contains(Input.mousePosition) || !Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit))
 				return;
-			GameObject target = hit.collider.attachedRigidbody != null ? hit.collider.attachedRigidbody.gameObject : hit.collider.gameObject;
+			GameObject target = hit.transform.gameObject;
 			if (Input.GetMouseButtonDown(0))
 				target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
 			target.SendMessage("OnMouseOver", null, SendMessageOptions.DontRequireReceiver);

@@ -34,7 +34,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
 		}
 
 		/// <summary>The scales multiplied up the chain (rotations ignored, as the engine's lossy value).</summary>

@@ -32,9 +32,8 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
-			foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
+			foreach (Collider c in Engine.FindObjects(typeof(Collider)))
 			{
-				Collider c = (Collider)o;
 				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0)
 					continue;
 				Bounds b = c.bounds;
@@ -71,16 +70,15 @@ namespace UnityEngine
 		/// <summary>One physics step: moves bodies and hinge motors, then sends trigger and collision messages.</summary>
 		internal static void Step(float dt)
 		{
-			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody)))
-				((Rigidbody)o).Step(dt);
-			Object[] all = Object.FindObjectsOfType(typeof(Collider));
-			foreach (Object o in Object.FindObjectsOfType(typeof(HingeJoint)))
-				((HingeJoint)o).Step(dt, all);
-
+			foreach (Rigidbody r in Engine.FindObjects(typeof(Rigidbody)))
+				r.Step(dt);
 			List<Collider> colliders = new List<Collider>();
-			foreach (Collider c in all)
+			foreach (Collider c in Engine.FindObjects(typeof(Collider)))
 				if (c.enabled)
 					colliders.Add(c);
+			foreach (HingeJoint h in Engine.FindObjects(typeof(HingeJoint)))
+				h.Step(dt, colliders);
+
 			Bounds[] bounds = new Bounds[colliders.Count];
 			Rigidbody[] bodies = new Rigidbody[colliders.Count];
 			for (int i = 0; i < colliders.Count; i++)
@@ -365,7 +363,7 @@ namespace UnityEngine
 		/// <summary>Degrees per second.</summary>
 		public float velocity { get { return m_Velocity; } }
 
-		internal void Step(float dt, Object[] colliders)
+		internal void Step(float dt, List<Collider> colliders)
 		{
 			if (!m_HasRest)
 			{
@@ -397,7 +395,7 @@ namespace UnityEngine
 		/// to, without slipping: the body turns about the point across the body's centre on the axle line,
 		/// so two wheels of a pair add up to driving and steering.
 		/// </summary>
-		void Roll(float delta, Rigidbody own, Object[] colliders)
+		void Roll(float delta, Rigidbody own, List<Collider> colliders)
 		{
 			SphereCollider wheel = GetComponent<SphereCollider>();
 			Rigidbody body = connectedBody;
@@ -409,8 +407,10 @@ namespace UnityEngine
 			bool grounded = false;
 			foreach (Collider c in colliders)
 			{
+				if (c.isTrigger)
+					continue;
 				Rigidbody r = c.attachedRigidbody;
-				if (c.enabled && !c.isTrigger && r != body && r != own && c.bounds.Intersects(contact))
+				if (r != body && r != own && c.bounds.Intersects(contact))
 				{
 					grounded = true;
 					break;
@@ -477,9 +477,8 @@ namespace UnityEngine
 			get
 			{
 				Camera first = null;
-				foreach (Object o in FindObjectsOfType(typeof(Camera)))
+				foreach (Camera c in Engine.FindObjects(typeof(Camera)))
 				{
-					Camera c = (Camera)o;
 					if (c.enabled && c.CompareTag("MainCamera"))
 						return c;
 					if (first == null)
@@ -658,11 +657,7 @@ namespace UnityEngine
 			normals = n;
 		}
 
-		public Bounds bounds
-		{
-			get { return m_Bounds; }
-			set { m_Bounds = value; }
-		}
+		public Bounds bounds { get { return m_Bounds; } }
 
 		public void RecalculateBounds()
 		{
@@ -689,7 +684,7 @@ namespace UnityEngine
 
 		public bool enabled { get; set; } = true;
 
-		/// <summary>The renderer's own materials (one blank material until set).</summary>
+		/// <summary>The renderer's own material, a blank one.</summary>
 		public Material[] materials
 		{
 			get
@@ -698,25 +693,9 @@ namespace UnityEngine
 					m_Materials = new Material[] { new Material() };
 				return m_Materials;
 			}
-			set { m_Materials = value; }
 		}
 
-		public Material material
-		{
-			get
-			{
-				Material[] m = materials;
-				return m.Length > 0 ? m[0] : null;
-			}
-			set
-			{
-				Material[] m = materials;
-				if (m.Length == 0)
-					m_Materials = new Material[] { value };
-				else
-					m[0] = value;
-			}
-		}
+		public Material material { get { return materials[0]; } }
 
 		/// <summary>World bounds of the object's mesh, or a point at its position.</summary>
 		public Bounds bounds
@@ -840,13 +819,10 @@ namespace UnityEngine
 		/// <summary>A new texture is plain grey.</summary>
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
-			this.format = format;
 			Resize(width, height);
 			for (int i = 0; i < m_Pixels.Length; i++)
 				m_Pixels[i] = Color.grey;
 		}
-
-		public TextureFormat format { get; private set; }
 
 		void Resize(int width, int height)
 		{
@@ -954,10 +930,7 @@ namespace UnityEngine
 		{
 			m_Width = width;
 			m_Height = height;
-			this.depth = depth;
 		}
-
-		public int depth { get; set; }
 
 		public static RenderTexture active { get; set; }
 
@@ -1013,7 +986,6 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			if (url == null || !url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 			{
 				error = "Only file:// URLs can be read";
@@ -1036,7 +1008,6 @@ namespace UnityEngine
 			}
 		}
 
-		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 
