@@ -7,9 +7,9 @@ using System.Collections.Generic;
 public class Achievement {
 public enum Level { Motivation = 1, Progress, Mastery, Knowledge, Certification, };
   [XmlAttribute]
-  public readonly string slug;
-  public readonly string name;
-  public readonly string description;
+  public string slug;
+  public string name;
+  public string description;
   public bool passed;
   public readonly IImage icon;
 
