@@ -469,15 +469,14 @@ public class Button_Object : GUIObject {
 		}
 		
 		// GUI.changed is true if any control changed this frame. All text fields are then reparsed
-		// together, so each one must hold integer text for int.Parse to succeed, otherwise it
-		// throws.
+		// together, and a field that does not hold integer text keeps its current value.
 		if (GUI.changed) {
 			MessageReceiver.SendMessage("Changed");
 
-			size.x = int.Parse(sizex);
-			size.y = int.Parse(sizey);
-			size.width = int.Parse(sizewidth);
-			size.height = int.Parse(sizeheight);
+			size.x = ParseOr(sizex, size.x);
+			size.y = ParseOr(sizey, size.y);
+			size.width = ParseOr(sizewidth, size.width);
+			size.height = ParseOr(sizeheight, size.height);
 
 			Element.SetRect(size);
 			Element.SetText(title);
@@ -487,36 +486,36 @@ public class Button_Object : GUIObject {
 			if (StandardStyle) {
 				Element.RemoveGUIStyle();
 			} else {
-				gstyle.border.left = int.Parse(BLeft);
-				gstyle.border.right = int.Parse(BRight);
-				gstyle.border.top = int.Parse(BTop);
-				gstyle.border.bottom = int.Parse(BBottom);
+				gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+				gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+				gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+				gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
 
-				gstyle.padding.left = int.Parse(PLeft);
-				gstyle.padding.right = int.Parse(PRight);
-				gstyle.padding.top = int.Parse(PTop);
-				gstyle.padding.bottom = int.Parse(PBottom);
+				gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+				gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+				gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+				gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
 
-				gstyle.margin.left = int.Parse(MLeft);
-				gstyle.margin.right = int.Parse(MRight);
-				gstyle.margin.top = int.Parse(MTop);
-				gstyle.margin.bottom = int.Parse(MBottom);
+				gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+				gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+				gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+				gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
 
-				gstyle.overflow.left = int.Parse(OLeft);
-				gstyle.overflow.right = int.Parse(ORight);
-				gstyle.overflow.top = int.Parse(OTop);
-				gstyle.overflow.bottom = int.Parse(OBottom);
+				gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+				gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+				gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+				gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
 
 				// contentOffset is a Vector2 property, so it is copied out, changed, and assigned
 				// back as a whole.
 				Vector2 offset = new Vector2();
 				offset = gstyle.contentOffset;
-				offset.x = int.Parse(Cx);
-				offset.y = int.Parse(Cy);
+				offset.x = ParseOr(Cx, offset.x);
+				offset.y = ParseOr(Cy, offset.y);
 				gstyle.contentOffset = offset;
 
-				gstyle.fixedWidth = int.Parse(fixedWidth);
-				gstyle.fixedHeight = int.Parse(fixedHeight);
+				gstyle.fixedWidth = ParseOr(fixedWidth, gstyle.fixedWidth);
+				gstyle.fixedHeight = ParseOr(fixedHeight, gstyle.fixedHeight);
 
 
 				Element.SetGUIStyle(gstyle);
@@ -1117,8 +1116,8 @@ public class Button_Object : GUIObject {
 	}
 		
 	/// <summary>
-	/// The image must be a Texture2D for the cast. The whole style is reapplied so the new
-	/// background shows at once.
+	/// The image must be a Texture2D for the cast. When the custom style is selected, the whole
+	/// style is reapplied so the new background shows at once.
 	/// </summary>
 	override public void ImageLoaded (Texture image, int SeqNum) {
 		MessageReceiver.SendMessage("Changed");
@@ -1140,7 +1139,9 @@ public class Button_Object : GUIObject {
 			gstyle.onFocused.background = (Texture2D) image;
 		}
 
-		Element.SetGUIStyle(gstyle);
+		if (!StandardStyle) {
+			Element.SetGUIStyle(gstyle);
+		}
 	}
 	
 	override public void SavePanelDidEnd(FileDialogResult result) {

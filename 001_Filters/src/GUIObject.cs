@@ -139,6 +139,22 @@ public class GUIObject
 	}
 
 	/// <summary>
+	/// Inspector text that does not hold a whole number keeps the current value, so a field can be
+	/// cleared and retyped without an exception.
+	/// </summary>
+	protected static int ParseOr (string text, int current)
+	{
+		int value;
+		return int.TryParse (text, out value) ? value : current;
+	}
+
+	protected static float ParseOr (string text, float current)
+	{
+		int value;
+		return int.TryParse (text, out value) ? value : current;
+	}
+
+	/// <summary>
 	/// Writes four lines: red, green and blue scaled to 0..255, alpha scaled to 0..100. The cast
 	/// truncates, so a channel of 0.5 writes 127 and reads back as about 0.498, not 0.5.
 	/// </summary>
