@@ -79,7 +79,7 @@ public class FontPlugins : MonoBehaviour
     public Font getFont(string font, string size)
     {
         int i = paths.IndexOf(font);
-        // The bounds check covers a path whose bundle has not arrived yet.
+        // The null check covers a path whose bundle has not arrived yet.
         if (i != -1 && i < bundles.Count)
         {
             AssetBundle plugin = (AssetBundle)bundles[i];
@@ -100,7 +100,7 @@ public class FontPlugins : MonoBehaviour
             // folder.
             localPath = localPath.Substring(0, localPath.Length - 6);
         }
-        else if (Application.platform == RuntimePlatform.WindowsPlayer)
+        else if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
         {
             localPath = Directory.GetCurrentDirectory() + "/";
         }
@@ -127,11 +127,13 @@ public class FontPlugins : MonoBehaviour
 
     IEnumerator LoadPluginC(string file)
     {
+        // The slot is reserved before the first yield, so its index matches the one in paths
+        // whatever order the loads finish in.
+        int index = bundles.Count;
+        bundles.Add(null);
         WWW www = new WWW("file:///" + file);
         yield return www;
-        // Bundles are appended in the order loads finish, not the order of paths, so the index
-        // shared with paths only lines up if loads complete in start order.
-        bundles.Add(www.assetBundle);
+        bundles[index] = www.assetBundle;
         loadcounter++;
        
         // Ready is set only once every started load has returned, and Awake sets plugcounter

@@ -12,6 +12,7 @@ namespace UnityEngine
 	{
 		OSXEditor = 0,
 		WindowsPlayer = 2,
+		WindowsEditor = 7,
 	}
 
 	public enum HideFlags
