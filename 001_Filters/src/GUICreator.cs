@@ -8,6 +8,7 @@ public class GUICreator : MonoBehaviour {
 	private bool AutoPlayStart = true;
 	private int LoadMovieCalls = 0;
 	private int LoadMovieFinished = 0;
+	private bool LayoutBuilt = false;
 	public GUIStyle BaseItemStyle;
 	public GUIElementsShower guiElementShower;
 	
@@ -104,6 +105,7 @@ public class GUICreator : MonoBehaviour {
 		// Elements are handed to the shower only after every block has been read. An exception
 		// while parsing leaves the shower without elements and the reader unclosed.
 		guiElementShower.Elements = Elements;
+		LayoutBuilt = true;
 	}
 	
 	/// <summary>
@@ -122,9 +124,9 @@ public class GUICreator : MonoBehaviour {
 	
 	void Update(){
 		// Starts autoplay on the first frame where every LoadMovieC started so far has finished.
-		// If no movie was queued, both counters are zero and this fires on the first Update. That
-		// can happen before pCreateGUI has run or queued any movie.
-		if(AutoPlayStart == true && LoadMovieCalls == LoadMovieFinished){
+		// If no movie was queued, both counters are zero and this fires on the first Update after
+		// pCreateGUI has finished building the layout.
+		if(AutoPlayStart == true && LayoutBuilt == true && LoadMovieCalls == LoadMovieFinished){
 			StartAutoPlay();
 		}
 	}
@@ -923,7 +925,7 @@ public class GUICreator : MonoBehaviour {
         // part before the ".app" bundle.
         string path = Application.dataPath;
 
-        if (Application.platform == RuntimePlatform.OSXEditor)
+        if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
         {
             // Removes a trailing "Assets" (6 characters). For example "/proj/Assets" becomes
             // "/proj/", the project root.
