@@ -116,6 +116,16 @@ public class GUIObject
 	}
 
 	/// <summary>
+	/// Joins the image folder and an exported image line; a path without a file name means the
+	/// state has no image and yields an empty string.
+	/// </summary>
+	protected static string ImportPath (string folder, string line)
+	{
+		string path = folder + line;
+		return Path.GetFileName (path) == string.Empty ? string.Empty : path;
+	}
+
+	/// <summary>
 	/// Writes x, y, width and height of size, one per line, in the order LoadRect reads them.
 	/// </summary>
 	public void SaveRect (StreamWriter writer)
