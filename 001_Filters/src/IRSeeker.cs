@@ -54,9 +54,8 @@ public class IRSeeker : RobotSensor
                 {
                     // Sector centres: i=0 gives -120 * 8/9 ≈ -106.7 degrees, i=4 gives 0.
                     var a = fieldOfView * ((i + 0.5f) / numDirections - 0.5f);
-                    // Each beacon overwrites every sector, so with several visible beacons the
-                    // last one processed decides the reading.
-                    dir[i] = Mathf.Lerp(s, 0, Mathf.Abs(a-direction)/bleedAngle);
+                    // Each sector keeps the strongest value from any visible beacon.
+                    dir[i] = Mathf.Max(dir[i], Mathf.Lerp(s, 0, Mathf.Abs(a-direction)/bleedAngle));
                 }
             }
             else
