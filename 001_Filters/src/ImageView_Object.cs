@@ -255,15 +255,15 @@ public class ImageView_Object : GUIObject {
 		if(GUI.changed) {
 			MessageReceiver.SendMessage("Changed");
 
-			size.x = int.Parse(sizex);
-			size.y = int.Parse(sizey);
-			size.width = int.Parse(sizewidth);
-			size.height = int.Parse(sizeheight);
+			size.x = ParseOr(sizex, size.x);
+			size.y = ParseOr(sizey, size.y);
+			size.width = ParseOr(sizewidth, size.width);
+			size.height = ParseOr(sizeheight, size.height);
 			Element.SetRect(size);
 			
 			// The border size is applied even while the border is off. The field is hidden then,
 			// so the last typed value is used.
-			borderSize = int.Parse(bordersize);
+			borderSize = ParseOr(bordersize, borderSize);
 			Element.SetBorderSize(borderSize);
 			
 			if(hasBorder) {
@@ -278,25 +278,25 @@ public class ImageView_Object : GUIObject {
 				Element.RemoveGUIStyle();
 			} else {
 				
-				gstyle.border.left = int.Parse(BLeft);
-				gstyle.border.right = int.Parse(BRight);
-				gstyle.border.top = int.Parse(BTop);
-				gstyle.border.bottom = int.Parse(BBottom);
+				gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+				gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+				gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+				gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
 				
-				gstyle.padding.left = int.Parse(PLeft);
-				gstyle.padding.right = int.Parse(PRight);
-				gstyle.padding.top = int.Parse(PTop);
-				gstyle.padding.bottom = int.Parse(PBottom);
+				gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+				gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+				gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+				gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
 				
-				gstyle.margin.left = int.Parse(MLeft);
-				gstyle.margin.right = int.Parse(MRight);
-				gstyle.margin.top = int.Parse(MTop);
-				gstyle.margin.bottom = int.Parse(MBottom);
+				gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+				gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+				gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+				gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
 				
-				gstyle.overflow.left = int.Parse(OLeft);
-				gstyle.overflow.right = int.Parse(ORight);
-				gstyle.overflow.top = int.Parse(OTop);
-				gstyle.overflow.bottom = int.Parse(OBottom);
+				gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+				gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+				gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+				gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
 				
 				Element.SetGUIStyle(gstyle);
 			}
@@ -308,7 +308,7 @@ public class ImageView_Object : GUIObject {
 	/// because size is unchanged.
 	/// </summary>
 	public override void Update () {
-		if(Input.GetKeyDown("up")) {
+		if(Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
 			MessageReceiver.SendMessage("Changed");
 			
 			size.y -= 1;
@@ -316,7 +316,7 @@ public class ImageView_Object : GUIObject {
 			sizex = ""+(int)size.x;
 			sizey = ""+(int)size.y;
 		}
-		if(Input.GetKeyDown("down")) {
+		if(Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
 			MessageReceiver.SendMessage("Changed");
 			
 			size.y += 1;
@@ -324,7 +324,7 @@ public class ImageView_Object : GUIObject {
 			sizex = ""+(int)size.x;
 			sizey = ""+(int)size.y;
 		}
-		if(Input.GetKeyDown("left")) {
+		if(Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
 			MessageReceiver.SendMessage("Changed");
 			
 			size.x -= 1;
@@ -332,7 +332,7 @@ public class ImageView_Object : GUIObject {
 			sizex = ""+(int)size.x;
 			sizey = ""+(int)size.y;
 		}
-		if(Input.GetKeyDown("right")) {
+		if(Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
 			MessageReceiver.SendMessage("Changed");
 			
 			size.x += 1;
@@ -423,7 +423,7 @@ public class ImageView_Object : GUIObject {
 		comment = reader.ReadLine();
 		visible = LoadBool(reader);
 		gstyle = LoadGUIStyle(reader);
-		imagePath = ImageFolder+reader.ReadLine();
+		imagePath = ImportPath(ImageFolder, reader.ReadLine());
 		
 		
 		hasBorder = LoadBool(reader);
@@ -436,7 +436,7 @@ public class ImageView_Object : GUIObject {
 			Element.SetBorder(BorderStyle.NONE);
 		}
 		
-		backImage = ImageFolder+reader.ReadLine();
+		backImage = ImportPath(ImageFolder, reader.ReadLine());
 		
 		// The dialog shower hands out the sequence numbers, so a scene object tagged
 		// "GUIDialogShower" must exist before importing or loading.
