@@ -45,6 +45,10 @@ public class LEDCurrentColor : MonoBehaviour
 	
 	void Update() {
 		
+		if (touchLED == null)
+		{
+			return;
+		}
 		//grab RGB_LED color and compare current incomingColor with Dictionary
 		incomingColor = touchLED.ledRenderer.material.color.ToString();
 		
