@@ -200,9 +200,15 @@ public class LaunchMenu : MonoBehaviour
 		{
 			string newFile = Path.Combine(PackageManager.DALRITOLevelsPath, Path.GetFileName(result.filename));
 			// Paths compared in full and without case, so picking a file already in the levels
-			// folder does not copy it onto itself.
+			// folder does not copy it onto itself. A level of the same name already in the folder
+			// is kept, and the picked file is loaded from where it is.
 			if (!string.Equals(Path.GetFullPath(result.filename), Path.GetFullPath(newFile), StringComparison.OrdinalIgnoreCase))
-				File.Copy(result.filename, newFile);
+			{
+				if (File.Exists(newFile))
+					newFile = result.filename;
+				else
+					File.Copy(result.filename, newFile);
+			}
 			ImportManager.LoadLevel(newFile);
 			selected_level = newFile;
 		}
