@@ -119,6 +119,10 @@ public class Library : MonoBehaviour
                     // the reloaded pack; if either is missing it is null.
                     _SelectedCategory = tempDALRITOType.DALRITOObjectCategories.Lookup(_SelectedCategory.name);
                 }
+                else
+                {
+                    _SelectedCategory = null;
+                }
             }
             else
             {
