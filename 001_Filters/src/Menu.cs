@@ -340,8 +340,12 @@ public class MainMenu : MonoBehaviour
                         // With no file path the edited level goes to play mode as it is.
                         ImportManager.LoadLevel(fileName);
                     }
-                    // This path skips the PlatformType check that the direct Play path makes.
-                    Application.LoadLevel("LaunchMenu");
+                    // Like the direct Play path, play mode needs a chosen platform.
+                    showWarningMessage = BinderData.PlatformType == TPlatformType.NONE;
+                    if (!showWarningMessage)
+                    {
+                        Application.LoadLevel("LaunchMenu");
+                    }
                 }
             }
         }
@@ -361,16 +365,20 @@ public class MainMenu : MonoBehaviour
             }
             else if (SpecialFuncNeeded.Equals("Play"))
             {
-                // Unlike the direct Play path, this does not check PlatformType before loading
+                // Like the direct Play path, this checks PlatformType before loading
                 // LaunchMenu.
-                Application.LoadLevel("LaunchMenu");
+                showWarningMessage = BinderData.PlatformType == TPlatformType.NONE;
+                if (!showWarningMessage)
+                {
+                    Application.LoadLevel("LaunchMenu");
+                }
             }
         }
         else
         {
-            // The error box takes over mbNum, so a result from the earlier save prompt no longer
-            // matches.
-            mbNum = MessageBox.Show("Save Failed!", Ack.Message, gameObject);
+            // The error box's sequence number is not kept, so dismissing it is not taken as an
+            // answer to the save prompt.
+            MessageBox.Show("Save Failed!", Ack.Message, gameObject);
         }
     }
 
