@@ -272,15 +272,20 @@ public class MovieView_Object : GUIObject {
       MessageReceiver.SendMessage("Changed");
 
       // Rect stuff.
-      size.x = int.Parse(sizex);
-      size.y = int.Parse(sizey);
-      size.width = int.Parse(sizewidth);
-      size.height = int.Parse(sizeheight);
+      int parsedRect;
+      if (int.TryParse(sizex, out parsedRect))
+        size.x = parsedRect;
+      if (int.TryParse(sizey, out parsedRect))
+        size.y = parsedRect;
+      if (int.TryParse(sizewidth, out parsedRect))
+        size.width = parsedRect;
+      if (int.TryParse(sizeheight, out parsedRect))
+        size.height = parsedRect;
       Element.SetRect(size);
 
       Element.SetAutoPlay(autoPlay);
       int parsedBorderSize;
-      // Unlike the rect fields, a border size that fails to parse keeps the last valid value
+      // Like the rect fields, a border size that fails to parse keeps the last valid value
       // instead of throwing.
       if (int.TryParse(bordersize, out parsedBorderSize))
         borderSize = parsedBorderSize;
@@ -295,26 +300,26 @@ public class MovieView_Object : GUIObject {
         Element.RemoveGUIStyle();
       else {
         // The sixteen style fields are parsed only when the non-standard style is active, and any
-        // non-integer entry throws here.
-        gstyle.border.left = int.Parse(BLeft);
-        gstyle.border.right = int.Parse(BRight);
-        gstyle.border.top = int.Parse(BTop);
-        gstyle.border.bottom = int.Parse(BBottom);
+        // non-integer entry keeps its current value.
+        gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+        gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+        gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+        gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
 				
-        gstyle.padding.left = int.Parse(PLeft);
-        gstyle.padding.right = int.Parse(PRight);
-        gstyle.padding.top = int.Parse(PTop);
-        gstyle.padding.bottom = int.Parse(PBottom);
+        gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+        gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+        gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+        gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
 				
-        gstyle.margin.left = int.Parse(MLeft);
-        gstyle.margin.right = int.Parse(MRight);
-        gstyle.margin.top = int.Parse(MTop);
-        gstyle.margin.bottom = int.Parse(MBottom);
+        gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+        gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+        gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+        gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
 				
-        gstyle.overflow.left = int.Parse(OLeft);
-        gstyle.overflow.right = int.Parse(ORight);
-        gstyle.overflow.top = int.Parse(OTop);
-        gstyle.overflow.bottom = int.Parse(OBottom);
+        gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+        gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+        gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+        gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
 
         Element.SetGUIStyle(gstyle);
       }
@@ -433,10 +438,9 @@ public class MovieView_Object : GUIObject {
     comment = reader.ReadLine();
     visible = LoadBool(reader);
     gstyle = LoadGUIStyle(reader);
-    // ImageFolder is prefixed even when the stored name is empty, so moviePath equals ImageFolder
-    // rather than String.Empty whenever ImageFolder is non-empty. In that case the empty checks
-    // below do not skip the load request.
-    moviePath = ImageFolder + reader.ReadLine();
+    // A stored entry without a file name leaves moviePath empty, so the empty checks below skip
+    // the load request.
+    moviePath = ImportPath(ImageFolder, reader.ReadLine());
     hasBorder = LoadBool(reader);
     // Unlike the inspector field, this parse has no fallback, so a non-numeric border line throws
     // and stops the import partway through.
@@ -447,7 +451,7 @@ public class MovieView_Object : GUIObject {
       Element.SetBorder(BorderStyle.BORDER);
     else
       Element.SetBorder(BorderStyle.NONE);
-    backImage = ImageFolder + reader.ReadLine();
+    backImage = ImportPath(ImageFolder, reader.ReadLine());
     // Both load requests take a fresh sequence number from the dialog shower. The MovieLoaded and
     // ImageLoaded callbacks only accept results whose number matches openSeq or backImageSeq.
     GameObject diag = GameObject.FindWithTag("GUIDialogShower");
