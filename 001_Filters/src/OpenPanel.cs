@@ -75,7 +75,7 @@ public class OpenPanel : Dialog
             DefaultPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
         }
         if (Path.GetFileName(DefaultPath) == string.Empty)           
-            DefaultPath = Path.GetDirectoryName(DefaultPath);
+            DefaultPath = Path.GetDirectoryName(DefaultPath) ?? DefaultPath;
 
         return Path.GetFullPath(DefaultPath);
     }
