@@ -62,7 +62,7 @@ public class PhysicsPrismaticJoint : RobotJoint {
             // A dynamic body is moved through rigidbody.position so physics sees the move; puppet
             // or locked joints set the transform directly.
             if (freeSpin && ! enablePuppet) {
-                rigidbody.position = transform.TransformPoint(neutralPosition + value * Axis);
+                rigidbody.position = transform.parent != null ? transform.parent.TransformPoint(neutralPosition + value * Axis) : neutralPosition + value * Axis;
             } else {
                 transform.localPosition = neutralPosition + value * Axis;
             }
