@@ -353,7 +353,7 @@ public class RobotMotor : PositionedDevice {
                 // SetPoint holds the master's channel index; the cached master is searched for
                 // again when that index changes.
                 if(master == null || master.binderChannel.ChannelIndex != binderChannel.SetPoint) {
-                    master = transform.root.FindComponentsInDescendents<RobotMotor>(m => m.binderChannel.ChannelIndex == binderChannel.SetPoint).FirstOrDefault();
+                    master = transform.root.FindComponentsInDescendents<RobotMotor>(m => m.binderChannel != null && m.binderChannel.ChannelIndex == binderChannel.SetPoint).FirstOrDefault();
                     if(master == null) {
                         Debug.LogWarning("Could not find master motor on channel " + binderChannel.SetPoint);
                         binderChannel.Command = 0;
@@ -411,7 +411,7 @@ public class RobotMotor : PositionedDevice {
         command = Mathf.Clamp(command, -1f, 1f);
         this.command = command;
         var speed = Mathf.Sign(command) * drivenJoints.Average(j => j.Velocity);
-        var torque = command * maxTorque * Mathf.Clamp(Mathf.Abs(1f - speed / maxSpeed), .01f, 1);
+        var torque = command * maxTorque * Mathf.Clamp(1f - speed / maxSpeed, .01f, 1);
         speed = maxSpeed * Mathf.Abs(command);
         RunMotor(speed, torque);
     }
