@@ -25,8 +25,8 @@ public class RobotStats {
         var instance = Object.Instantiate(model) as GameObject;
         mass = model.rigidbody.mass;
         centerofmass = model.GetComponent<RobotPhysicsTweaks>().centerOfMass;
-        model.transform.position = Vector3.zero;
-        model.transform.rotation = Quaternion.identity;
+        instance.transform.position = Vector3.zero;
+        instance.transform.rotation = Quaternion.identity;
         bounds = instance.CalculateBounds();
         Debug.Log(bounds);
         // A wheel is a transform named "wheel" or ending in " wheel", case-insensitive.
