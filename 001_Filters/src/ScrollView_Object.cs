@@ -1265,12 +1265,11 @@ public class ScrollView_Object : GUIObject {
         // are parsed and applied together, not only the one edited.
         if (GUI.changed) {
             MessageReceiver.SendMessage("Changed");
-            // int.Parse throws on empty or non-integer text, so each rect field must hold a whole
-            // number whenever any control changes, including while the user is mid-edit.
-            size.x = int.Parse(sizex);
-            size.y = int.Parse(sizey);
-            size.width = int.Parse(sizewidth);
-            size.height = int.Parse(sizeheight);
+            // A field that does not hold a whole number keeps its current value.
+            size.x = ParseOr(sizex, size.x);
+            size.y = ParseOr(sizey, size.y);
+            size.width = ParseOr(sizewidth, size.width);
+            size.height = ParseOr(sizeheight, size.height);
             // The parsed rect replaces the one set by dragging, so the text fields and the
             // ScrollView stay in step.
             Element.SetRect(size);
@@ -1282,120 +1281,120 @@ public class ScrollView_Object : GUIObject {
             if (StandardStyle == true) {
                 Element.RemoveGUIStyle();
             } else {
-                // Every style field is parsed here, so each of the 90 or so text fields across the
-                // five styles must hold a whole number when any change happens.
-                gstyle.border.left = int.Parse(BLeft);
-                gstyle.border.right = int.Parse(BRight);
-                gstyle.border.top = int.Parse(BTop);
-                gstyle.border.bottom = int.Parse(BBottom);
-                gstyle.padding.left = int.Parse(PLeft);
-                gstyle.padding.right = int.Parse(PRight);
-                gstyle.padding.top = int.Parse(PTop);
-                gstyle.padding.bottom = int.Parse(PBottom);
-                gstyle.margin.left = int.Parse(MLeft);
-                gstyle.margin.right = int.Parse(MRight);
-                gstyle.margin.top = int.Parse(MTop);
-                gstyle.margin.bottom = int.Parse(MBottom);
-                gstyle.overflow.left = int.Parse(OLeft);
-                gstyle.overflow.right = int.Parse(ORight);
-                gstyle.overflow.top = int.Parse(OTop);
-                gstyle.overflow.bottom = int.Parse(OBottom);
+                // Every style field is parsed here, each of the 90 or so text fields across the
+                // five styles.
+                gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+                gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+                gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+                gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
+                gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+                gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+                gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+                gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
+                gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+                gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+                gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+                gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
+                gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+                gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+                gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+                gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
                 // contentOffset is a Vector2 property, so it is copied, edited and assigned back;
                 // setting vec.x alone would not change the style.
                 Vector2 vec = gstyle.contentOffset;
-                vec.x = int.Parse(Cx);
-                vec.y = int.Parse(Cy);
+                vec.x = ParseOr(Cx, vec.x);
+                vec.y = ParseOr(Cy, vec.y);
                 gstyle.contentOffset = vec;
                 // A fixed width or height of 0 lets IMGUI size the element itself; non-zero values
                 // fix that size.
-                gstyle.fixedWidth = int.Parse(fixedWidth);
-                gstyle.fixedHeight = int.Parse(fixedHeight);
+                gstyle.fixedWidth = ParseOr(fixedWidth, gstyle.fixedWidth);
+                gstyle.fixedHeight = ParseOr(fixedHeight, gstyle.fixedHeight);
 
-                gstyle2.border.left = int.Parse(BLeft2);
-                gstyle2.border.right = int.Parse(BRight2);
-                gstyle2.border.top = int.Parse(BTop2);
-                gstyle2.border.bottom = int.Parse(BBottom2);
-                gstyle2.padding.left = int.Parse(PLeft2);
-                gstyle2.padding.right = int.Parse(PRight2);
-                gstyle2.padding.top = int.Parse(PTop2);
-                gstyle2.padding.bottom = int.Parse(PBottom2);
-                gstyle2.margin.left = int.Parse(MLeft2);
-                gstyle2.margin.right = int.Parse(MRight2);
-                gstyle2.margin.top = int.Parse(MTop2);
-                gstyle2.margin.bottom = int.Parse(MBottom2);
-                gstyle2.overflow.left = int.Parse(OLeft2);
-                gstyle2.overflow.right = int.Parse(ORight2);
-                gstyle2.overflow.top = int.Parse(OTop2);
-                gstyle2.overflow.bottom = int.Parse(OBottom2);
+                gstyle2.border.left = ParseOr(BLeft2, gstyle2.border.left);
+                gstyle2.border.right = ParseOr(BRight2, gstyle2.border.right);
+                gstyle2.border.top = ParseOr(BTop2, gstyle2.border.top);
+                gstyle2.border.bottom = ParseOr(BBottom2, gstyle2.border.bottom);
+                gstyle2.padding.left = ParseOr(PLeft2, gstyle2.padding.left);
+                gstyle2.padding.right = ParseOr(PRight2, gstyle2.padding.right);
+                gstyle2.padding.top = ParseOr(PTop2, gstyle2.padding.top);
+                gstyle2.padding.bottom = ParseOr(PBottom2, gstyle2.padding.bottom);
+                gstyle2.margin.left = ParseOr(MLeft2, gstyle2.margin.left);
+                gstyle2.margin.right = ParseOr(MRight2, gstyle2.margin.right);
+                gstyle2.margin.top = ParseOr(MTop2, gstyle2.margin.top);
+                gstyle2.margin.bottom = ParseOr(MBottom2, gstyle2.margin.bottom);
+                gstyle2.overflow.left = ParseOr(OLeft2, gstyle2.overflow.left);
+                gstyle2.overflow.right = ParseOr(ORight2, gstyle2.overflow.right);
+                gstyle2.overflow.top = ParseOr(OTop2, gstyle2.overflow.top);
+                gstyle2.overflow.bottom = ParseOr(OBottom2, gstyle2.overflow.bottom);
                 Vector2 vec2 = gstyle2.contentOffset;
-                vec2.x = int.Parse(Cx2);
-                vec2.y = int.Parse(Cy2);
+                vec2.x = ParseOr(Cx2, vec2.x);
+                vec2.y = ParseOr(Cy2, vec2.y);
                 gstyle2.contentOffset = vec2;
-                gstyle2.fixedWidth = int.Parse(fixedWidth2);
-                gstyle2.fixedHeight = int.Parse(fixedHeight2);
+                gstyle2.fixedWidth = ParseOr(fixedWidth2, gstyle2.fixedWidth);
+                gstyle2.fixedHeight = ParseOr(fixedHeight2, gstyle2.fixedHeight);
 
-                gstyle3.border.left = int.Parse(BLeft3);
-                gstyle3.border.right = int.Parse(BRight3);
-                gstyle3.border.top = int.Parse(BTop3);
-                gstyle3.border.bottom = int.Parse(BBottom3);
-                gstyle3.padding.left = int.Parse(PLeft3);
-                gstyle3.padding.right = int.Parse(PRight3);
-                gstyle3.padding.top = int.Parse(PTop3);
-                gstyle3.padding.bottom = int.Parse(PBottom3);
-                gstyle3.margin.left = int.Parse(MLeft3);
-                gstyle3.margin.right = int.Parse(MRight3);
-                gstyle3.margin.top = int.Parse(MTop3);
-                gstyle3.margin.bottom = int.Parse(MBottom3);
-                gstyle3.overflow.left = int.Parse(OLeft3);
-                gstyle3.overflow.right = int.Parse(ORight3);
-                gstyle3.overflow.top = int.Parse(OTop3);
-                gstyle3.overflow.bottom = int.Parse(OBottom3);
+                gstyle3.border.left = ParseOr(BLeft3, gstyle3.border.left);
+                gstyle3.border.right = ParseOr(BRight3, gstyle3.border.right);
+                gstyle3.border.top = ParseOr(BTop3, gstyle3.border.top);
+                gstyle3.border.bottom = ParseOr(BBottom3, gstyle3.border.bottom);
+                gstyle3.padding.left = ParseOr(PLeft3, gstyle3.padding.left);
+                gstyle3.padding.right = ParseOr(PRight3, gstyle3.padding.right);
+                gstyle3.padding.top = ParseOr(PTop3, gstyle3.padding.top);
+                gstyle3.padding.bottom = ParseOr(PBottom3, gstyle3.padding.bottom);
+                gstyle3.margin.left = ParseOr(MLeft3, gstyle3.margin.left);
+                gstyle3.margin.right = ParseOr(MRight3, gstyle3.margin.right);
+                gstyle3.margin.top = ParseOr(MTop3, gstyle3.margin.top);
+                gstyle3.margin.bottom = ParseOr(MBottom3, gstyle3.margin.bottom);
+                gstyle3.overflow.left = ParseOr(OLeft3, gstyle3.overflow.left);
+                gstyle3.overflow.right = ParseOr(ORight3, gstyle3.overflow.right);
+                gstyle3.overflow.top = ParseOr(OTop3, gstyle3.overflow.top);
+                gstyle3.overflow.bottom = ParseOr(OBottom3, gstyle3.overflow.bottom);
                 vec2 = gstyle3.contentOffset;
-                vec2.x = int.Parse(Cx3);
-                vec2.y = int.Parse(Cy3);
+                vec2.x = ParseOr(Cx3, vec2.x);
+                vec2.y = ParseOr(Cy3, vec2.y);
                 gstyle3.contentOffset = vec2;
-                gstyle3.fixedWidth = int.Parse(fixedWidth3);
-                gstyle3.fixedHeight = int.Parse(fixedHeight3);
+                gstyle3.fixedWidth = ParseOr(fixedWidth3, gstyle3.fixedWidth);
+                gstyle3.fixedHeight = ParseOr(fixedHeight3, gstyle3.fixedHeight);
 
-                gstyle4.border.left = int.Parse(BLeft4);
-                gstyle4.border.right = int.Parse(BRight4);
-                gstyle4.border.top = int.Parse(BTop4);
-                gstyle4.border.bottom = int.Parse(BBottom4);
-                gstyle4.padding.left = int.Parse(PLeft4);
-                gstyle4.padding.right = int.Parse(PRight4);
-                gstyle4.padding.top = int.Parse(PTop4);
-                gstyle4.padding.bottom = int.Parse(PBottom4);
-                gstyle4.margin.left = int.Parse(MLeft4);
-                gstyle4.margin.right = int.Parse(MRight4);
-                gstyle4.margin.top = int.Parse(MTop4);
-                gstyle4.margin.bottom = int.Parse(MBottom4);
-                gstyle4.overflow.left = int.Parse(OLeft4);
-                gstyle4.overflow.right = int.Parse(ORight4);
-                gstyle4.overflow.top = int.Parse(OTop4);
-                gstyle4.overflow.bottom = int.Parse(OBottom4);
+                gstyle4.border.left = ParseOr(BLeft4, gstyle4.border.left);
+                gstyle4.border.right = ParseOr(BRight4, gstyle4.border.right);
+                gstyle4.border.top = ParseOr(BTop4, gstyle4.border.top);
+                gstyle4.border.bottom = ParseOr(BBottom4, gstyle4.border.bottom);
+                gstyle4.padding.left = ParseOr(PLeft4, gstyle4.padding.left);
+                gstyle4.padding.right = ParseOr(PRight4, gstyle4.padding.right);
+                gstyle4.padding.top = ParseOr(PTop4, gstyle4.padding.top);
+                gstyle4.padding.bottom = ParseOr(PBottom4, gstyle4.padding.bottom);
+                gstyle4.margin.left = ParseOr(MLeft4, gstyle4.margin.left);
+                gstyle4.margin.right = ParseOr(MRight4, gstyle4.margin.right);
+                gstyle4.margin.top = ParseOr(MTop4, gstyle4.margin.top);
+                gstyle4.margin.bottom = ParseOr(MBottom4, gstyle4.margin.bottom);
+                gstyle4.overflow.left = ParseOr(OLeft4, gstyle4.overflow.left);
+                gstyle4.overflow.right = ParseOr(ORight4, gstyle4.overflow.right);
+                gstyle4.overflow.top = ParseOr(OTop4, gstyle4.overflow.top);
+                gstyle4.overflow.bottom = ParseOr(OBottom4, gstyle4.overflow.bottom);
                 vec2 = gstyle4.contentOffset;
-                vec2.x = int.Parse(Cx4);
-                vec2.y = int.Parse(Cy4);
+                vec2.x = ParseOr(Cx4, vec2.x);
+                vec2.y = ParseOr(Cy4, vec2.y);
                 gstyle4.contentOffset = vec2;
-                gstyle4.fixedWidth = int.Parse(fixedWidth4);
-                gstyle4.fixedHeight = int.Parse(fixedHeight4);
+                gstyle4.fixedWidth = ParseOr(fixedWidth4, gstyle4.fixedWidth);
+                gstyle4.fixedHeight = ParseOr(fixedHeight4, gstyle4.fixedHeight);
 
-                gstyle5.border.left = int.Parse(BLeft5);
-                gstyle5.border.right = int.Parse(BRight5);
-                gstyle5.border.top = int.Parse(BTop5);
-                gstyle5.border.bottom = int.Parse(BBottom5);
-                gstyle5.padding.left = int.Parse(PLeft5);
-                gstyle5.padding.right = int.Parse(PRight5);
-                gstyle5.padding.top = int.Parse(PTop5);
-                gstyle5.padding.bottom = int.Parse(PBottom5);
-                gstyle5.margin.left = int.Parse(MLeft5);
-                gstyle5.margin.right = int.Parse(MRight5);
-                gstyle5.margin.top = int.Parse(MTop5);
-                gstyle5.margin.bottom = int.Parse(MBottom5);
-                gstyle5.overflow.left = int.Parse(OLeft5);
-                gstyle5.overflow.right = int.Parse(ORight5);
-                gstyle5.overflow.top = int.Parse(OTop5);
-                gstyle5.overflow.bottom = int.Parse(OBottom5);
+                gstyle5.border.left = ParseOr(BLeft5, gstyle5.border.left);
+                gstyle5.border.right = ParseOr(BRight5, gstyle5.border.right);
+                gstyle5.border.top = ParseOr(BTop5, gstyle5.border.top);
+                gstyle5.border.bottom = ParseOr(BBottom5, gstyle5.border.bottom);
+                gstyle5.padding.left = ParseOr(PLeft5, gstyle5.padding.left);
+                gstyle5.padding.right = ParseOr(PRight5, gstyle5.padding.right);
+                gstyle5.padding.top = ParseOr(PTop5, gstyle5.padding.top);
+                gstyle5.padding.bottom = ParseOr(PBottom5, gstyle5.padding.bottom);
+                gstyle5.margin.left = ParseOr(MLeft5, gstyle5.margin.left);
+                gstyle5.margin.right = ParseOr(MRight5, gstyle5.margin.right);
+                gstyle5.margin.top = ParseOr(MTop5, gstyle5.margin.top);
+                gstyle5.margin.bottom = ParseOr(MBottom5, gstyle5.margin.bottom);
+                gstyle5.overflow.left = ParseOr(OLeft5, gstyle5.overflow.left);
+                gstyle5.overflow.right = ParseOr(ORight5, gstyle5.overflow.right);
+                gstyle5.overflow.top = ParseOr(OTop5, gstyle5.overflow.top);
+                gstyle5.overflow.bottom = ParseOr(OBottom5, gstyle5.overflow.bottom);
                 // Argument order is background first, then vertical bar, horizontal bar, vertical
                 // thumb and horizontal thumb; the same order is used everywhere SetGUIStyle is
                 // called.
@@ -1607,43 +1606,43 @@ public class ScrollView_Object : GUIObject {
         gstyle5 = LoadGUIStyle(reader);
 
         //vertical scrollbar
-        normalBack = ImageFolder + reader.ReadLine();
-        hoverBack = ImageFolder + reader.ReadLine();
-        activeBack = ImageFolder + reader.ReadLine();
-        focusBack = ImageFolder + reader.ReadLine();
-        onNormalBack = ImageFolder + reader.ReadLine();
-        onHoverBack = ImageFolder + reader.ReadLine();
-        onActiveBack = ImageFolder + reader.ReadLine();
-        onFocusBack = ImageFolder + reader.ReadLine();
+        normalBack = ImportPath(ImageFolder, reader.ReadLine());
+        hoverBack = ImportPath(ImageFolder, reader.ReadLine());
+        activeBack = ImportPath(ImageFolder, reader.ReadLine());
+        focusBack = ImportPath(ImageFolder, reader.ReadLine());
+        onNormalBack = ImportPath(ImageFolder, reader.ReadLine());
+        onHoverBack = ImportPath(ImageFolder, reader.ReadLine());
+        onActiveBack = ImportPath(ImageFolder, reader.ReadLine());
+        onFocusBack = ImportPath(ImageFolder, reader.ReadLine());
         //horizontal scrollbar
-        normalBack2 = ImageFolder + reader.ReadLine();
-        hoverBack2 = ImageFolder + reader.ReadLine();
-        activeBack2 = ImageFolder + reader.ReadLine();
-        focusBack2 = ImageFolder + reader.ReadLine();
-        onNormalBack2 = ImageFolder + reader.ReadLine();
-        onHoverBack2 = ImageFolder + reader.ReadLine();
-        onActiveBack2 = ImageFolder + reader.ReadLine();
-        onFocusBack2 = ImageFolder + reader.ReadLine();
+        normalBack2 = ImportPath(ImageFolder, reader.ReadLine());
+        hoverBack2 = ImportPath(ImageFolder, reader.ReadLine());
+        activeBack2 = ImportPath(ImageFolder, reader.ReadLine());
+        focusBack2 = ImportPath(ImageFolder, reader.ReadLine());
+        onNormalBack2 = ImportPath(ImageFolder, reader.ReadLine());
+        onHoverBack2 = ImportPath(ImageFolder, reader.ReadLine());
+        onActiveBack2 = ImportPath(ImageFolder, reader.ReadLine());
+        onFocusBack2 = ImportPath(ImageFolder, reader.ReadLine());
         //vertical thumb
-        normalBack3 = ImageFolder + reader.ReadLine();
-        hoverBack3 = ImageFolder + reader.ReadLine();
-        activeBack3 = ImageFolder + reader.ReadLine();
-        focusBack3 = ImageFolder + reader.ReadLine();
-        onNormalBack3 = ImageFolder + reader.ReadLine();
-        onHoverBack3 = ImageFolder + reader.ReadLine();
-        onActiveBack3 = ImageFolder + reader.ReadLine();
-        onFocusBack3 = ImageFolder + reader.ReadLine();
+        normalBack3 = ImportPath(ImageFolder, reader.ReadLine());
+        hoverBack3 = ImportPath(ImageFolder, reader.ReadLine());
+        activeBack3 = ImportPath(ImageFolder, reader.ReadLine());
+        focusBack3 = ImportPath(ImageFolder, reader.ReadLine());
+        onNormalBack3 = ImportPath(ImageFolder, reader.ReadLine());
+        onHoverBack3 = ImportPath(ImageFolder, reader.ReadLine());
+        onActiveBack3 = ImportPath(ImageFolder, reader.ReadLine());
+        onFocusBack3 = ImportPath(ImageFolder, reader.ReadLine());
         //horizontal thumb
-        normalBack4 = ImageFolder + reader.ReadLine();
-        hoverBack4 = ImageFolder + reader.ReadLine();
-        activeBack4 = ImageFolder + reader.ReadLine();
-        focusBack4 = ImageFolder + reader.ReadLine();
-        onNormalBack4 = ImageFolder + reader.ReadLine();
-        onHoverBack4 = ImageFolder + reader.ReadLine();
-        onActiveBack4 = ImageFolder + reader.ReadLine();
-        onFocusBack4 = ImageFolder + reader.ReadLine();
+        normalBack4 = ImportPath(ImageFolder, reader.ReadLine());
+        hoverBack4 = ImportPath(ImageFolder, reader.ReadLine());
+        activeBack4 = ImportPath(ImageFolder, reader.ReadLine());
+        focusBack4 = ImportPath(ImageFolder, reader.ReadLine());
+        onNormalBack4 = ImportPath(ImageFolder, reader.ReadLine());
+        onHoverBack4 = ImportPath(ImageFolder, reader.ReadLine());
+        onActiveBack4 = ImportPath(ImageFolder, reader.ReadLine());
+        onFocusBack4 = ImportPath(ImageFolder, reader.ReadLine());
         //scroll view
-        backImage = ImageFolder + reader.ReadLine();
+        backImage = ImportPath(ImageFolder, reader.ReadLine());
 
         //image loads
         var shower = GameObject.FindWithTag("GUIDialogShower");
@@ -1957,7 +1956,7 @@ public class ScrollView_Object : GUIObject {
         OTop = "" + gstyle.overflow.top;
         OBottom = "" + gstyle.overflow.bottom;
         // contentOffset is a float; a fractional offset would print with a decimal point, which
-        // int.Parse in InspectorDraw does not accept.
+        // InspectorDraw does not parse back.
         Cx = "" + gstyle.contentOffset.x;
         Cy = "" + gstyle.contentOffset.y;
         fixedWidth = "" + gstyle.fixedWidth;
