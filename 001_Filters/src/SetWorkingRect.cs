@@ -25,13 +25,16 @@ public class SetWorkingRect : MonoBehaviour {
 		GUI.Label(new Rect(30f, 30f, 150f, 20f), "working width:");
 		GUI.Label(new Rect(30f, 80f, 150f, 20f), "working height:");
 		
-		// Fields hold raw text; nothing is validated until OK, where int.Parse throws on empty or
-		// non-numeric input.
+		// Fields hold raw text; nothing is validated until OK, where empty or non-numeric input
+		// leaves the window open without applying anything.
 		workingWidth = GUI.TextField(new Rect(30f, 55f, 150f, 20f), workingWidth);
 		workingHeight = GUI.TextField(new Rect(30f, 105f, 150f, 20f), workingHeight);
 		if( GUI.Button( new Rect( 120f, 150f, 60f, 30f ), "OK" ) ) {
-			oHandler.setWorkingRect( int.Parse( workingWidth ), int.Parse( workingHeight ) );
-			gameObject.SetActive( false );
+			int parsedWidth, parsedHeight;
+			if( int.TryParse( workingWidth, out parsedWidth ) && int.TryParse( workingHeight, out parsedHeight ) ) {
+				oHandler.setWorkingRect( parsedWidth, parsedHeight );
+				gameObject.SetActive( false );
+			}
 		}
 		if( GUI.Button( new Rect( 55f, 150f, 60f, 30f ), "Cancel" ) ) {
 			gameObject.SetActive( false );
