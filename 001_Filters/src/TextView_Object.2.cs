@@ -1140,19 +1140,17 @@ public partial class TextView_Object : GUIObject
 		// was edited.
 		if (GUI.changed)
 		{
-			// Changed is sent before any parsing. If a parse below throws, the receiver has still
-			// been told of a change.
+			// Changed is sent before any parsing.
 			this.MessageReceiver.SendMessage("Changed");
-			// int.Parse accepts only whole numbers that fit in an int. An empty field, "1.5" or
-			// text throws FormatException, and a value beyond int range throws OverflowException.
-			// Any of these stops every later step in this block, including SetText and the style
-			// updates. Example: sizex "12" becomes 12f.
-			this.size.x = (float)int.Parse(this.sizex);
-			this.size.y = (float)int.Parse(this.sizey);
-			this.size.width = (float)int.Parse(this.sizewidth);
-			this.size.height = (float)int.Parse(this.sizeheight);
-			// SetRect runs only after all four size strings parse, so the element never gets a
-			// partly updated rect from this call.
+			// An empty field, text or an out-of-range value keeps the current value, so every
+			// later step in this block still runs, including SetText and the style updates.
+			// Example: sizex "12" becomes 12f.
+			this.size.x = ParseOr(this.sizex, this.size.x);
+			this.size.y = ParseOr(this.sizey, this.size.y);
+			this.size.width = ParseOr(this.sizewidth, this.size.width);
+			this.size.height = ParseOr(this.sizeheight, this.size.height);
+			// SetRect runs once after all four size strings are read, so the element gets the
+			// whole rect in one call.
 			this.Element.SetRect(this.size);
 			this.Element.SetText(this.text);
 			// Read-only and scrollbar visibility are applied on every change, whichever control
@@ -1169,123 +1167,122 @@ public partial class TextView_Object : GUIObject
 			{
 				// border, padding, margin and overflow are RectOffset objects, so setting their
 				// members changes gstyle in place.
-				this.gstyle.border.left = int.Parse(this.BLeft);
-				this.gstyle.border.right = int.Parse(this.BRight);
-				this.gstyle.border.top = int.Parse(this.BTop);
-				this.gstyle.border.bottom = int.Parse(this.BBottom);
-				this.gstyle.padding.left = int.Parse(this.PLeft);
-				this.gstyle.padding.right = int.Parse(this.PRight);
-				this.gstyle.padding.top = int.Parse(this.PTop);
-				this.gstyle.padding.bottom = int.Parse(this.PBottom);
-				this.gstyle.margin.left = int.Parse(this.MLeft);
-				this.gstyle.margin.right = int.Parse(this.MRight);
-				this.gstyle.margin.top = int.Parse(this.MTop);
-				this.gstyle.margin.bottom = int.Parse(this.MBottom);
-				this.gstyle.overflow.left = int.Parse(this.OLeft);
-				this.gstyle.overflow.right = int.Parse(this.ORight);
-				this.gstyle.overflow.top = int.Parse(this.OTop);
-				this.gstyle.overflow.bottom = int.Parse(this.OBottom);
+				this.gstyle.border.left = ParseOr(this.BLeft, this.gstyle.border.left);
+				this.gstyle.border.right = ParseOr(this.BRight, this.gstyle.border.right);
+				this.gstyle.border.top = ParseOr(this.BTop, this.gstyle.border.top);
+				this.gstyle.border.bottom = ParseOr(this.BBottom, this.gstyle.border.bottom);
+				this.gstyle.padding.left = ParseOr(this.PLeft, this.gstyle.padding.left);
+				this.gstyle.padding.right = ParseOr(this.PRight, this.gstyle.padding.right);
+				this.gstyle.padding.top = ParseOr(this.PTop, this.gstyle.padding.top);
+				this.gstyle.padding.bottom = ParseOr(this.PBottom, this.gstyle.padding.bottom);
+				this.gstyle.margin.left = ParseOr(this.MLeft, this.gstyle.margin.left);
+				this.gstyle.margin.right = ParseOr(this.MRight, this.gstyle.margin.right);
+				this.gstyle.margin.top = ParseOr(this.MTop, this.gstyle.margin.top);
+				this.gstyle.margin.bottom = ParseOr(this.MBottom, this.gstyle.margin.bottom);
+				this.gstyle.overflow.left = ParseOr(this.OLeft, this.gstyle.overflow.left);
+				this.gstyle.overflow.right = ParseOr(this.ORight, this.gstyle.overflow.right);
+				this.gstyle.overflow.top = ParseOr(this.OTop, this.gstyle.overflow.top);
+				this.gstyle.overflow.bottom = ParseOr(this.OBottom, this.gstyle.overflow.bottom);
 				// contentOffset is a Vector2 property, a struct returned by value. Writing
 				// gstyle.contentOffset.x directly does not compile, so the value is copied, edited
 				// and assigned back.
 				Vector2 contentOffset = this.gstyle.contentOffset;
-				contentOffset.x = (float)int.Parse(this.Cx);
-				contentOffset.y = (float)int.Parse(this.Cy);
+				contentOffset.x = ParseOr(this.Cx, contentOffset.x);
+				contentOffset.y = ParseOr(this.Cy, contentOffset.y);
 				this.gstyle.contentOffset = contentOffset;
-				// The parse goes through int, so fixed sizes take whole numbers only. "0" gives
-				// 0f.
-				this.gstyle.fixedWidth = (float)int.Parse(this.fixedWidth);
-				this.gstyle.fixedHeight = (float)int.Parse(this.fixedHeight);
-				this.gstyle2.border.left = int.Parse(this.BLeft2);
-				this.gstyle2.border.right = int.Parse(this.BRight2);
-				this.gstyle2.border.top = int.Parse(this.BTop2);
-				this.gstyle2.border.bottom = int.Parse(this.BBottom2);
-				this.gstyle2.padding.left = int.Parse(this.PLeft2);
-				this.gstyle2.padding.right = int.Parse(this.PRight2);
-				this.gstyle2.padding.top = int.Parse(this.PTop2);
-				this.gstyle2.padding.bottom = int.Parse(this.PBottom2);
-				this.gstyle2.margin.left = int.Parse(this.MLeft2);
-				this.gstyle2.margin.right = int.Parse(this.MRight2);
-				this.gstyle2.margin.top = int.Parse(this.MTop2);
-				this.gstyle2.margin.bottom = int.Parse(this.MBottom2);
-				this.gstyle2.overflow.left = int.Parse(this.OLeft2);
-				this.gstyle2.overflow.right = int.Parse(this.ORight2);
-				this.gstyle2.overflow.top = int.Parse(this.OTop2);
-				this.gstyle2.overflow.bottom = int.Parse(this.OBottom2);
+				// Fixed sizes are parsed as numbers and stored as floats. "0" gives 0f.
+				this.gstyle.fixedWidth = ParseOr(this.fixedWidth, this.gstyle.fixedWidth);
+				this.gstyle.fixedHeight = ParseOr(this.fixedHeight, this.gstyle.fixedHeight);
+				this.gstyle2.border.left = ParseOr(this.BLeft2, this.gstyle2.border.left);
+				this.gstyle2.border.right = ParseOr(this.BRight2, this.gstyle2.border.right);
+				this.gstyle2.border.top = ParseOr(this.BTop2, this.gstyle2.border.top);
+				this.gstyle2.border.bottom = ParseOr(this.BBottom2, this.gstyle2.border.bottom);
+				this.gstyle2.padding.left = ParseOr(this.PLeft2, this.gstyle2.padding.left);
+				this.gstyle2.padding.right = ParseOr(this.PRight2, this.gstyle2.padding.right);
+				this.gstyle2.padding.top = ParseOr(this.PTop2, this.gstyle2.padding.top);
+				this.gstyle2.padding.bottom = ParseOr(this.PBottom2, this.gstyle2.padding.bottom);
+				this.gstyle2.margin.left = ParseOr(this.MLeft2, this.gstyle2.margin.left);
+				this.gstyle2.margin.right = ParseOr(this.MRight2, this.gstyle2.margin.right);
+				this.gstyle2.margin.top = ParseOr(this.MTop2, this.gstyle2.margin.top);
+				this.gstyle2.margin.bottom = ParseOr(this.MBottom2, this.gstyle2.margin.bottom);
+				this.gstyle2.overflow.left = ParseOr(this.OLeft2, this.gstyle2.overflow.left);
+				this.gstyle2.overflow.right = ParseOr(this.ORight2, this.gstyle2.overflow.right);
+				this.gstyle2.overflow.top = ParseOr(this.OTop2, this.gstyle2.overflow.top);
+				this.gstyle2.overflow.bottom = ParseOr(this.OBottom2, this.gstyle2.overflow.bottom);
 				// The same local is reused for each style. Each one is re-read from its own style
 				// before editing, so no offset carries over between styles.
 				contentOffset = this.gstyle2.contentOffset;
-				contentOffset.x = (float)int.Parse(this.Cx2);
-				contentOffset.y = (float)int.Parse(this.Cy2);
+				contentOffset.x = ParseOr(this.Cx2, contentOffset.x);
+				contentOffset.y = ParseOr(this.Cy2, contentOffset.y);
 				this.gstyle2.contentOffset = contentOffset;
-				this.gstyle2.fixedWidth = (float)int.Parse(this.fixedWidth2);
-				this.gstyle2.fixedHeight = (float)int.Parse(this.fixedHeight2);
-				this.gstyle3.border.left = int.Parse(this.BLeft3);
-				this.gstyle3.border.right = int.Parse(this.BRight3);
-				this.gstyle3.border.top = int.Parse(this.BTop3);
-				this.gstyle3.border.bottom = int.Parse(this.BBottom3);
-				this.gstyle3.padding.left = int.Parse(this.PLeft3);
-				this.gstyle3.padding.right = int.Parse(this.PRight3);
-				this.gstyle3.padding.top = int.Parse(this.PTop3);
-				this.gstyle3.padding.bottom = int.Parse(this.PBottom3);
-				this.gstyle3.margin.left = int.Parse(this.MLeft3);
-				this.gstyle3.margin.right = int.Parse(this.MRight3);
-				this.gstyle3.margin.top = int.Parse(this.MTop3);
-				this.gstyle3.margin.bottom = int.Parse(this.MBottom3);
-				this.gstyle3.overflow.left = int.Parse(this.OLeft3);
-				this.gstyle3.overflow.right = int.Parse(this.ORight3);
-				this.gstyle3.overflow.top = int.Parse(this.OTop3);
-				this.gstyle3.overflow.bottom = int.Parse(this.OBottom3);
+				this.gstyle2.fixedWidth = ParseOr(this.fixedWidth2, this.gstyle2.fixedWidth);
+				this.gstyle2.fixedHeight = ParseOr(this.fixedHeight2, this.gstyle2.fixedHeight);
+				this.gstyle3.border.left = ParseOr(this.BLeft3, this.gstyle3.border.left);
+				this.gstyle3.border.right = ParseOr(this.BRight3, this.gstyle3.border.right);
+				this.gstyle3.border.top = ParseOr(this.BTop3, this.gstyle3.border.top);
+				this.gstyle3.border.bottom = ParseOr(this.BBottom3, this.gstyle3.border.bottom);
+				this.gstyle3.padding.left = ParseOr(this.PLeft3, this.gstyle3.padding.left);
+				this.gstyle3.padding.right = ParseOr(this.PRight3, this.gstyle3.padding.right);
+				this.gstyle3.padding.top = ParseOr(this.PTop3, this.gstyle3.padding.top);
+				this.gstyle3.padding.bottom = ParseOr(this.PBottom3, this.gstyle3.padding.bottom);
+				this.gstyle3.margin.left = ParseOr(this.MLeft3, this.gstyle3.margin.left);
+				this.gstyle3.margin.right = ParseOr(this.MRight3, this.gstyle3.margin.right);
+				this.gstyle3.margin.top = ParseOr(this.MTop3, this.gstyle3.margin.top);
+				this.gstyle3.margin.bottom = ParseOr(this.MBottom3, this.gstyle3.margin.bottom);
+				this.gstyle3.overflow.left = ParseOr(this.OLeft3, this.gstyle3.overflow.left);
+				this.gstyle3.overflow.right = ParseOr(this.ORight3, this.gstyle3.overflow.right);
+				this.gstyle3.overflow.top = ParseOr(this.OTop3, this.gstyle3.overflow.top);
+				this.gstyle3.overflow.bottom = ParseOr(this.OBottom3, this.gstyle3.overflow.bottom);
 				contentOffset = this.gstyle3.contentOffset;
-				contentOffset.x = (float)int.Parse(this.Cx3);
-				contentOffset.y = (float)int.Parse(this.Cy3);
+				contentOffset.x = ParseOr(this.Cx3, contentOffset.x);
+				contentOffset.y = ParseOr(this.Cy3, contentOffset.y);
 				this.gstyle3.contentOffset = contentOffset;
-				this.gstyle3.fixedWidth = (float)int.Parse(this.fixedWidth3);
-				this.gstyle3.fixedHeight = (float)int.Parse(this.fixedHeight3);
-				this.gstyle4.border.left = int.Parse(this.BLeft4);
-				this.gstyle4.border.right = int.Parse(this.BRight4);
-				this.gstyle4.border.top = int.Parse(this.BTop4);
-				this.gstyle4.border.bottom = int.Parse(this.BBottom4);
-				this.gstyle4.padding.left = int.Parse(this.PLeft4);
-				this.gstyle4.padding.right = int.Parse(this.PRight4);
-				this.gstyle4.padding.top = int.Parse(this.PTop4);
-				this.gstyle4.padding.bottom = int.Parse(this.PBottom4);
-				this.gstyle4.margin.left = int.Parse(this.MLeft4);
-				this.gstyle4.margin.right = int.Parse(this.MRight4);
-				this.gstyle4.margin.top = int.Parse(this.MTop4);
-				this.gstyle4.margin.bottom = int.Parse(this.MBottom4);
-				this.gstyle4.overflow.left = int.Parse(this.OLeft4);
-				this.gstyle4.overflow.right = int.Parse(this.ORight4);
-				this.gstyle4.overflow.top = int.Parse(this.OTop4);
-				this.gstyle4.overflow.bottom = int.Parse(this.OBottom4);
+				this.gstyle3.fixedWidth = ParseOr(this.fixedWidth3, this.gstyle3.fixedWidth);
+				this.gstyle3.fixedHeight = ParseOr(this.fixedHeight3, this.gstyle3.fixedHeight);
+				this.gstyle4.border.left = ParseOr(this.BLeft4, this.gstyle4.border.left);
+				this.gstyle4.border.right = ParseOr(this.BRight4, this.gstyle4.border.right);
+				this.gstyle4.border.top = ParseOr(this.BTop4, this.gstyle4.border.top);
+				this.gstyle4.border.bottom = ParseOr(this.BBottom4, this.gstyle4.border.bottom);
+				this.gstyle4.padding.left = ParseOr(this.PLeft4, this.gstyle4.padding.left);
+				this.gstyle4.padding.right = ParseOr(this.PRight4, this.gstyle4.padding.right);
+				this.gstyle4.padding.top = ParseOr(this.PTop4, this.gstyle4.padding.top);
+				this.gstyle4.padding.bottom = ParseOr(this.PBottom4, this.gstyle4.padding.bottom);
+				this.gstyle4.margin.left = ParseOr(this.MLeft4, this.gstyle4.margin.left);
+				this.gstyle4.margin.right = ParseOr(this.MRight4, this.gstyle4.margin.right);
+				this.gstyle4.margin.top = ParseOr(this.MTop4, this.gstyle4.margin.top);
+				this.gstyle4.margin.bottom = ParseOr(this.MBottom4, this.gstyle4.margin.bottom);
+				this.gstyle4.overflow.left = ParseOr(this.OLeft4, this.gstyle4.overflow.left);
+				this.gstyle4.overflow.right = ParseOr(this.ORight4, this.gstyle4.overflow.right);
+				this.gstyle4.overflow.top = ParseOr(this.OTop4, this.gstyle4.overflow.top);
+				this.gstyle4.overflow.bottom = ParseOr(this.OBottom4, this.gstyle4.overflow.bottom);
 				contentOffset = this.gstyle4.contentOffset;
-				contentOffset.x = (float)int.Parse(this.Cx4);
-				contentOffset.y = (float)int.Parse(this.Cy4);
+				contentOffset.x = ParseOr(this.Cx4, contentOffset.x);
+				contentOffset.y = ParseOr(this.Cy4, contentOffset.y);
 				this.gstyle4.contentOffset = contentOffset;
-				this.gstyle4.fixedWidth = (float)int.Parse(this.fixedWidth4);
-				this.gstyle4.fixedHeight = (float)int.Parse(this.fixedHeight4);
-				this.gstyle5.border.left = int.Parse(this.BLeft5);
-				this.gstyle5.border.right = int.Parse(this.BRight5);
-				this.gstyle5.border.top = int.Parse(this.BTop5);
-				this.gstyle5.border.bottom = int.Parse(this.BBottom5);
-				this.gstyle5.padding.left = int.Parse(this.PLeft5);
-				this.gstyle5.padding.right = int.Parse(this.PRight5);
-				this.gstyle5.padding.top = int.Parse(this.PTop5);
-				this.gstyle5.padding.bottom = int.Parse(this.PBottom5);
-				this.gstyle5.margin.left = int.Parse(this.MLeft5);
-				this.gstyle5.margin.right = int.Parse(this.MRight5);
-				this.gstyle5.margin.top = int.Parse(this.MTop5);
-				this.gstyle5.margin.bottom = int.Parse(this.MBottom5);
-				this.gstyle5.overflow.left = int.Parse(this.OLeft5);
-				this.gstyle5.overflow.right = int.Parse(this.ORight5);
-				this.gstyle5.overflow.top = int.Parse(this.OTop5);
-				this.gstyle5.overflow.bottom = int.Parse(this.OBottom5);
+				this.gstyle4.fixedWidth = ParseOr(this.fixedWidth4, this.gstyle4.fixedWidth);
+				this.gstyle4.fixedHeight = ParseOr(this.fixedHeight4, this.gstyle4.fixedHeight);
+				this.gstyle5.border.left = ParseOr(this.BLeft5, this.gstyle5.border.left);
+				this.gstyle5.border.right = ParseOr(this.BRight5, this.gstyle5.border.right);
+				this.gstyle5.border.top = ParseOr(this.BTop5, this.gstyle5.border.top);
+				this.gstyle5.border.bottom = ParseOr(this.BBottom5, this.gstyle5.border.bottom);
+				this.gstyle5.padding.left = ParseOr(this.PLeft5, this.gstyle5.padding.left);
+				this.gstyle5.padding.right = ParseOr(this.PRight5, this.gstyle5.padding.right);
+				this.gstyle5.padding.top = ParseOr(this.PTop5, this.gstyle5.padding.top);
+				this.gstyle5.padding.bottom = ParseOr(this.PBottom5, this.gstyle5.padding.bottom);
+				this.gstyle5.margin.left = ParseOr(this.MLeft5, this.gstyle5.margin.left);
+				this.gstyle5.margin.right = ParseOr(this.MRight5, this.gstyle5.margin.right);
+				this.gstyle5.margin.top = ParseOr(this.MTop5, this.gstyle5.margin.top);
+				this.gstyle5.margin.bottom = ParseOr(this.MBottom5, this.gstyle5.margin.bottom);
+				this.gstyle5.overflow.left = ParseOr(this.OLeft5, this.gstyle5.overflow.left);
+				this.gstyle5.overflow.right = ParseOr(this.ORight5, this.gstyle5.overflow.right);
+				this.gstyle5.overflow.top = ParseOr(this.OTop5, this.gstyle5.overflow.top);
+				this.gstyle5.overflow.bottom = ParseOr(this.OBottom5, this.gstyle5.overflow.bottom);
 				contentOffset = this.gstyle5.contentOffset;
-				contentOffset.x = (float)int.Parse(this.Cx5);
-				contentOffset.y = (float)int.Parse(this.Cy5);
+				contentOffset.x = ParseOr(this.Cx5, contentOffset.x);
+				contentOffset.y = ParseOr(this.Cy5, contentOffset.y);
 				this.gstyle5.contentOffset = contentOffset;
-				this.gstyle5.fixedWidth = (float)int.Parse(this.fixedWidth5);
-				this.gstyle5.fixedHeight = (float)int.Parse(this.fixedHeight5);
+				this.gstyle5.fixedWidth = ParseOr(this.fixedWidth5, this.gstyle5.fixedWidth);
+				this.gstyle5.fixedHeight = ParseOr(this.fixedHeight5, this.gstyle5.fixedHeight);
 				// The text view style (gstyle5) goes first, then the vertical scrollbar,
 				// horizontal scrollbar, vertical thumb and horizontal thumb, matching the sheet's
 				// order. Reordering the arguments would assign styles to the wrong parts.
