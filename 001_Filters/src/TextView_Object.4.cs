@@ -28,10 +28,10 @@ public partial class TextView_Object : GUIObject{
         // Reads lines until the terminator line and joins them with "\n". The terminator itself is
         // not added. For example, the lines "a", "b", "#TEXTVIEWEND#" give the text "a\nb", and
         // the next read starts on the line after the terminator.
-        while(temp != "#TEXTVIEWEND#")
+        while(temp != null && temp != "#TEXTVIEWEND#")
         {
             temp = reader.ReadLine();
-            if(temp != "#TEXTVIEWEND#")
+            if(temp != null && temp != "#TEXTVIEWEND#")
                 text = text + "\n" + temp;
         }
         
