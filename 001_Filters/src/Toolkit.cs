@@ -425,8 +425,8 @@ public class Toolkit : MonoBehaviour {
 	{
 		int layer_mask = 1 << _RVWOTerrainLayerIndex;
         RaycastHit hit;
-		// Always casts through Camera.main, even when cameraToUse is set.
-		Ray ray = Camera.main.ScreenPointToRay (mousePosition);
+		// Casts through the camera chosen in Update, which is cameraToUse when useMainCamera is off.
+		Ray ray = cam.ScreenPointToRay (mousePosition);
 		
 		if (Physics.Raycast (ray, out hit, RayCastDistance, layer_mask))
 		{
