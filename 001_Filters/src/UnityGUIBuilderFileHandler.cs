@@ -15,6 +15,8 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 	
 	private bool hasChanged;
 	private bool inDialog;
+	// What waits for the save panel that a Yes to an unsaved-changes box opened.
+	private System.Action afterSave;
 		
 	//sequence numbers for panel, message box
 	private int newSeq = -1;
@@ -239,6 +241,16 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// When no path is set, Save only opens a panel, so the next step waits until that panel has
+	/// saved.
+	/// </summary>
+	private void SaveThen(System.Action next) {
+		Save();
+		if (inDialog) afterSave = next;
+		else next();
+	}
+	
 	private void SaveAs() {
 		SaveSeq = SavePanel.Show(".ugef","Save the GUI", "Choose the place and filename to save your GUI.", gameObject );
 		inDialog = true;
@@ -273,10 +285,7 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 			// OK is the first button ("Yes"); CANCEL is the third button, "Cancel", yet here it
 			// proceeds without saving, and the middle button does nothing.
 			if ( result.result == MessageBoxResult.OK ) {
-				// When no path is set, Save only opens a panel, so New runs straight away without
-				// waiting for it.
-				Save ();
-				New();
+				SaveThen(New);
 			}
 			//third button
 			else if ( result.result == MessageBoxResult.CANCEL ) {
@@ -286,8 +295,7 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 		else if (result.seqnum == openSeq) {
 			//first button
 			if ( result.result == MessageBoxResult.OK ) {
-				Save();
-				Open();
+				SaveThen(Open);
 			}
 			//third button
 			else if ( result.result == MessageBoxResult.CANCEL ) {
@@ -297,8 +305,7 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 		else if (result.seqnum == quitSeq) {
 			//first button
 			if ( result.result == MessageBoxResult.OK ) {
-				Save();
-				Quit();
+				SaveThen(Quit);
 			}
 			//third button
 			else if ( result.result == MessageBoxResult.CANCEL ) {
@@ -308,8 +315,7 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 		else if (result.seqnum == importSeq) {
 			//first button
 			if ( result.result == MessageBoxResult.OK ) {
-				Save();
-				Import();
+				SaveThen(Import);
 			}
 			//third button
 			else if ( result.result == MessageBoxResult.CANCEL ) {
@@ -319,8 +325,7 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 		else if (result.seqnum == openRecentSeq) {
 			//first button
 			if ( result.result == MessageBoxResult.OK ) {
-				Save();
-				OpenRecent( openRecentNum );
+				SaveThen(() => OpenRecent( openRecentNum ));
 			}
 			//third button
 			else if ( result.result == MessageBoxResult.CANCEL ) {
@@ -332,6 +337,8 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 	public void SavePanelDidEnd(FileDialogResult result) {
 		inDialog = false;
 		objHandler.SetInDialog(false);
+		System.Action next = afterSave;
+		afterSave = null;
 		
 		if (result.canceled == false) {
 			if( result.seqnum == SaveSeq ) { //Save the GUI
@@ -341,6 +348,7 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 				// existing path are not.
 				AddRecentFile( savePath );
 				hasChanged = false;
+				if (next != null) next();
 			}
 			else if( result.seqnum == ExportSeq ) { //Export
 				objHandler.Export( result.filename );
