@@ -164,6 +164,12 @@ public class GUIObject
 		return int.TryParse (text, out value) ? value : current;
 	}
 
+	protected static float ParseFloatOr (string text, float current)
+	{
+		float value;
+		return float.TryParse (text, out value) ? value : current;
+	}
+
 	/// <summary>
 	/// Writes four lines: red, green and blue scaled to 0..255, alpha scaled to 0..100. The cast
 	/// truncates, so a channel of 0.5 writes 127 and reads back as about 0.498, not 0.5.

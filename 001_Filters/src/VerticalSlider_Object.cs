@@ -787,21 +787,20 @@ public class VerticalSlider_Object : GUIObject
 		}
 		
 		// GUI.changed is true after any control above was edited during this event. At that point
-		// every text field is parsed again, not just the one that changed. int.Parse and
-		// float.Parse throw on empty or non-numeric text, so a field cleared while typing raises
-		// an exception here.
+		// every text field is parsed again, not just the one that changed. Text that does not
+		// parse leaves the previous value in place.
 		if (GUI.changed)
 		{
 			MessageReceiver.SendMessage("Changed");
-			this.size.x = int.Parse(sizex);
-			this.size.y = int.Parse(sizey);
-			this.size.width = int.Parse(sizewidth);
-			this.size.height = int.Parse(sizeheight);
+			this.size.x = ParseOr(sizex, this.size.x);
+			this.size.y = ParseOr(sizey, this.size.y);
+			this.size.width = ParseOr(sizewidth, this.size.width);
+			this.size.height = ParseOr(sizeheight, this.size.height);
 			Element.SetRect(size);
 			
-			min = float.Parse(smin);
-			max = float.Parse(smax);
-			value = float.Parse(svalue);
+			min = ParseFloatOr(smin, min);
+			max = ParseFloatOr(smax, max);
+			value = ParseFloatOr(svalue, value);
 			// Value is clamped into the range and its text field is rewritten to match. The max
 			// check runs first, so when min is above max the value ends up at min. With min 0, max
 			// 100 and text "150", value becomes 100 and the field shows "100".
@@ -828,68 +827,67 @@ public class VerticalSlider_Object : GUIObject
 				Element.RemoveGUIStyle();
 			} else
 			{
-				// These fields hold whole pixels, so they go through int.Parse. A decimal such as
-				// "1.5" throws.
-				gstyle.border.left = int.Parse(BLeft);
-				gstyle.border.right = int.Parse(BRight);
-				gstyle.border.top = int.Parse(BTop);
-				gstyle.border.bottom = int.Parse(BBottom);
+				// These fields hold whole pixels. A decimal such as "1.5" keeps the current value.
+				gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+				gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+				gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+				gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
 				
-				gstyle.padding.left = int.Parse(PLeft);
-				gstyle.padding.right = int.Parse(PRight);
-				gstyle.padding.top = int.Parse(PTop);
-				gstyle.padding.bottom = int.Parse(PBottom);
+				gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+				gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+				gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+				gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
 				
-				gstyle.margin.left = int.Parse(MLeft);
-				gstyle.margin.right = int.Parse(MRight);
-				gstyle.margin.top = int.Parse(MTop);
-				gstyle.margin.bottom = int.Parse(MBottom);
+				gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+				gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+				gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+				gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
 				
-				gstyle.overflow.left = int.Parse(OLeft);
-				gstyle.overflow.right = int.Parse(ORight);
-				gstyle.overflow.top = int.Parse(OTop);
-				gstyle.overflow.bottom = int.Parse(OBottom);
+				gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+				gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+				gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+				gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
 				
 				// contentOffset is a struct property, so it is copied out, changed and assigned
 				// back. Setting x or y directly on the property would not change the style.
 				Vector2 temp = gstyle.contentOffset;
-				temp.x = int.Parse(Cx);
-				temp.y = int.Parse(Cy);
+				temp.x = ParseOr(Cx, temp.x);
+				temp.y = ParseOr(Cy, temp.y);
 				gstyle.contentOffset=temp;
-				gstyle.fixedWidth = int.Parse(fixedWidth);
-				gstyle.fixedHeight = int.Parse(fixedHeight);
+				gstyle.fixedWidth = ParseOr(fixedWidth, gstyle.fixedWidth);
+				gstyle.fixedHeight = ParseOr(fixedHeight, gstyle.fixedHeight);
 				
 				
 				
 				
 				
 				
-				gstyle2.border.left = int.Parse(BLeft2);
-				gstyle2.border.right = int.Parse(BRight2);
-				gstyle2.border.top = int.Parse(BTop2);
-				gstyle2.border.bottom = int.Parse(BBottom2);
+				gstyle2.border.left = ParseOr(BLeft2, gstyle2.border.left);
+				gstyle2.border.right = ParseOr(BRight2, gstyle2.border.right);
+				gstyle2.border.top = ParseOr(BTop2, gstyle2.border.top);
+				gstyle2.border.bottom = ParseOr(BBottom2, gstyle2.border.bottom);
 				
-				gstyle2.padding.left = int.Parse(PLeft2);
-				gstyle2.padding.right = int.Parse(PRight2);
-				gstyle2.padding.top = int.Parse(PTop2);
-				gstyle2.padding.bottom = int.Parse(PBottom2);
+				gstyle2.padding.left = ParseOr(PLeft2, gstyle2.padding.left);
+				gstyle2.padding.right = ParseOr(PRight2, gstyle2.padding.right);
+				gstyle2.padding.top = ParseOr(PTop2, gstyle2.padding.top);
+				gstyle2.padding.bottom = ParseOr(PBottom2, gstyle2.padding.bottom);
 				
-				gstyle2.margin.left = int.Parse(MLeft2);
-				gstyle2.margin.right = int.Parse(MRight2);
-				gstyle2.margin.top = int.Parse(MTop2);
-				gstyle2.margin.bottom = int.Parse(MBottom2);
+				gstyle2.margin.left = ParseOr(MLeft2, gstyle2.margin.left);
+				gstyle2.margin.right = ParseOr(MRight2, gstyle2.margin.right);
+				gstyle2.margin.top = ParseOr(MTop2, gstyle2.margin.top);
+				gstyle2.margin.bottom = ParseOr(MBottom2, gstyle2.margin.bottom);
 				
-				gstyle2.overflow.left = int.Parse(OLeft2);
-				gstyle2.overflow.right = int.Parse(ORight2);
-				gstyle2.overflow.top = int.Parse(OTop2);
-				gstyle2.overflow.bottom = int.Parse(OBottom2);
+				gstyle2.overflow.left = ParseOr(OLeft2, gstyle2.overflow.left);
+				gstyle2.overflow.right = ParseOr(ORight2, gstyle2.overflow.right);
+				gstyle2.overflow.top = ParseOr(OTop2, gstyle2.overflow.top);
+				gstyle2.overflow.bottom = ParseOr(OBottom2, gstyle2.overflow.bottom);
 				
 				temp = gstyle.contentOffset;
-				temp.x = int.Parse(Cx2);
-				temp.y = int.Parse(Cy2);
+				temp.x = ParseOr(Cx2, temp.x);
+				temp.y = ParseOr(Cy2, temp.y);
 				gstyle2.contentOffset=temp;
-				gstyle2.fixedWidth = int.Parse(fixedWidth2);
-				gstyle2.fixedHeight = int.Parse(fixedHeight2);
+				gstyle2.fixedWidth = ParseOr(fixedWidth2, gstyle2.fixedWidth);
+				gstyle2.fixedHeight = ParseOr(fixedHeight2, gstyle2.fixedHeight);
 				
 				Element.SetGUIStyle(gstyle,gstyle2);
 			}
@@ -1112,6 +1110,8 @@ public class VerticalSlider_Object : GUIObject
 		min = float.Parse(reader.ReadLine());
 		max = float.Parse(reader.ReadLine());
 		value = float.Parse(reader.ReadLine());
+		Element.SetRange(min,max);
+		Element.value = value;
 		gstyle=LoadGUIStyle(reader);
 		gstyle2=LoadGUIStyle(reader);
 		normalBack = ImageFolder+reader.ReadLine();
@@ -1294,7 +1294,7 @@ public class VerticalSlider_Object : GUIObject
 		}
 		
 		// Unlike the constructor and Draw, these use the float values without an int cast. A
-		// fractional rect shows its decimals, and the next int.Parse of that text throws.
+		// fractional rect shows its decimals, and that text does not parse back.
 		sizex = string.Empty + size.x;
 		sizey = string.Empty + size.y;
 		sizewidth = string.Empty + size.width;
