@@ -191,11 +191,14 @@ namespace ModelImporter
 			// objects, so GetImage can snapshot without them.
 			_Render (objects.Concat (new DisplayObject[] { background, sizeRef }).ToArray ());
 
-			// A lost device on present is left for CheckDevice to reset on the next frame.
-			try {
-				swapChain.Present ();
-			} catch (DeviceLostException) {
-			} catch (DeviceNotResetException) {
+			// A lost device on present is left for CheckDevice to reset on the next frame. The
+			// lock keeps a resize from disposing the swap chain while it is presented.
+			lock (renderLock) {
+				try {
+					swapChain.Present ();
+				} catch (DeviceLostException) {
+				} catch (DeviceNotResetException) {
+				}
 			}
 		}
 
@@ -347,10 +350,11 @@ namespace ModelImporter
 			base.OnClientSizeChanged (e);
 			if (device == null) {
 				InitGraphics ();
+				return;
 			}
-			// The swap chain is rebuilt on a pool thread; the swap itself happens under
-			// renderLock.
-			ThreadPool.QueueUserWorkItem (_ => HandleResize ());
+			// The swap chain is rebuilt on a pool thread, entirely under renderLock so rebuilds
+			// never overlap.
+			ThreadPool.QueueUserWorkItem (_ => { lock (renderLock) { HandleResize (); } });
 		}
 
 		private void HandleResize ()
