@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace ModelImporter
 {
@@ -58,23 +59,21 @@ namespace ModelImporter
                     {
                         case "v":
                             if(items.Length != 4)  throw new FormatException("Error reading 'v' at line " + lno);
-                            // double.Parse uses the current culture, so files with '.' decimals
-                            // can fail under cultures that use ',' as the separator.
-                            Vector3 vert = new Vector3( double.Parse( items[1] ), double.Parse( items[2] ), double.Parse( items[3] ) );
+                            // Numbers are parsed with the invariant culture, so '.' is always the decimal separator.
+                            Vector3 vert = new Vector3( double.Parse( items[1], CultureInfo.InvariantCulture ), double.Parse( items[2], CultureInfo.InvariantCulture ), double.Parse( items[3], CultureInfo.InvariantCulture ) );
                             verts.Add(vert);
                             break;
                         case "vt":
-                            if(items.Length != 3) throw new FormatException("Error reading 'vt' at line " + lno);
+                            if(items.Length != 3 && items.Length != 4) throw new FormatException("Error reading 'vt' at line " + lno);
                             float[] tex_vert = new float[2];
-                            tex_vert[0] = float.Parse(items[1]);
-                            tex_vert[1] = float.Parse(items[2]);
+                            tex_vert[0] = float.Parse(items[1], CultureInfo.InvariantCulture);
+                            tex_vert[1] = float.Parse(items[2], CultureInfo.InvariantCulture);
                             vert_texs.Add(tex_vert);
                             break;
                         case "vn":
                             if(items.Length != 4) throw new FormatException("Error reading 'vn' at line " + lno);
-                            Vector3 vert_norm = new Vector3( double.Parse( items[1] ), double.Parse( items[2] ), double.Parse( items[3] ) );
+                            Vector3 vert_norm = new Vector3( double.Parse( items[1], CultureInfo.InvariantCulture ), double.Parse( items[2], CultureInfo.InvariantCulture ), double.Parse( items[3], CultureInfo.InvariantCulture ) );
                             vert_norms.Add(vert_norm);
-                            hasvn = true;
                             break;
                         case "p":
                             List<int> face_v = new List<int>();
