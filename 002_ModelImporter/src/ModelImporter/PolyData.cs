@@ -51,8 +51,8 @@ namespace ModelImporter
         {
             // Starts at 15 degrees and widens by 15 degrees each pass until at most 65535 vertices
             // result, to fit 16-bit indices. Past 180 degrees every normal matches, so the count
-            // can only shrink to the colour-driven splits. If those alone exceed 65535 the loop
-            // never ends.
+            // can only shrink to the colour-driven splits. If those alone exceed 65535 the mesh
+            // cannot be reduced enough.
             for(double angleThreshold = 15.0*Math.PI/180.0; ; angleThreshold += 15.0*Math.PI/180.0)
             {
                 double angleThresh = Math.Cos(angleThreshold);     //threshold to avoid merging flat edges
@@ -115,6 +115,7 @@ namespace ModelImporter
                 onorms = newnorms.ToArray();
                 ocolors = newcolors.ToArray();
                 if(overts.Length <= 65535) break;
+                if(angleThreshold >= Math.PI - 7.5*Math.PI/180.0) throw new LOD_MeshException(LOD_MeshException.ExceptionType.e_irreducible);
             }
         }
 
