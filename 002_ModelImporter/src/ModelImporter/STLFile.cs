@@ -1,6 +1,7 @@
 using LevelBuilder;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -48,7 +49,7 @@ namespace ModelImporter
             {
                 // The header after "COLOR=" is taken as raw bytes in R, G, B order. Fewer than
                 // three bytes after the tag throws IndexOutOfRangeException.
-                byte[] bytes = Encoding.Default.GetBytes( stltitle.Substring(color_start+6) ).Take(4).ToArray();
+                byte[] bytes = Encoding.GetEncoding("ISO-8859-1").GetBytes( stltitle.Substring(color_start+6) ).Take(4).ToArray();
                 default_color = new Serialization.Color( 1.0f, bytes[0]/255.0f, bytes[1]/255.0f, bytes[2]/255.0f );
                 Console.WriteLine("Default color: " + default_color.A + " " + default_color.R + " " + default_color.G + " " + default_color.B);
             }
@@ -170,7 +171,7 @@ namespace ModelImporter
                         throw new FormatException("Error reading facet normal on line "+lineno);
 
                     f.n = Vector3.zeros();
-                    for( int i=0; i<3; i++ ) f.n[i] = double.Parse( items[2+i] );
+                    for( int i=0; i<3; i++ ) f.n[i] = double.Parse( items[2+i], CultureInfo.InvariantCulture );
 
                     //read outer loop
                     line = sr.ReadLine().Trim().ToLower();
@@ -195,7 +196,7 @@ namespace ModelImporter
 
                         f.v[vi] = Vector3.zeros();
                         for( int i=0; i<3; i++ )
-                            f.v[vi][i] = double.Parse(items[1+i]);
+                            f.v[vi][i] = double.Parse(items[1+i], CultureInfo.InvariantCulture);
                     }
 
                     line = sr.ReadLine().Trim().ToLower();
@@ -228,7 +229,7 @@ namespace ModelImporter
             STLFile stls = new STLFile();
             using (BinaryReader br = new BinaryReader(fstm))
             {
-                stls.stltitle = new String( br.ReadChars(80) );
+                stls.stltitle = Encoding.GetEncoding("ISO-8859-1").GetString( br.ReadBytes(80) );
                 UInt32 numTris = br.ReadUInt32();
                 // Rejects counts that cannot fit in the remaining bytes before allocating. The
                 // long cast keeps numTris*50 from overflowing.
