@@ -138,6 +138,11 @@ namespace ModelImporter
 		        attributes.Colliders = new ObservableCollection<Collider>(
 		            attributes.Colliders.Select(c => c.Apply(CurrentScale)));
 		        attributes.Colliders.CollectionChanged += colliders_CollectionChanged;
+		        // The scale is now part of the model and colliders, so its slider returns to its
+		        // default while the view keeps its zoom.
+		        float zoom = parent.display3D.zoom;
+		        sldScale.Value = 0;
+		        parent.display3D.zoom = zoom;
 
 		        // When the chosen category is the parent's own instance, the object replaces
 		        // parent.Object in place, or is appended if parent.Object is not in it. Otherwise
@@ -470,7 +475,7 @@ namespace ModelImporter
                 enableMassSelValidation = false;
                 // Leaves room for the four-character " lbs" suffix. For "12.5 lbs" (length 8) len
                 // is 4, so the caret goes no further than just after "12.5".
-                int len = txtMass.Text.Length - 4;
+                int len = Math.Max(0, txtMass.Text.Length - 4);
                 /* If the selection starts inside the 'lbs', move it to before the 'lbs' */
                 if (txtMass.SelectionStart > len)
                 {
