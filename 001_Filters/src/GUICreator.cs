@@ -641,9 +641,9 @@ public class GUICreator : MonoBehaviour {
 		string Text = string.Empty;
 		string s = reader.ReadLine();
 		Text+=s;
-		while(s!="#TEXTVIEWEND#"){
+		while(s!=null && s!="#TEXTVIEWEND#"){
 			s = reader.ReadLine();
-			if (s!="#TEXTVIEWEND#") Text=Text+"\n"+s;
+			if (s!=null && s!="#TEXTVIEWEND#") Text=Text+"\n"+s;
 		}
 		textView.SetText(Text);
 		

@@ -212,11 +212,11 @@ public partial class TextView_Object : GUIObject {
         // empty line before the marker, so that line is the text itself. Each later line is joined
         // with "\n", which rebuilds multi-line text, e.g. "a","b",marker gives "a\nb".
         text+=tmp;
-		while(tmp!="#TEXTVIEWEND#")
+		while(tmp!=null && tmp!="#TEXTVIEWEND#")
 			{
 			tmp=reader.ReadLine();
 			// The marker line ends the loop and is never added to the text.
-			if(tmp!="#TEXTVIEWEND#")
+			if(tmp!=null && tmp!="#TEXTVIEWEND#")
 				{
                 text+="\n"+tmp;
 				}
