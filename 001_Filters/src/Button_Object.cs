@@ -527,28 +527,28 @@ public class Button_Object : GUIObject {
 	override public void Update () {
 		// Arrow nudges change size directly, then resync the x and y text fields so the inspector
 		// matches.
-		if (Input.GetKeyDown("up")) {
+		if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
 			MessageReceiver.SendMessage("Changed");
 			size.y = size.y - 1;
 			Element.SetRect(size);
 			sizex = "" + (int)size.x;
 			sizey = "" + (int)size.y;
 		}
-		if (Input.GetKeyDown("down")) {
+		if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
 			MessageReceiver.SendMessage("Changed");
 			size.y = size.y + 1;
 			Element.SetRect(size);
 			sizex = "" + (int)size.x;
 			sizey = "" + (int)size.y;
 		}
-		if (Input.GetKeyDown("left")) {
+		if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
 			MessageReceiver.SendMessage("Changed");
 			size.x = size.x - 1;
 			Element.SetRect(size);
 			sizex = "" + (int)size.x;
 			sizey = "" + (int)size.y;
 		}
-		if (Input.GetKeyDown("right")) {
+		if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
 			MessageReceiver.SendMessage("Changed");
 			size.x = size.x + 1;
 			Element.SetRect(size);
@@ -556,8 +556,8 @@ public class Button_Object : GUIObject {
 			sizey = "" + (int)size.y;
 		}
 
-		// This block runs on top of the plain arrow checks above it. Shift plus an arrow applies
-		// both steps, so it moves 1 + 5 = 6 pixels per press.
+		// The plain arrow checks above skip while shift is held, so shift plus an arrow moves 5
+		// pixels per press.
 		if (Input.GetKey("left shift") || Input.GetKey("right shift")) {
 			if (Input.GetKeyDown("up")) {
 				MessageReceiver.SendMessage("Changed");

@@ -578,12 +578,12 @@ public class CheckBox_Object : GUIObject
     }
 
     /// <summary>
-    /// Arrow keys nudge the control by 1 pixel. With Shift held, the Shift block adds 5 more in the
-    /// same frame, so one press moves it 6 pixels in total.
+    /// Arrow keys nudge the control by 1 pixel. With Shift held, only the Shift block runs, so one
+    /// press moves it 5 pixels.
     /// </summary>
     public override void Update()
     {
-        if (Input.GetKeyDown("up"))
+        if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
         {
             MessageReceiver.SendMessage("Changed");
             size.y -= 1;
@@ -593,7 +593,7 @@ public class CheckBox_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("down"))
+        if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
         {
             MessageReceiver.SendMessage("Changed");
             size.y += 1;
@@ -601,7 +601,7 @@ public class CheckBox_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("left"))
+        if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
         {
             MessageReceiver.SendMessage("Changed");
             size.x -= 1;
@@ -609,7 +609,7 @@ public class CheckBox_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("right"))
+        if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
         {
             MessageReceiver.SendMessage("Changed");
             size.x += 1;

@@ -181,7 +181,7 @@ public class Label_Object : GUIObject {
     }
     //Updates the element, reads the keyboard for offset changes
     public override void Update() {
-        if (Input.GetKeyDown("up")) {
+        if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
             MessageReceiver.SendMessage("Changed");
             size.y -= 1;
             Element.SetRect(size);
@@ -190,21 +190,21 @@ public class Label_Object : GUIObject {
             sizex = string.Concat(string.Empty, (int)size.x);
             sizey = string.Concat(string.Empty, (int)size.y);
         }
-        if (Input.GetKeyDown("down")) {
+        if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
             MessageReceiver.SendMessage("Changed");
             size.y += 1;
             Element.SetRect(size);
             sizex = string.Concat(string.Empty, (int)size.x);
             sizey = string.Concat(string.Empty, (int)size.y);
         }
-        if (Input.GetKeyDown("left")) {
+        if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
             MessageReceiver.SendMessage("Changed");
             size.x -= 1;
             Element.SetRect(size);
             sizex = string.Concat(string.Empty, (int)size.x);
             sizey = string.Concat(string.Empty, (int)size.y);
         }
-        if (Input.GetKeyDown("right")) {
+        if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
             MessageReceiver.SendMessage("Changed");
             size.x += 1;
             Element.SetRect(size);

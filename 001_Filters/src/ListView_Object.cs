@@ -1622,14 +1622,14 @@ public class ListView_Object : GUIObject {
 	}
 	
 	/// <summary>
-	/// Arrow keys move the element 1 pixel on each key press. With Shift held, the 1-pixel branch
-	/// and the 5-pixel branch both run on the same press, so each press moves it 6 pixels in total.
+	/// Arrow keys move the element 1 pixel on each key press. With Shift held, only the 5-pixel
+	/// branch runs.
 	/// </summary>
 	public override void Update()
 	{
 		// GetKeyDown fires once per press, not while the key is held, so holding a key does not
 		// repeat the move.
-		if(Input.GetKeyDown("up"))
+		if(Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.y-=1;
@@ -1639,7 +1639,7 @@ public class ListView_Object : GUIObject {
 			sizex = string.Empty+(int)size.x;
 			sizey = string.Empty+(int)size.y;
 		}
-		if(Input.GetKeyDown("down"))
+		if(Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.y+=1;
@@ -1647,7 +1647,7 @@ public class ListView_Object : GUIObject {
 			sizex = string.Empty+(int)size.x;
 			sizey = string.Empty+(int)size.y;
 		}
-		if(Input.GetKeyDown("left"))
+		if(Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.x-=1;
@@ -1655,7 +1655,7 @@ public class ListView_Object : GUIObject {
 			sizex = string.Empty+(int)size.x;
 			sizey = string.Empty+(int)size.y;
 		}
-		if(Input.GetKeyDown("right"))
+		if(Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.x+=1;

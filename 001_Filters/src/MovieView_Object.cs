@@ -327,12 +327,11 @@ public class MovieView_Object : GUIObject {
   }															 
 
   /// <summary>
-  /// The plain arrow checks run before the shift block, so shift+arrow moves by 1 and then by 5,
-  /// giving 6 pixels per press.
+  /// The plain arrow checks skip while shift is held, so shift+arrow moves 5 pixels per press.
   /// </summary>
   public override void Update () {
 
-    if (Input.GetKeyDown("up")) {
+    if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
       MessageReceiver.SendMessage("Changed");
       size.y-=1;
       Element.SetRect(size);
@@ -340,7 +339,7 @@ public class MovieView_Object : GUIObject {
       sizey = String.Empty + ((int) size.y);
     }
 
-    if (Input.GetKeyDown("down")) {
+    if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
       MessageReceiver.SendMessage("Changed");
       size.y+=1;
       Element.SetRect(size);
@@ -348,7 +347,7 @@ public class MovieView_Object : GUIObject {
       sizey = String.Empty + ((int) size.y);
     }
 
-    if (Input.GetKeyDown("left")) {
+    if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
       MessageReceiver.SendMessage("Changed");
       size.x-=1;
       Element.SetRect(size);
@@ -356,7 +355,7 @@ public class MovieView_Object : GUIObject {
       sizey = String.Empty + ((int) size.y);
     }
 
-    if (Input.GetKeyDown("right")) {
+    if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
       MessageReceiver.SendMessage("Changed");
       size.x+=1;
       Element.SetRect(size);

@@ -1411,7 +1411,7 @@ public class ScrollView_Object : GUIObject {
     public override void Update() {
         // We move this object by using the arrow key  
         // If we keep the shift key pressed then we move faster
-            if (Input.GetKeyDown("up")) {
+            if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
                 MessageReceiver.SendMessage("Changed");
                 size.y -= 1.0f;
                 Element.SetRect(size);
@@ -1419,7 +1419,7 @@ public class ScrollView_Object : GUIObject {
                 sizey = "" + (int)size.y;
             }
             // We move this object by using the arrow key 
-            if (Input.GetKeyDown("down")) {
+            if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
                 MessageReceiver.SendMessage("Changed");
                 size.y += 1.0f;
                 Element.SetRect(size);
@@ -1427,7 +1427,7 @@ public class ScrollView_Object : GUIObject {
                 sizey = "" + (int)size.y;
             }
             // We move this object by using the arrow key 
-            if (Input.GetKeyDown("left")) {
+            if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
                 MessageReceiver.SendMessage("Changed");
                 size.x -= 1.0f;
                 Element.SetRect(size);
@@ -1435,15 +1435,14 @@ public class ScrollView_Object : GUIObject {
                 sizey = "" + (int)size.y;
             }
             // We move this object by using the arrow key 
-            if (Input.GetKeyDown("right")) {
+            if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
                 MessageReceiver.SendMessage("Changed");
                 size.x += 1.0f;
                 Element.SetRect(size);
                 sizex = "" + (int)size.x;
                 sizey = "" + (int)size.y;
             }
-            // The plain arrow blocks above also run on the same press, so with shift held one
-            // press moves 1 + 5 = 6 pixels.
+            // The plain arrow blocks above skip while shift is held, so one press moves 5 pixels.
             if (Input.GetKey("left shift") || Input.GetKey("right shift")) {
                 if (Input.GetKeyDown("up")) {
                     MessageReceiver.SendMessage("Changed");

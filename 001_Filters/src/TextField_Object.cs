@@ -526,7 +526,7 @@ public class TextField_Object : GUIObject
     /// </summary>
     public override void Update()
     {
-        if (Input.GetKeyDown("up"))
+        if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
         {
             MessageReceiver.SendMessage("Changed");
             size.y -= 1;
@@ -534,7 +534,7 @@ public class TextField_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("down"))
+        if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
         {
             MessageReceiver.SendMessage("Changed");
             size.y += 1;
@@ -542,7 +542,7 @@ public class TextField_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("left"))
+        if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
         {
             MessageReceiver.SendMessage("Changed");
             size.x -= 1;
@@ -550,7 +550,7 @@ public class TextField_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("right"))
+        if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
         {
             MessageReceiver.SendMessage("Changed");
             size.x += 1;
@@ -558,8 +558,8 @@ public class TextField_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        // The plain arrow checks above also fire while Shift is held. A Shift+arrow press
-        // therefore moves by 6 in total (1 + 5).
+        // The plain arrow checks above skip while Shift is held, so a Shift+arrow press moves
+        // by 5.
         if (Input.GetKey("left shift") || Input.GetKey("right shift"))
         {
             if (Input.GetKeyDown("up"))

@@ -901,13 +901,12 @@ public class VerticalSlider_Object : GUIObject
 		}
 	}
 	/// <summary>
-	/// Arrow keys nudge the selected object by 1 pixel. With shift held, both the plain block and
-	/// the shift block fire on the same key press. So shift+up moves the object 6 pixels up (1 +
-	/// 5), not 5.
+	/// Arrow keys nudge the selected object by 1 pixel. With shift held, only the shift block
+	/// fires, so shift+up moves the object 5 pixels up.
 	/// </summary>
 	public override void Update ()
 	{
-		if (Input.GetKeyDown("up"))
+		if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
 		{
 			MessageReceiver.SendMessage("Changed");
 			this.size.y = this.size.y -1;
@@ -915,7 +914,7 @@ public class VerticalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if (Input.GetKeyDown("down"))
+		if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
 		{
 			MessageReceiver.SendMessage("Changed");
 			this.size.y = this.size.y +1;
@@ -923,7 +922,7 @@ public class VerticalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if (Input.GetKeyDown("left"))
+		if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
 		{
 			MessageReceiver.SendMessage("Changed");
 			this.size.x = this.size.x -1;
@@ -931,7 +930,7 @@ public class VerticalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if (Input.GetKeyDown("right"))
+		if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
 		{
 			MessageReceiver.SendMessage("Changed");
 			this.size.x = this.size.x +1;
