@@ -26,8 +26,8 @@ public class CheckBox_Object : GUIObject
     /// </summary>
     private Vector2 DragDiff = new Vector2();
     /// <summary>
-    /// Text mirrors of the rect shown in the inspector. They are parsed back with int.Parse
-    /// whenever the GUI changes, so they must always hold whole numbers.
+    /// Text mirrors of the rect shown in the inspector. They are parsed back as whole numbers
+    /// whenever the GUI changes.
     /// </summary>
     private string sizex = string.Empty;
     private string sizey = string.Empty;
@@ -529,16 +529,16 @@ public class CheckBox_Object : GUIObject
             GUI.EndScrollView();
         }
 
-        // Runs whenever any inspector control changed this frame. Every text field must hold an
-        // integer string; int.Parse throws on empty or non-numeric text such as "" or "1.5". The
-        // rect is always reapplied, and style values only for a custom style.
+        // Runs whenever any inspector control changed this frame. A text field that does not hold
+        // an integer string, such as "" or "1.5", keeps its current value. The rect is always
+        // reapplied, and style values only for a custom style.
         if (GUI.changed)
         {
             MessageReceiver.SendMessage("Changed");
-            size.x = (float)int.Parse(sizex);
-            size.y = (float)int.Parse(sizey);
-            size.width = (float)int.Parse(sizewidth);
-            size.height = (float)int.Parse(sizeheight);
+            size.x = ParseOr(sizex, size.x);
+            size.y = ParseOr(sizey, size.y);
+            size.width = ParseOr(sizewidth, size.width);
+            size.height = ParseOr(sizeheight, size.height);
             Element.SetRect(size);
             Element.SetText(title);
             Element.ischecked = ischecked;
@@ -548,30 +548,30 @@ public class CheckBox_Object : GUIObject
             }
             else
             {
-                gstyle.border.left = int.Parse(BLeft);
-                gstyle.border.right = int.Parse(BRight);
-                gstyle.border.top = int.Parse(BTop);
-                gstyle.border.bottom = int.Parse(BBottom);
-                gstyle.padding.left = int.Parse(PLeft);
-                gstyle.padding.right = int.Parse(PRight);
-                gstyle.padding.top = int.Parse(PTop);
-                gstyle.padding.bottom = int.Parse(PBottom);
-                gstyle.margin.left = int.Parse(MLeft);
-                gstyle.margin.right = int.Parse(MRight);
-                gstyle.margin.top = int.Parse(MTop);
-                gstyle.margin.bottom = int.Parse(MBottom);
-                gstyle.overflow.left = int.Parse(OLeft);
-                gstyle.overflow.right = int.Parse(ORight);
-                gstyle.overflow.top = int.Parse(OTop);
-                gstyle.overflow.bottom = int.Parse(OBottom);
+                gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+                gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+                gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+                gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
+                gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+                gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+                gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+                gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
+                gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+                gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+                gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+                gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
+                gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+                gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+                gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+                gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
                 // contentOffset is a Vector2 property, so it is copied, edited and assigned back.
                 // Setting its fields in place would not change the style.
                 Vector2 cs = gstyle.contentOffset;
-                cs.x = int.Parse(Cx);
-                cs.y = int.Parse(Cy);
+                cs.x = ParseOr(Cx, cs.x);
+                cs.y = ParseOr(Cy, cs.y);
                 gstyle.contentOffset = cs;
-                gstyle.fixedWidth = (float)int.Parse(fixedWidth);
-                gstyle.fixedHeight = (float)int.Parse(fixedHeight);
+                gstyle.fixedWidth = ParseOr(fixedWidth, gstyle.fixedWidth);
+                gstyle.fixedHeight = ParseOr(fixedHeight, gstyle.fixedHeight);
                 Element.SetGUIStyle(gstyle);
             }
         }
@@ -854,8 +854,8 @@ public class CheckBox_Object : GUIObject
         GameObject fontobj = (GameObject)GameObject.FindWithTag("FontPlugin");
         FontPlugins font = (FontPlugins)fontobj.GetComponent(typeof(FontPlugins));
         Element.SetFont(font.getFont(fontname, fontsize));
-        // The size fields are built from floats without truncation. A non-integer value would make
-        // the next int.Parse in the inspector throw.
+        // The size fields are built from floats without truncation. A non-integer value would not
+        // parse back in the inspector.
         sizex = string.Empty + size.x;
         sizey = string.Empty + size.y;
         sizewidth = string.Empty + size.width;

@@ -711,22 +711,21 @@ public class HorizontalSlider_Object : GUIObject
 		}
 		
 		
-		// Every text field is parsed again whenever any control changed. int.Parse and float.Parse
-		// throw on empty or non-numeric text, so each field must hold a valid number at that
-		// moment.
+		// Every text field is parsed again whenever any control changed. A field that does not
+		// hold a valid number at that moment keeps its current value.
 		if(GUI.changed)
 		{
 			MessageReceiver.SendMessage("Changed");
 			
-			size.x = int.Parse(sizex);
-			size.y = int.Parse(sizey);
-			size.width = int.Parse(sizewidth);
-			size.height = int.Parse(sizeheight);
+			size.x = ParseOr(sizex, size.x);
+			size.y = ParseOr(sizey, size.y);
+			size.width = ParseOr(sizewidth, size.width);
+			size.height = ParseOr(sizeheight, size.height);
 			Element.SetRect(size);
 			
-			min = float.Parse(smin);
-			max = float.Parse(smax);
-			value = float.Parse(svalue);
+			min = ParseFloatOr(smin, min);
+			max = ParseFloatOr(smax, max);
+			value = ParseFloatOr(svalue, value);
 			
 			// Max is checked first, then min. With min 0, max 100 and value 150, the value becomes
 			// 100 and the text field is rewritten to "100". If min is above max, the value ends at
@@ -745,65 +744,65 @@ public class HorizontalSlider_Object : GUIObject
 			}
 			else
 			{
-				gstyle.border.left = int.Parse(BLeft);
-				gstyle.border.right = int.Parse(BRight);
-				gstyle.border.top = int.Parse(BTop);
-				gstyle.border.bottom = int.Parse(BBottom);
+				gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+				gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+				gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+				gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
 				
-				gstyle.padding.left = int.Parse(PLeft);
-				gstyle.padding.right = int.Parse(PRight);
-				gstyle.padding.top = int.Parse(PTop);
-				gstyle.padding.bottom = int.Parse(PBottom);
+				gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+				gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+				gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+				gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
 				
-				gstyle.margin.left = int.Parse(MLeft);
-				gstyle.margin.right = int.Parse(MRight);
-				gstyle.margin.top = int.Parse(MTop);
-				gstyle.margin.bottom = int.Parse(MBottom);
+				gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+				gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+				gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+				gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
 				
-				gstyle.overflow.left = int.Parse(OLeft);
-				gstyle.overflow.right = int.Parse(ORight);
-				gstyle.overflow.top = int.Parse(OTop);
-				gstyle.overflow.bottom = int.Parse(OBottom);
+				gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+				gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+				gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+				gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
 				
 				// contentOffset is a struct, so it is copied out, edited and assigned back;
 				// setting v.x in place on the property would not compile.
 				Vector2 v = gstyle.contentOffset;
-				v.x = int.Parse(Cx);
-				v.y = int.Parse(Cy);
+				v.x = ParseOr(Cx, v.x);
+				v.y = ParseOr(Cy, v.y);
 				gstyle.contentOffset = v;
 				
-				gstyle.fixedWidth = int.Parse(fixedWidth);
-				gstyle.fixedHeight = int.Parse(fixedHeight);
+				gstyle.fixedWidth = ParseOr(fixedWidth, gstyle.fixedWidth);
+				gstyle.fixedHeight = ParseOr(fixedHeight, gstyle.fixedHeight);
 				
 				
 				
-				gstyle2.border.left = int.Parse(BLeft2);
-				gstyle2.border.right = int.Parse(BRight2);
-				gstyle2.border.top = int.Parse(BTop2);
-				gstyle2.border.bottom = int.Parse(BBottom2);
+				gstyle2.border.left = ParseOr(BLeft2, gstyle2.border.left);
+				gstyle2.border.right = ParseOr(BRight2, gstyle2.border.right);
+				gstyle2.border.top = ParseOr(BTop2, gstyle2.border.top);
+				gstyle2.border.bottom = ParseOr(BBottom2, gstyle2.border.bottom);
 				
-				gstyle2.padding.left = int.Parse(PLeft2);
-				gstyle2.padding.right = int.Parse(PRight2);
-				gstyle2.padding.top = int.Parse(PTop2);
-				gstyle2.padding.bottom = int.Parse(PBottom2);
+				gstyle2.padding.left = ParseOr(PLeft2, gstyle2.padding.left);
+				gstyle2.padding.right = ParseOr(PRight2, gstyle2.padding.right);
+				gstyle2.padding.top = ParseOr(PTop2, gstyle2.padding.top);
+				gstyle2.padding.bottom = ParseOr(PBottom2, gstyle2.padding.bottom);
 				
-				gstyle2.margin.left = int.Parse(MLeft2);
-				gstyle2.margin.right = int.Parse(MRight2);
-				gstyle2.margin.top = int.Parse(MTop2);
-				gstyle2.margin.bottom = int.Parse(MBottom2);
+				gstyle2.margin.left = ParseOr(MLeft2, gstyle2.margin.left);
+				gstyle2.margin.right = ParseOr(MRight2, gstyle2.margin.right);
+				gstyle2.margin.top = ParseOr(MTop2, gstyle2.margin.top);
+				gstyle2.margin.bottom = ParseOr(MBottom2, gstyle2.margin.bottom);
 				
-				gstyle2.overflow.left = int.Parse(OLeft2);
-				gstyle2.overflow.right = int.Parse(ORight2);
-				gstyle2.overflow.top = int.Parse(OTop2);
-				gstyle2.overflow.bottom = int.Parse(OBottom2);
+				gstyle2.overflow.left = ParseOr(OLeft2, gstyle2.overflow.left);
+				gstyle2.overflow.right = ParseOr(ORight2, gstyle2.overflow.right);
+				gstyle2.overflow.top = ParseOr(OTop2, gstyle2.overflow.top);
+				gstyle2.overflow.bottom = ParseOr(OBottom2, gstyle2.overflow.bottom);
 				
 				Vector2 v2 = gstyle.contentOffset;
-				v2.x = int.Parse(Cx2);
-				v2.y = int.Parse(Cy2);
+				v2.x = ParseOr(Cx2, v2.x);
+				v2.y = ParseOr(Cy2, v2.y);
 				gstyle2.contentOffset = v2;
 				
-				gstyle2.fixedWidth = int.Parse(fixedWidth2);
-				gstyle2.fixedHeight = int.Parse(fixedHeight2);
+				gstyle2.fixedWidth = ParseOr(fixedWidth2, gstyle2.fixedWidth);
+				gstyle2.fixedHeight = ParseOr(fixedHeight2, gstyle2.fixedHeight);
 				
 				
 				// Both styles are always passed together. Only the custom-style branch builds them

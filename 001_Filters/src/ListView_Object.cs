@@ -386,8 +386,7 @@ public class ListView_Object : GUIObject {
 			visible = GUI.Toggle(new Rect(5,65,200,20),visible,"Visible");
 			GUI.Label(new Rect(5,95,100,20),"Rect:");
 			GUI.Label(new Rect(5,120,40,20),"x: ");
-			// The rect is edited as text. These strings are parsed with int.Parse further down, so
-			// they must hold whole numbers.
+			// The rect is edited as text. These strings are parsed as whole numbers further down.
 			sizex = GUI.TextField(new Rect(45,120,100,20),sizex);
 			GUI.Label(new Rect(5,150,40,20),"y: ");
 			sizey = GUI.TextField(new Rect(45,150,100,20),sizey);
@@ -1474,12 +1473,11 @@ public class ListView_Object : GUIObject {
 		if(GUI.changed)
 		{
 			MessageReceiver.SendMessage("Changed");
-			// int.Parse throws on empty text, on non-numeric text and on values outside the int
-			// range. If it throws, none of the lines after it in this block run for that pass.
-			size.x = int.Parse(sizex);
-			size.y = int.Parse(sizey);
-			size.width = int.Parse(sizewidth);
-			size.height = int.Parse(sizeheight);
+			// Empty text, non-numeric text and values outside the int range keep the current value.
+			size.x = ParseOr(sizex, size.x);
+			size.y = ParseOr(sizey, size.y);
+			size.width = ParseOr(sizewidth, size.width);
+			size.height = ParseOr(sizeheight, size.height);
 			Element.SetRect(size);
 			// The scrollbar setting is applied on every change, whichever sheet is open.
 			Element.SetShowScrollbarsAllways(allwaysScrollers);
@@ -1494,120 +1492,120 @@ public class ListView_Object : GUIObject {
 			}
 			if(StandardStyle == false)
 			{
-				gstyle.border.left = int.Parse(BLeft);
-				gstyle.border.right = int.Parse(BRight);
-				gstyle.border.top = int.Parse(BTop);
-				gstyle.border.bottom = int.Parse(BBottom);
-				gstyle.padding.left = int.Parse(PLeft);
-				gstyle.padding.right = int.Parse(PRight);
-				gstyle.padding.top = int.Parse(PTop);
-				gstyle.padding.bottom = int.Parse(PBottom);
-				gstyle.margin.left = int.Parse(MLeft);
-				gstyle.margin.right = int.Parse(MRight);
-				gstyle.margin.top = int.Parse(MTop);
-				gstyle.margin.bottom = int.Parse(MBottom);
-				gstyle.overflow.left = int.Parse(OLeft);
-				gstyle.overflow.right = int.Parse(ORight);
-				gstyle.overflow.top = int.Parse(OTop);
-				gstyle.overflow.bottom = int.Parse(OBottom);
+				gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+				gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+				gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+				gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
+				gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+				gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+				gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+				gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
+				gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+				gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+				gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+				gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
+				gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+				gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+				gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+				gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
 				// contentOffset is a Vector2 value, so it is copied, changed and assigned back.
 				// Changing gstyle.contentOffset.x directly would not compile.
 				Vector2 ccg = gstyle.contentOffset;
-				ccg.x = int.Parse(Cx);
-				ccg.y = int.Parse(Cy);
+				ccg.x = ParseOr(Cx, ccg.x);
+				ccg.y = ParseOr(Cy, ccg.y);
 				gstyle.contentOffset = ccg;
-				gstyle.fixedWidth = int.Parse(fixedWidth);
-				gstyle.fixedHeight = int.Parse(fixedHeight);
+				gstyle.fixedWidth = ParseOr(fixedWidth, gstyle.fixedWidth);
+				gstyle.fixedHeight = ParseOr(fixedHeight, gstyle.fixedHeight);
 				
-				gstyle2.border.left = int.Parse(BLeft2);
-				gstyle2.border.right = int.Parse(BRight2);
-				gstyle2.border.top = int.Parse(BTop2);
-				gstyle2.border.bottom = int.Parse(BBottom2);
-				gstyle2.padding.left = int.Parse(PLeft2);
-				gstyle2.padding.right = int.Parse(PRight2);
-				gstyle2.padding.top = int.Parse(PTop2);
-				gstyle2.padding.bottom = int.Parse(PBottom2);
-				gstyle2.margin.left = int.Parse(MLeft2);
-				gstyle2.margin.right = int.Parse(MRight2);
-				gstyle2.margin.top = int.Parse(MTop2);
-				gstyle2.margin.bottom = int.Parse(MBottom2);
-				gstyle2.overflow.left = int.Parse(OLeft2);
-				gstyle2.overflow.right = int.Parse(ORight2);
-				gstyle2.overflow.top = int.Parse(OTop2);
-				gstyle2.overflow.bottom = int.Parse(OBottom2);
+				gstyle2.border.left = ParseOr(BLeft2, gstyle2.border.left);
+				gstyle2.border.right = ParseOr(BRight2, gstyle2.border.right);
+				gstyle2.border.top = ParseOr(BTop2, gstyle2.border.top);
+				gstyle2.border.bottom = ParseOr(BBottom2, gstyle2.border.bottom);
+				gstyle2.padding.left = ParseOr(PLeft2, gstyle2.padding.left);
+				gstyle2.padding.right = ParseOr(PRight2, gstyle2.padding.right);
+				gstyle2.padding.top = ParseOr(PTop2, gstyle2.padding.top);
+				gstyle2.padding.bottom = ParseOr(PBottom2, gstyle2.padding.bottom);
+				gstyle2.margin.left = ParseOr(MLeft2, gstyle2.margin.left);
+				gstyle2.margin.right = ParseOr(MRight2, gstyle2.margin.right);
+				gstyle2.margin.top = ParseOr(MTop2, gstyle2.margin.top);
+				gstyle2.margin.bottom = ParseOr(MBottom2, gstyle2.margin.bottom);
+				gstyle2.overflow.left = ParseOr(OLeft2, gstyle2.overflow.left);
+				gstyle2.overflow.right = ParseOr(ORight2, gstyle2.overflow.right);
+				gstyle2.overflow.top = ParseOr(OTop2, gstyle2.overflow.top);
+				gstyle2.overflow.bottom = ParseOr(OBottom2, gstyle2.overflow.bottom);
 				Vector2 ccg2 = gstyle2.contentOffset;
-				ccg2.x = int.Parse(Cx2);
-				ccg2.y = int.Parse(Cy2);
+				ccg2.x = ParseOr(Cx2, ccg2.x);
+				ccg2.y = ParseOr(Cy2, ccg2.y);
 				gstyle2.contentOffset = ccg2;
-				gstyle2.fixedWidth = int.Parse(fixedWidth2);
-				gstyle2.fixedHeight = int.Parse(fixedHeight2);
+				gstyle2.fixedWidth = ParseOr(fixedWidth2, gstyle2.fixedWidth);
+				gstyle2.fixedHeight = ParseOr(fixedHeight2, gstyle2.fixedHeight);
 				
-				gstyle3.border.left = int.Parse(BLeft3);
-				gstyle3.border.right = int.Parse(BRight3);
-				gstyle3.border.top = int.Parse(BTop3);
-				gstyle3.border.bottom = int.Parse(BBottom3);
-				gstyle3.padding.left = int.Parse(PLeft3);
-				gstyle3.padding.right = int.Parse(PRight3);
-				gstyle3.padding.top = int.Parse(PTop3);
-				gstyle3.padding.bottom = int.Parse(PBottom3);
-				gstyle3.margin.left = int.Parse(MLeft3);
-				gstyle3.margin.right = int.Parse(MRight3);
-				gstyle3.margin.top = int.Parse(MTop3);
-				gstyle3.margin.bottom = int.Parse(MBottom3);
-				gstyle3.overflow.left = int.Parse(OLeft3);
-				gstyle3.overflow.right = int.Parse(ORight3);
-				gstyle3.overflow.top = int.Parse(OTop3);
-				gstyle3.overflow.bottom = int.Parse(OBottom3);
+				gstyle3.border.left = ParseOr(BLeft3, gstyle3.border.left);
+				gstyle3.border.right = ParseOr(BRight3, gstyle3.border.right);
+				gstyle3.border.top = ParseOr(BTop3, gstyle3.border.top);
+				gstyle3.border.bottom = ParseOr(BBottom3, gstyle3.border.bottom);
+				gstyle3.padding.left = ParseOr(PLeft3, gstyle3.padding.left);
+				gstyle3.padding.right = ParseOr(PRight3, gstyle3.padding.right);
+				gstyle3.padding.top = ParseOr(PTop3, gstyle3.padding.top);
+				gstyle3.padding.bottom = ParseOr(PBottom3, gstyle3.padding.bottom);
+				gstyle3.margin.left = ParseOr(MLeft3, gstyle3.margin.left);
+				gstyle3.margin.right = ParseOr(MRight3, gstyle3.margin.right);
+				gstyle3.margin.top = ParseOr(MTop3, gstyle3.margin.top);
+				gstyle3.margin.bottom = ParseOr(MBottom3, gstyle3.margin.bottom);
+				gstyle3.overflow.left = ParseOr(OLeft3, gstyle3.overflow.left);
+				gstyle3.overflow.right = ParseOr(ORight3, gstyle3.overflow.right);
+				gstyle3.overflow.top = ParseOr(OTop3, gstyle3.overflow.top);
+				gstyle3.overflow.bottom = ParseOr(OBottom3, gstyle3.overflow.bottom);
 				// ccg is reused for the thumb styles. Each block reads a new copy from its own
 				// style first, so no values carry over between styles.
 				ccg = gstyle3.contentOffset;
-				ccg.x = int.Parse(Cx3);
-				ccg.y = int.Parse(Cy3);
+				ccg.x = ParseOr(Cx3, ccg.x);
+				ccg.y = ParseOr(Cy3, ccg.y);
 				gstyle3.contentOffset = ccg;
-				gstyle3.fixedWidth = int.Parse(fixedWidth3);
-				gstyle3.fixedHeight = int.Parse(fixedHeight3);
+				gstyle3.fixedWidth = ParseOr(fixedWidth3, gstyle3.fixedWidth);
+				gstyle3.fixedHeight = ParseOr(fixedHeight3, gstyle3.fixedHeight);
 				
-				gstyle4.border.left = int.Parse(BLeft4);
-				gstyle4.border.right = int.Parse(BRight4);
-				gstyle4.border.top = int.Parse(BTop4);
-				gstyle4.border.bottom = int.Parse(BBottom4);
-				gstyle4.padding.left = int.Parse(PLeft4);
-				gstyle4.padding.right = int.Parse(PRight4);
-				gstyle4.padding.top = int.Parse(PTop4);
-				gstyle4.padding.bottom = int.Parse(PBottom4);
-				gstyle4.margin.left = int.Parse(MLeft4);
-				gstyle4.margin.right = int.Parse(MRight4);
-				gstyle4.margin.top = int.Parse(MTop4);
-				gstyle4.margin.bottom = int.Parse(MBottom4);
-				gstyle4.overflow.left = int.Parse(OLeft4);
-				gstyle4.overflow.right = int.Parse(ORight4);
-				gstyle4.overflow.top = int.Parse(OTop4);
-				gstyle4.overflow.bottom = int.Parse(OBottom4);
+				gstyle4.border.left = ParseOr(BLeft4, gstyle4.border.left);
+				gstyle4.border.right = ParseOr(BRight4, gstyle4.border.right);
+				gstyle4.border.top = ParseOr(BTop4, gstyle4.border.top);
+				gstyle4.border.bottom = ParseOr(BBottom4, gstyle4.border.bottom);
+				gstyle4.padding.left = ParseOr(PLeft4, gstyle4.padding.left);
+				gstyle4.padding.right = ParseOr(PRight4, gstyle4.padding.right);
+				gstyle4.padding.top = ParseOr(PTop4, gstyle4.padding.top);
+				gstyle4.padding.bottom = ParseOr(PBottom4, gstyle4.padding.bottom);
+				gstyle4.margin.left = ParseOr(MLeft4, gstyle4.margin.left);
+				gstyle4.margin.right = ParseOr(MRight4, gstyle4.margin.right);
+				gstyle4.margin.top = ParseOr(MTop4, gstyle4.margin.top);
+				gstyle4.margin.bottom = ParseOr(MBottom4, gstyle4.margin.bottom);
+				gstyle4.overflow.left = ParseOr(OLeft4, gstyle4.overflow.left);
+				gstyle4.overflow.right = ParseOr(ORight4, gstyle4.overflow.right);
+				gstyle4.overflow.top = ParseOr(OTop4, gstyle4.overflow.top);
+				gstyle4.overflow.bottom = ParseOr(OBottom4, gstyle4.overflow.bottom);
 				ccg = gstyle4.contentOffset;
-				ccg.x = int.Parse(Cx4);
-				ccg.y = int.Parse(Cy4);
+				ccg.x = ParseOr(Cx4, ccg.x);
+				ccg.y = ParseOr(Cy4, ccg.y);
 				gstyle4.contentOffset = ccg;
-				gstyle4.fixedWidth = int.Parse(fixedWidth4);
-				gstyle4.fixedHeight = int.Parse(fixedHeight4);
+				gstyle4.fixedWidth = ParseOr(fixedWidth4, gstyle4.fixedWidth);
+				gstyle4.fixedHeight = ParseOr(fixedHeight4, gstyle4.fixedHeight);
 				
 				// gstyle5 has no content offset or fixed size fields, so only the four edge sets
 				// are applied to it.
-				gstyle5.border.left = int.Parse(BLeft5);
-				gstyle5.border.right = int.Parse(BRight5);
-				gstyle5.border.top = int.Parse(BTop5);
-				gstyle5.border.bottom = int.Parse(BBottom5);
-				gstyle5.padding.left = int.Parse(PLeft5);
-				gstyle5.padding.right = int.Parse(PRight5);
-				gstyle5.padding.top = int.Parse(PTop5);
-				gstyle5.padding.bottom = int.Parse(PBottom5);
-				gstyle5.margin.left = int.Parse(MLeft5);
-				gstyle5.margin.right = int.Parse(MRight5);
-				gstyle5.margin.top = int.Parse(MTop5);
-				gstyle5.margin.bottom = int.Parse(MBottom5);
-				gstyle5.overflow.left = int.Parse(OLeft5);
-				gstyle5.overflow.right = int.Parse(ORight5);
-				gstyle5.overflow.top = int.Parse(OTop5);
-				gstyle5.overflow.bottom = int.Parse(OBottom5);
+				gstyle5.border.left = ParseOr(BLeft5, gstyle5.border.left);
+				gstyle5.border.right = ParseOr(BRight5, gstyle5.border.right);
+				gstyle5.border.top = ParseOr(BTop5, gstyle5.border.top);
+				gstyle5.border.bottom = ParseOr(BBottom5, gstyle5.border.bottom);
+				gstyle5.padding.left = ParseOr(PLeft5, gstyle5.padding.left);
+				gstyle5.padding.right = ParseOr(PRight5, gstyle5.padding.right);
+				gstyle5.padding.top = ParseOr(PTop5, gstyle5.padding.top);
+				gstyle5.padding.bottom = ParseOr(PBottom5, gstyle5.padding.bottom);
+				gstyle5.margin.left = ParseOr(MLeft5, gstyle5.margin.left);
+				gstyle5.margin.right = ParseOr(MRight5, gstyle5.margin.right);
+				gstyle5.margin.top = ParseOr(MTop5, gstyle5.margin.top);
+				gstyle5.margin.bottom = ParseOr(MBottom5, gstyle5.margin.bottom);
+				gstyle5.overflow.left = ParseOr(OLeft5, gstyle5.overflow.left);
+				gstyle5.overflow.right = ParseOr(ORight5, gstyle5.overflow.right);
+				gstyle5.overflow.top = ParseOr(OTop5, gstyle5.overflow.top);
+				gstyle5.overflow.bottom = ParseOr(OBottom5, gstyle5.overflow.bottom);
 				
 				// The styles are passed after their fields are set. Any later change to these
 				// objects goes through this block again and is re-applied.

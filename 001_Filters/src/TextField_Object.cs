@@ -32,8 +32,8 @@ public class TextField_Object : GUIObject
     private int selectedSheet;
     
     /// <summary>
-    /// Text mirrors of size that the inspector edits. InspectorDraw parses them back with
-    /// int.Parse, so they must always hold plain integer text.
+    /// Text mirrors of size that the inspector edits. InspectorDraw parses them back as whole
+    /// numbers.
     /// </summary>
     private string sizex = string.Empty;
     private string sizey = string.Empty;
@@ -476,15 +476,14 @@ public class TextField_Object : GUIObject
             GUI.EndScrollView();
         }   
         // GUI.changed covers every control drawn above, including the tab grid and the toggles.
-        // int.Parse throws on empty or non-numeric text, so every field below must hold an integer
-        // whenever this runs.
+        // A field below that does not hold an integer keeps its current value.
         if (GUI.changed)
         {
             MessageReceiver.SendMessage("Changed");
-            size.x = int.Parse(sizex);
-            size.y = int.Parse(sizey);
-            size.width = int.Parse(sizewidth);
-            size.height = int.Parse(sizeheight);
+            size.x = ParseOr(sizex, size.x);
+            size.y = ParseOr(sizey, size.y);
+            size.width = ParseOr(sizewidth, size.width);
+            size.height = ParseOr(sizeheight, size.height);
             Element.SetRect(size);
             // Standard style drops the custom GUIStyle from the element but keeps gstyle and its
             // text fields, so unticking restores the earlier settings.
@@ -492,30 +491,30 @@ public class TextField_Object : GUIObject
                 Element.RemoveGUIStyle();
             else
             {                
-                gstyle.border.left = int.Parse(BLeft);
-                gstyle.border.right = int.Parse(BRight);
-                gstyle.border.top = int.Parse(BTop);
-                gstyle.border.bottom = int.Parse(BBottom);
-                gstyle.padding.left = int.Parse(PLeft);
-                gstyle.padding.right = int.Parse(PRight);
-                gstyle.padding.top = int.Parse(PTop);
-                gstyle.padding.bottom = int.Parse(PBottom);
-                gstyle.margin.left = int.Parse(MLeft);
-                gstyle.margin.right = int.Parse(MRight);
-                gstyle.margin.top = int.Parse(MTop);
-                gstyle.margin.bottom = int.Parse(MBottom);
-                gstyle.overflow.left = int.Parse(OLeft);
-                gstyle.overflow.right = int.Parse(ORight);
-                gstyle.overflow.top = int.Parse(OTop);
-                gstyle.overflow.bottom = int.Parse(OBottom);
+                gstyle.border.left = ParseOr(BLeft, gstyle.border.left);
+                gstyle.border.right = ParseOr(BRight, gstyle.border.right);
+                gstyle.border.top = ParseOr(BTop, gstyle.border.top);
+                gstyle.border.bottom = ParseOr(BBottom, gstyle.border.bottom);
+                gstyle.padding.left = ParseOr(PLeft, gstyle.padding.left);
+                gstyle.padding.right = ParseOr(PRight, gstyle.padding.right);
+                gstyle.padding.top = ParseOr(PTop, gstyle.padding.top);
+                gstyle.padding.bottom = ParseOr(PBottom, gstyle.padding.bottom);
+                gstyle.margin.left = ParseOr(MLeft, gstyle.margin.left);
+                gstyle.margin.right = ParseOr(MRight, gstyle.margin.right);
+                gstyle.margin.top = ParseOr(MTop, gstyle.margin.top);
+                gstyle.margin.bottom = ParseOr(MBottom, gstyle.margin.bottom);
+                gstyle.overflow.left = ParseOr(OLeft, gstyle.overflow.left);
+                gstyle.overflow.right = ParseOr(ORight, gstyle.overflow.right);
+                gstyle.overflow.top = ParseOr(OTop, gstyle.overflow.top);
+                gstyle.overflow.bottom = ParseOr(OBottom, gstyle.overflow.bottom);
                 // contentOffset is a Vector2 struct property, so it is copied out, edited and
                 // assigned back. Assigning to its fields directly would not compile.
                 Vector2 cont = gstyle.contentOffset;
-                cont.x = int.Parse(Cx);
-                cont.y = int.Parse(Cy);
+                cont.x = ParseOr(Cx, cont.x);
+                cont.y = ParseOr(Cy, cont.y);
                 gstyle.contentOffset = cont;
-                gstyle.fixedWidth = int.Parse(fixedWidth);
-                gstyle.fixedHeight = int.Parse(fixedHeight);
+                gstyle.fixedWidth = ParseOr(fixedWidth, gstyle.fixedWidth);
+                gstyle.fixedHeight = ParseOr(fixedHeight, gstyle.fixedHeight);
                 Element.SetGUIStyle(gstyle);
             }
         }
@@ -772,7 +771,7 @@ public class TextField_Object : GUIObject
         Element.SetSelectionColor(selectionColor);
         
         // No int cast here, so a fractional value would produce text such as "12.5", which
-        // int.Parse in InspectorDraw rejects.
+        // InspectorDraw does not parse back.
         sizex = string.Empty + size.x;
         sizey = string.Empty + size.y;
         sizewidth = string.Empty + size.width;
