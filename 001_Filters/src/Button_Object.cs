@@ -697,14 +697,14 @@ public class Button_Object : GUIObject {
 		gstyle = LoadGUIStyle(reader);
 
 		/* Read the referenses to the images */
-		normalBack = ImageFolder + reader.ReadLine();
-		hoverBack = ImageFolder + reader.ReadLine();
-		activeBack = ImageFolder + reader.ReadLine();
-		focusBack = ImageFolder + reader.ReadLine();
-		onNormalBack = ImageFolder + reader.ReadLine();
-		onHoverBack = ImageFolder + reader.ReadLine();
-		onActiveBack = ImageFolder + reader.ReadLine();
-		onFocusBack = ImageFolder + reader.ReadLine();
+		normalBack = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack = ImportPath(ImageFolder, reader.ReadLine());
 		
 		/* Now load the images */
 		GameObject go = GameObject.FindWithTag("GUIDialogShower");

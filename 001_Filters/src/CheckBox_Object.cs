@@ -743,14 +743,14 @@ public class CheckBox_Object : GUIObject
         gstyle = LoadGUIStyle(reader);
         // A line written as a bare imagePath still becomes non-empty after the prefix, so a load
         // request is sent for it.
-        normalBack = ImageFolder + reader.ReadLine();
-        hoverBack = ImageFolder + reader.ReadLine();
-        activeBack = ImageFolder + reader.ReadLine();
-        focusBack = ImageFolder + reader.ReadLine();
-        onNormalBack = ImageFolder + reader.ReadLine();
-        onHoverBack = ImageFolder + reader.ReadLine();
-        onActiveBack = ImageFolder + reader.ReadLine();
-        onFocusBack = ImageFolder + reader.ReadLine();
+        normalBack = ImportPath(ImageFolder, reader.ReadLine());
+        hoverBack = ImportPath(ImageFolder, reader.ReadLine());
+        activeBack = ImportPath(ImageFolder, reader.ReadLine());
+        focusBack = ImportPath(ImageFolder, reader.ReadLine());
+        onNormalBack = ImportPath(ImageFolder, reader.ReadLine());
+        onHoverBack = ImportPath(ImageFolder, reader.ReadLine());
+        onActiveBack = ImportPath(ImageFolder, reader.ReadLine());
+        onFocusBack = ImportPath(ImageFolder, reader.ReadLine());
 
         // Objects tagged "GUIDialogShower" and "FontPlugin" must exist in the scene. FindWithTag
         // returns null otherwise, and the following GetComponent call fails.

@@ -1840,38 +1840,38 @@ public class ListView_Object : GUIObject {
 		gstyle4 = LoadGUIStyle(reader);
 		gstyle5 = LoadGUIStyle(reader);
 		gstyle6 = LoadGUIStyle(reader);
-		normalBack = ImageFolder+reader.ReadLine();
-		hoverBack = ImageFolder+reader.ReadLine();
-		activeBack = ImageFolder+reader.ReadLine();
-		focusBack = ImageFolder+reader.ReadLine();
-		onNormalBack = ImageFolder+reader.ReadLine();
-		onHoverBack = ImageFolder+reader.ReadLine();
-		onActiveBack = ImageFolder+reader.ReadLine();
-		onFocusBack = ImageFolder+reader.ReadLine();
-		normalBack2 = ImageFolder+reader.ReadLine();
-		hoverBack2 = ImageFolder+reader.ReadLine();
-		activeBack2 = ImageFolder+reader.ReadLine();
-		focusBack2 = ImageFolder+reader.ReadLine();
-		onNormalBack2 = ImageFolder+reader.ReadLine();
-		onHoverBack2 = ImageFolder+reader.ReadLine();
-		onActiveBack2 = ImageFolder+reader.ReadLine();
-		onFocusBack2 = ImageFolder+reader.ReadLine();
-		normalBack3 = ImageFolder+reader.ReadLine();
-		hoverBack3 = ImageFolder+reader.ReadLine();
-		activeBack3 = ImageFolder+reader.ReadLine();
-		focusBack3 = ImageFolder+reader.ReadLine();
-		onNormalBack3 = ImageFolder+reader.ReadLine();
-		onHoverBack3 = ImageFolder+reader.ReadLine();
-		onActiveBack3 = ImageFolder+reader.ReadLine();
-		onFocusBack3 = ImageFolder+reader.ReadLine();
-		normalBack4 = ImageFolder+reader.ReadLine();
-		hoverBack4 = ImageFolder+reader.ReadLine();
-		activeBack4 = ImageFolder+reader.ReadLine();
-		focusBack4 = ImageFolder+reader.ReadLine();
-		onNormalBack4 = ImageFolder+reader.ReadLine();
-		onHoverBack4 = ImageFolder+reader.ReadLine();
-		onActiveBack4 = ImageFolder+reader.ReadLine();
-		onFocusBack4 = ImageFolder+reader.ReadLine();
+		normalBack = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack = ImportPath(ImageFolder, reader.ReadLine());
+		normalBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		normalBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		normalBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack4 = ImportPath(ImageFolder, reader.ReadLine());
 		
 		// Needs an object tagged GUIDialogShower. FindWithTag returns null when no such object
 		// exists, and the GetComponent call then throws.
@@ -2203,8 +2203,8 @@ public class ListView_Object : GUIObject {
 		}
 		// The background and list image paths come after the four style groups in the file, so
 		// they are read only after all the state requests above have been sent.
-		backImage = ImageFolder+reader.ReadLine();
-		ListImage = ImageFolder+reader.ReadLine();
+		backImage = ImportPath(ImageFolder, reader.ReadLine());
+		ListImage = ImportPath(ImageFolder, reader.ReadLine());
 		if(backImage != string.Empty)
 		{
 			backImageSeq = shower.GetSeqNum();

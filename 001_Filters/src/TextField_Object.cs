@@ -628,7 +628,7 @@ public class TextField_Object : GUIObject
         if (System.IO.File.Exists(onFocusBack))
             System.IO.File.Copy(onFocusBack, CopyPath + System.IO.Path.GetFileName(onFocusBack), true);
         // A line is written for every state even when no image is set. GetFileName("") is "", so
-        // that line is just imagePath, and Import will read back ImageFolder plus imagePath.
+        // that line is just imagePath, which Import reads back as no image.
         writer.WriteLine(imagePath + System.IO.Path.GetFileName(normalBack));
         writer.WriteLine(imagePath + System.IO.Path.GetFileName(hoverBack));
         writer.WriteLine(imagePath + System.IO.Path.GetFileName(activeBack));
@@ -654,9 +654,9 @@ public class TextField_Object : GUIObject
     }
         
     /// <summary>
-    /// Reads the format written by Export. Image lines become ImageFolder plus the stored name. The
-    /// inspector text fields are then rebuilt from the loaded values, because Export does not store
-    /// them.
+    /// Reads the format written by Export. Image lines become ImageFolder plus the stored name, or
+    /// empty where no file name is stored. The inspector text fields are then rebuilt from the
+    /// loaded values, because Export does not store them.
     /// </summary>
     public override void Import(System.IO.StreamReader reader, string ImageFolder)
     {        
@@ -666,16 +666,15 @@ public class TextField_Object : GUIObject
         comment = reader.ReadLine();
         visible = LoadBool(reader);
         gstyle = LoadGUIStyle(reader);
-        // ReadLine returns null at end of stream. Concatenating null with ImageFolder gives
-        // ImageFolder itself, not null.
-        normalBack = ImageFolder + reader.ReadLine();
-        hoverBack = ImageFolder + reader.ReadLine();
-        activeBack = ImageFolder + reader.ReadLine();
-        focusBack = ImageFolder + reader.ReadLine();
-        onNormalBack = ImageFolder + reader.ReadLine();
-        onHoverBack = ImageFolder + reader.ReadLine();
-        onActiveBack = ImageFolder + reader.ReadLine();
-        onFocusBack = ImageFolder + reader.ReadLine();
+        // ReadLine returns null at end of stream, which reads as no image.
+        normalBack = ImportPath(ImageFolder, reader.ReadLine());
+        hoverBack = ImportPath(ImageFolder, reader.ReadLine());
+        activeBack = ImportPath(ImageFolder, reader.ReadLine());
+        focusBack = ImportPath(ImageFolder, reader.ReadLine());
+        onNormalBack = ImportPath(ImageFolder, reader.ReadLine());
+        onHoverBack = ImportPath(ImageFolder, reader.ReadLine());
+        onActiveBack = ImportPath(ImageFolder, reader.ReadLine());
+        onFocusBack = ImportPath(ImageFolder, reader.ReadLine());
         // Each non-empty path gets a fresh sequence number before LoadImageLoad is sent.
         // ImageLoaded uses that number to put the texture into the matching state.
         GameObject gobj = GameObject.FindWithTag("GUIDialogShower");

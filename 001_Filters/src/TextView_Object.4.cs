@@ -54,50 +54,50 @@ public partial class TextView_Object : GUIObject{
 		// hover, active, focus, then the four "on" states. Every path is the image folder prefix
 		// joined directly to the stored line, with no separator added here, so the prefix must
 		// already end with whatever separator the saved names expect.
-		normalBack = ImageFolder + reader.ReadLine();
-		hoverBack = ImageFolder + reader.ReadLine();
-		activeBack = ImageFolder + reader.ReadLine();
-		focusBack = ImageFolder + reader.ReadLine();
-		onNormalBack = ImageFolder + reader.ReadLine();
-		onHoverBack = ImageFolder + reader.ReadLine();
-		onActiveBack = ImageFolder + reader.ReadLine();
-		onFocusBack = ImageFolder + reader.ReadLine();
+		normalBack = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack = ImportPath(ImageFolder, reader.ReadLine());
 
-		normalBack2 = ImageFolder + reader.ReadLine();
-		hoverBack2 = ImageFolder + reader.ReadLine();
-		activeBack2 = ImageFolder + reader.ReadLine();
-		focusBack2 = ImageFolder + reader.ReadLine();
-		onNormalBack2 = ImageFolder + reader.ReadLine();
-		onHoverBack2 = ImageFolder + reader.ReadLine();
-		onActiveBack2 = ImageFolder + reader.ReadLine();
-		onFocusBack2 = ImageFolder + reader.ReadLine();
+		normalBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack2 = ImportPath(ImageFolder, reader.ReadLine());
 
-		normalBack3 = ImageFolder + reader.ReadLine();
-		hoverBack3 = ImageFolder + reader.ReadLine();
-		activeBack3 = ImageFolder + reader.ReadLine();
-		focusBack3 = ImageFolder + reader.ReadLine();
-		onNormalBack3 = ImageFolder + reader.ReadLine();
-		onHoverBack3 = ImageFolder + reader.ReadLine();
-		onActiveBack3 = ImageFolder + reader.ReadLine();
-		onFocusBack3 = ImageFolder + reader.ReadLine();
+		normalBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack3 = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack3 = ImportPath(ImageFolder, reader.ReadLine());
 
-		normalBack4 = ImageFolder + reader.ReadLine();
-		hoverBack4 = ImageFolder + reader.ReadLine();
-		activeBack4 = ImageFolder + reader.ReadLine();
-		focusBack4 = ImageFolder + reader.ReadLine();
-		onNormalBack4 = ImageFolder + reader.ReadLine();
-		onHoverBack4 = ImageFolder + reader.ReadLine();
-		onActiveBack4 = ImageFolder + reader.ReadLine();
-		onFocusBack4 = ImageFolder + reader.ReadLine();
+		normalBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack4 = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack4 = ImportPath(ImageFolder, reader.ReadLine());
 
-		normalBack5 = ImageFolder + reader.ReadLine();
-		hoverBack5 = ImageFolder + reader.ReadLine();
-		activeBack5 = ImageFolder + reader.ReadLine();
-		focusBack5 = ImageFolder + reader.ReadLine();
-		onNormalBack5 = ImageFolder + reader.ReadLine();
-		onHoverBack5 = ImageFolder + reader.ReadLine();
-		onActiveBack5 = ImageFolder + reader.ReadLine();
-		onFocusBack5 = ImageFolder + reader.ReadLine();
+		normalBack5 = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack5 = ImportPath(ImageFolder, reader.ReadLine());
+		activeBack5 = ImportPath(ImageFolder, reader.ReadLine());
+		focusBack5 = ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack5 = ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack5 = ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack5 = ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack5 = ImportPath(ImageFolder, reader.ReadLine());
 		
 		// GameObject.FindWithTag returns null when no object carries the tag. Calling GetComponent
 		// on that null would throw, so a "GUIDialogShower" object has to exist in the scene before

@@ -1113,23 +1113,23 @@ public class VerticalSlider_Object : GUIObject
 		Element.value = value;
 		gstyle=LoadGUIStyle(reader);
 		gstyle2=LoadGUIStyle(reader);
-		normalBack = ImageFolder+reader.ReadLine();
-		hoverBack= ImageFolder+reader.ReadLine();
-		activeBack= ImageFolder+reader.ReadLine();
-		focusBack= ImageFolder+reader.ReadLine();
-		onNormalBack= ImageFolder+reader.ReadLine();
-		onHoverBack= ImageFolder+reader.ReadLine();
-		onActiveBack= ImageFolder+reader.ReadLine();
-		onFocusBack= ImageFolder+reader.ReadLine();
+		normalBack = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack= ImportPath(ImageFolder, reader.ReadLine());
+		activeBack= ImportPath(ImageFolder, reader.ReadLine());
+		focusBack= ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack= ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack= ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack= ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack= ImportPath(ImageFolder, reader.ReadLine());
 		
-		normalBack2 = ImageFolder+reader.ReadLine();
-		hoverBack2= ImageFolder+reader.ReadLine();
-		activeBack2= ImageFolder+reader.ReadLine();
-		focusBack2= ImageFolder+reader.ReadLine();
-		onNormalBack2= ImageFolder+reader.ReadLine();
-		onHoverBack2= ImageFolder+reader.ReadLine();
-		onActiveBack2= ImageFolder+reader.ReadLine();
-		onFocusBack2= ImageFolder+reader.ReadLine();
+		normalBack2 = ImportPath(ImageFolder, reader.ReadLine());
+		hoverBack2= ImportPath(ImageFolder, reader.ReadLine());
+		activeBack2= ImportPath(ImageFolder, reader.ReadLine());
+		focusBack2= ImportPath(ImageFolder, reader.ReadLine());
+		onNormalBack2= ImportPath(ImageFolder, reader.ReadLine());
+		onHoverBack2= ImportPath(ImageFolder, reader.ReadLine());
+		onActiveBack2= ImportPath(ImageFolder, reader.ReadLine());
+		onFocusBack2= ImportPath(ImageFolder, reader.ReadLine());
 		// An object tagged GUIDialogShower must exist in the scene. Its sequence numbers are
 		// shared with the dialogs, so loaded images cannot collide with open or colour requests.
 		GameObject Tempobj = GameObject.FindWithTag("GUIDialogShower") as GameObject;
