@@ -137,6 +137,26 @@ public class GuiBuilderTests : IDisposable
 		Assert.True(Shows("Button", "Play", ButtonRect));
 		Assert.True(Shows("Label", "Hello", LabelRect));
 		Assert.Equal("Greeting", objects.selectedObject.name);
+		// Only the normal state had an image; the others come back with none.
+		Ui.ClickAt(ButtonRect.x + 10f, ButtonRect.y + 10f);
+		var imported = (Button_Object)objects.selectedObject;
+		Assert.EndsWith("normal.png", imported.normalBack);
+		Assert.Equal(string.Empty, imported.hoverBack);
+	}
+
+	[Fact]
+	public void YesToSavingANeverSavedLayoutBeforeNewSavesItThenClears()
+	{
+		AddButtonAndLabel();
+		string path = Path.Combine(folder, "kept.ugef");
+		Ui.Menu("File", "New");
+		Ui.Click("Yes");
+		FilePanel(path, "Save");
+		Assert.False(Shows("Label", "Hello", LabelRect));
+
+		Ui.Menu("File", "Open...");
+		FilePanel(path, "Open");
+		Assert.True(Shows("Label", "Hello", LabelRect));
 	}
 
 	[Fact]
