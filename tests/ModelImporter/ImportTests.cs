@@ -87,6 +87,52 @@ public class ImportTests : IDisposable
 	}
 
 	[Fact]
+	public void BinaryStlWithHeaderColourBytesAbove127KeepsItsFacetsAndColour()
+	{
+		var path = Path.Combine(dir, "tetra.stl");
+		using (var w = new BinaryWriter(File.Create(path)))
+		{
+			var header = new byte[80];
+			System.Text.Encoding.ASCII.GetBytes("COLOR=").CopyTo(header, 0);
+			new byte[] { 0xC3, 0xA9, 0x40 }.CopyTo(header, 6);
+			w.Write(header);
+			w.Write((uint)facets.Length);
+			foreach (var f in facets)
+			{
+				for (int i = 0; i < 3; i++) w.Write(0f);
+				foreach (var c in f) foreach (var x in corners[c]) w.Write((float)x);
+				w.Write((ushort)0);
+			}
+		}
+
+		var pd = STLFile.import(path, null).ToPolyData(null);
+
+		AssertTetrahedron(pd);
+		Assert.Equal(new[] { 0xC3 / 255f, 0xA9 / 255f, 0x40 / 255f }, new[] { pd.face_colors[0].R, pd.face_colors[0].G, pd.face_colors[0].B });
+	}
+
+	[Fact]
+	public void DotDecimalsImportUnderACommaCulture()
+	{
+		var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			var stl = Path.Combine(dir, "half.stl");
+			File.WriteAllText(stl, "solid half\nfacet normal 0 0 1\nouter loop\nvertex 0.5 0 0\nvertex 1 0 0\nvertex 0 1 0\nendloop\nendfacet\nendsolid half\n");
+			var obj = Path.Combine(dir, "half.obj");
+			File.WriteAllText(obj, "v 0.5 0 0\nv 1 0 0\nv 0 1 0\nvt 0.25 0.75\nvn 0.5 0 1\nf 1 2 3\n");
+
+			Assert.Equal(0.5, STLFile.import(stl, null).ToPolyData(null).verts[0].x);
+			Assert.Equal(0.5, OBJFile.import(obj).verts[0].x);
+		}
+		finally
+		{
+			System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
 	public void AsciiStlWithABrokenFacetIsRefused()
 	{
 		var path = Path.Combine(dir, "bad.stl");
@@ -106,5 +152,14 @@ public class ImportTests : IDisposable
 		Assert.Equal(5, pd.verts.Count);
 		Assert.Equal(new[] { 1.0, 1, 0 }, new[] { pd.verts[2].x, pd.verts[2].y, pd.verts[2].z });
 		Assert.Equal(new[] { new[] { 0, 1, 2, 3 }, new[] { 0, 1, 4 } }, pd.faces);
+	}
+
+	[Fact]
+	public void ObjFacesWhoseTextureIndicesDifferImportBesideNormalLinesAndThreeComponentTextures()
+	{
+		var path = Path.Combine(dir, "textured.obj");
+		File.WriteAllText(path, "v 0 0 0\nv 1 0 0\nv 0 1 0\nvt 0 0 0\nvt 1 0 0\nvt 0 1 0\nvn 0 0 1\nf 1/3 2/1 3/2\n");
+
+		Assert.Equal(new[] { new[] { 0, 1, 2 } }, OBJFile.import(path).faces);
 	}
 }
