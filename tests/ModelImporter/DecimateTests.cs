@@ -65,4 +65,21 @@ public class DecimateTests
 		Assert.True(copy.FacesCount <= 30);
 		Assert.Equal(memo.FacesCount, memo.GetPolyData().faces.Count);
 	}
+
+	[Fact]
+	public void AMeshWhoseCornersCannotFitSixteenBitIndicesIsRefusedInsteadOfHanging()
+	{
+		// 21846 separate triangles: 65538 corners, none shared, so no pass can merge any.
+		var pd = new PolyData();
+		for (int i = 0; i < 21846; i++)
+		{
+			pd.faces.Add(new[] { pd.verts.Count, pd.verts.Count + 1, pd.verts.Count + 2 });
+			pd.verts.AddRange(new[] { new Vector3(i, 0, 0), new Vector3(i, 1, 0), new Vector3(i, 0, 1) });
+			pd.face_norms.Add(new Vector3(1, 0, 0));
+			pd.face_colors.Add(new MI::Serialization.Color(1, 1, 1, 1));
+		}
+
+		var convert = System.Threading.Tasks.Task.Run(() => Assert.ThrowsAny<System.Exception>(() => pd.ToModel()));
+		Assert.True(convert.Wait(60000));
+	}
 }
