@@ -176,6 +176,7 @@ public class LevelTests
 	public void TheLaunchMenuListsTheLevelFilesAndPicksTheSecond()
 	{
 		string first = LevelsFile("levelsjob-first.rvl"), second = LevelsFile("levelsjob-second.rvl");
+		string outside = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName, "levelsjob-first.rvl");
 		DALRITOLevel.Save(Level("First level", first));
 		DALRITOLevel.Save(Level("Second level", second));
 		string pref = PlayerPrefs.GetString(PlayLevelKey);
@@ -197,6 +198,12 @@ public class LevelTests
 			Assert.Equal("Second level", LevelInfo.current.name);
 			Assert.Equal(second, ((DALRITOLevel)LevelInfo.current).FilePath);
 			Assert.Equal(second, PlayerPrefs.GetString(PlayLevelKey));
+
+			// Browsed from elsewhere under a name the levels folder has: it loads from where it is, and the folder's level stays.
+			DALRITOLevel.Save(Level("Outside level", outside));
+			((LaunchMenu)UnityEngine.Object.FindObjectOfType(typeof(LaunchMenu))).OpenPanelDidEnd(new FileDialogResult { canceled = false, filename = outside });
+			Assert.Equal("Outside level", LevelInfo.current.name);
+			Assert.Equal("First level", DALRITOLevel.Load(first).name);
 		}
 		finally
 		{
@@ -204,6 +211,7 @@ public class LevelTests
 			LevelInfo.current = null;
 			PlayerPrefs.SetString(PlayLevelKey, pref);
 			Delete(first, second);
+			Directory.Delete(Path.GetDirectoryName(outside), true);
 		}
 	}
 }
