@@ -10,7 +10,7 @@ public class OpenPanelTest : MonoBehaviour
     {
 	    if (Input.GetKeyDown(KeyCode.O))
         {
-            var allowedTypes = new List<string> { ".aif", ".wav",  ".acc", ".mp3" , ".xml"};
+            var allowedTypes = new List<string> { ".aif", ".wav",  ".aac", ".mp3" , ".xml"};
             OpenPanel.Show(allowedTypes, "Open file", "Open a LevelBuilder XML", gameObject, string.Empty);
         }
 	}
