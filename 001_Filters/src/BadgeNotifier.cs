@@ -69,7 +69,7 @@ public class BadgeNotifier : MonoBehaviour {
         int i = 0;
         foreach (var ach in achievements) {
           if (ach.passed)
-            GUI.Label(new Rect((motivationWindowStyle.fixedWidth - (80 * numAchievements)) / 2 + 80 * i, 50, 70, 70), new GUIContent((Texture)ach.icon.GetImage(), ach.slug), GUIStyle.none);
+            GUI.Label(new Rect((motivationWindowStyle.fixedWidth - (80 * numAchievements)) / 2 + 80 * i, 50, 70, 70), new GUIContent(ach.icon.GetImage(), ach.slug), GUIStyle.none);
           i++;
         }
 
@@ -89,7 +89,7 @@ public class BadgeNotifier : MonoBehaviour {
         GUILayout.Space(37);
         GUILayout.BeginHorizontal();
         GUILayout.FlexibleSpace();
-        GUILayout.Label((Texture)progress_achievement.icon.GetImage(), GUIStyle.none, GUILayout.Width(230), GUILayout.Height(230));
+        GUILayout.Label(progress_achievement.icon.GetImage(), GUIStyle.none, GUILayout.Width(230), GUILayout.Height(230));
         GUILayout.FlexibleSpace();
         GUILayout.EndHorizontal();
         GUILayout.Space(8);

@@ -205,8 +205,8 @@ public class CheckBox_Object : GUIObject
                 {
                     h = 0;
                 }
-                size.width = (float)w;
-                size.height = (float)h;
+                size.width = w;
+                size.height = h;
                 Element.SetRect(size);
                 sizewidth = string.Empty + (int)size.width;
                 sizeheight = string.Empty + (int)size.height;
@@ -754,7 +754,7 @@ public class CheckBox_Object : GUIObject
 
         // Objects tagged "GUIDialogShower" and "FontPlugin" must exist in the scene. FindWithTag
         // returns null otherwise, and the following GetComponent call fails.
-        GameObject obj = (GameObject)GameObject.FindWithTag("GUIDialogShower");
+        GameObject obj = GameObject.FindWithTag("GUIDialogShower");
         GUIDialogShower s = (GUIDialogShower)obj.GetComponent(typeof(GUIDialogShower));
 
         // Each non-empty image path gets a fresh sequence number before LoadImageLoad is sent.
@@ -851,7 +851,7 @@ public class CheckBox_Object : GUIObject
         }
         fontname = reader.ReadLine();
         fontsize = reader.ReadLine();
-        GameObject fontobj = (GameObject)GameObject.FindWithTag("FontPlugin");
+        GameObject fontobj = GameObject.FindWithTag("FontPlugin");
         FontPlugins font = (FontPlugins)fontobj.GetComponent(typeof(FontPlugins));
         Element.SetFont(font.getFont(fontname, fontsize));
         // The size fields are built from floats without truncation. A non-integer value would not
@@ -963,7 +963,7 @@ public class CheckBox_Object : GUIObject
 
         // Same image-load request flow as in Import, using the stored full paths without any
         // prefix.
-        GameObject obj = (GameObject)GameObject.FindWithTag("GUIDialogShower");
+        GameObject obj = GameObject.FindWithTag("GUIDialogShower");
         GUIDialogShower s = (GUIDialogShower)obj.GetComponent(typeof(GUIDialogShower));
 
         if (normalBack != string.Empty)
@@ -1049,7 +1049,7 @@ public class CheckBox_Object : GUIObject
         StandardStyle = LoadBool(reader);
         fontname = reader.ReadLine();
         fontsize = reader.ReadLine();
-        GameObject fontobj = (GameObject)GameObject.FindWithTag("FontPlugin");
+        GameObject fontobj = GameObject.FindWithTag("FontPlugin");
         FontPlugins font = (FontPlugins)fontobj.GetComponent(typeof(FontPlugins));
         Element.SetFont(font.getFont(fontname, fontsize));
         if (StandardStyle == false)

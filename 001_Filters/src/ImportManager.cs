@@ -93,7 +93,7 @@ public class ImportManager : MonoBehaviour
 		foreach (var info in ((DALRITOScene)LevelInfo.current.scene).WorldObjects)
 		{
 			//Load object from folder if available
-			GameObject myNewObj = (GameObject)LoadModel.CreateObject(info);
+			GameObject myNewObj = LoadModel.CreateObject(info);
 			myNewObj.transform.parent = DALRITO.transform;
 			
 			var selectionsProperties = myNewObj.AddComponent<DALRITOLibraryObjectProperties>();

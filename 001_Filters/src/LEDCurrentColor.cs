@@ -40,7 +40,7 @@ public class LEDCurrentColor : MonoBehaviour
 
 	private void OnRobotLoad(Transform robot) {
         this.robot = robot;
-        touchLED = (RGB_LED)robot.GetComponentInChildren<RGB_LED>();
+        touchLED = robot.GetComponentInChildren<RGB_LED>();
     }
 	
 	void Update() {

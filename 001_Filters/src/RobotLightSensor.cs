@@ -51,7 +51,7 @@ public class RobotLightSensor : RobotDevice
 		if (light) light.enabled = false;
 
 		Resolution prevRes;
-		RenderTexture buf = RenderTexture.GetTemporary((int)(prevRes = cameraResolution).width, cameraResolution.height);
+		RenderTexture buf = RenderTexture.GetTemporary((prevRes = cameraResolution).width, cameraResolution.height);
 		try
 		{
 			camera.targetTexture = buf;
@@ -94,7 +94,7 @@ public class RobotLightSensor : RobotDevice
 		if (light)
 		{
 			light.enabled = true;
-			buf = RenderTexture.GetTemporary((int)(prevRes = cameraResolution).width, cameraResolution.height);
+			buf = RenderTexture.GetTemporary((prevRes = cameraResolution).width, cameraResolution.height);
 			try
 			{
 				camera.targetTexture = buf;

@@ -1132,7 +1132,7 @@ public class VerticalSlider_Object : GUIObject
 		onFocusBack2= ImportPath(ImageFolder, reader.ReadLine());
 		// An object tagged GUIDialogShower must exist in the scene. Its sequence numbers are
 		// shared with the dialogs, so loaded images cannot collide with open or colour requests.
-		GameObject Tempobj = GameObject.FindWithTag("GUIDialogShower") as GameObject;
+		GameObject Tempobj = GameObject.FindWithTag("GUIDialogShower");
 		GUIDialogShower diaShow = Tempobj.GetComponent(typeof(GUIDialogShower)) as GUIDialogShower;
 		// Each non-empty path gets a fresh sequence number and a LoadImageLoad request. The
 		// texture arrives later through ImageLoaded, so the styles have no backgrounds until then.
@@ -1469,7 +1469,7 @@ public class VerticalSlider_Object : GUIObject
 		onHoverBack2= reader.ReadLine();
 		onActiveBack2= reader.ReadLine();
 		onFocusBack2= reader.ReadLine();
-		GameObject Tempobj = GameObject.FindWithTag("GUIDialogShower") as GameObject;
+		GameObject Tempobj = GameObject.FindWithTag("GUIDialogShower");
 		GUIDialogShower diaShow = Tempobj.GetComponent(typeof(GUIDialogShower)) as GUIDialogShower;
 		if (normalBack != string.Empty)
 		{

@@ -9,7 +9,7 @@ namespace ModelImporter
         public const int Empty = -1;
         public static bool IsEmpty(int m_val)
         {
-            return m_val == -1;
+            return m_val == Empty;
         }
         /// <summary>
         /// Returns a value that is positive when b is larger than a.

@@ -71,7 +71,7 @@ namespace LevelBuilder
         /// Cached because building an XmlSerializer is costly. The root names must match the
         /// element names the ReadXml switch looks for.
         /// </summary>
-        private static XmlSerializer colorSer = new XmlSerializer(typeof(Serialization.Color), new XmlRootAttribute ("Color"));
+        private static XmlSerializer colorSer = new XmlSerializer(typeof(Serialization.Color), new XmlRootAttribute (ColorLabel));
         private static XmlSerializer textureSer = new XmlSerializer(typeof(IImage), new XmlRootAttribute(TextureLabel));
 
         XmlSchema IXmlSerializable.GetSchema()
