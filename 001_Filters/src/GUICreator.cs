@@ -648,11 +648,11 @@ public class GUICreator : MonoBehaviour {
 		textView.SetText(Text);
 		
 		textView.ShowScroller(LoadBool(reader));
-		GUIStyle Style = LoadGUIStyle(reader);
-		GUIStyle hBar = LoadGUIStyle(reader);
-		GUIStyle vBar = LoadGUIStyle(reader);
-		GUIStyle HSliCE = LoadGUIStyle(reader);
-		GUIStyle VSliCE = LoadGUIStyle(reader);
+		GUIStyle vScrollbar = LoadGUIStyle(reader);
+		GUIStyle hScrollbar = LoadGUIStyle(reader);
+		GUIStyle vScrollbarThumb = LoadGUIStyle(reader);
+		GUIStyle hScrollbarThumb = LoadGUIStyle(reader);
+		GUIStyle elementStyle = LoadGUIStyle(reader);
 		Texture2D img1 = new Texture2D(1, 1);
         Texture2D img2 = new Texture2D(1, 1);
 		Texture2D img3 = new Texture2D(1, 1);
@@ -669,14 +669,14 @@ public class GUICreator : MonoBehaviour {
         LoadImage(out img6, BildPath + reader.ReadLine());
         LoadImage(out img7, BildPath + reader.ReadLine());
         LoadImage(out img8, BildPath + reader.ReadLine());
-        Style.normal.background = img1;
-        Style.hover.background = img2;
-        Style.active.background = img3;
-        Style.focused.background = img4;
-		Style.onNormal.background = img5;
-        Style.onHover.background = img6;
-        Style.onActive.background = img7;
-        Style.onFocused.background = img8;
+        vScrollbar.normal.background = img1;
+        vScrollbar.hover.background = img2;
+        vScrollbar.active.background = img3;
+        vScrollbar.focused.background = img4;
+		vScrollbar.onNormal.background = img5;
+        vScrollbar.onHover.background = img6;
+        vScrollbar.onActive.background = img7;
+        vScrollbar.onFocused.background = img8;
 		img1 = new Texture2D(1, 1);
 		img2 = new Texture2D(1, 1);
 		img3 = new Texture2D(1, 1);
@@ -693,14 +693,14 @@ public class GUICreator : MonoBehaviour {
         LoadImage(out img6, BildPath + reader.ReadLine());
         LoadImage(out img7, BildPath + reader.ReadLine());
         LoadImage(out img8, BildPath + reader.ReadLine());
-        hBar.normal.background = img1;
-        hBar.hover.background = img2;
-        hBar.active.background = img3;
-        hBar.focused.background = img4;
-		hBar.onNormal.background = img5;
-        hBar.onHover.background = img6;
-        hBar.onActive.background = img7;
-        hBar.onFocused.background = img8;
+        hScrollbar.normal.background = img1;
+        hScrollbar.hover.background = img2;
+        hScrollbar.active.background = img3;
+        hScrollbar.focused.background = img4;
+		hScrollbar.onNormal.background = img5;
+        hScrollbar.onHover.background = img6;
+        hScrollbar.onActive.background = img7;
+        hScrollbar.onFocused.background = img8;
 		img1 = new Texture2D(1, 1);
 		img2 = new Texture2D(1, 1);
 		img3 = new Texture2D(1, 1);
@@ -717,14 +717,14 @@ public class GUICreator : MonoBehaviour {
         LoadImage(out img6, BildPath + reader.ReadLine());
         LoadImage(out img7, BildPath + reader.ReadLine());
         LoadImage(out img8, BildPath + reader.ReadLine());
-        vBar.normal.background = img1;
-        vBar.hover.background = img2;
-        vBar.active.background = img3;
-        vBar.focused.background = img4;
-		vBar.onNormal.background = img5;
-        vBar.onHover.background = img6;
-        vBar.onActive.background = img7;
-        vBar.onFocused.background = img8;
+        vScrollbarThumb.normal.background = img1;
+        vScrollbarThumb.hover.background = img2;
+        vScrollbarThumb.active.background = img3;
+        vScrollbarThumb.focused.background = img4;
+		vScrollbarThumb.onNormal.background = img5;
+        vScrollbarThumb.onHover.background = img6;
+        vScrollbarThumb.onActive.background = img7;
+        vScrollbarThumb.onFocused.background = img8;
 		img1 = new Texture2D(1, 1);
 		img2 = new Texture2D(1, 1);
 		img3 = new Texture2D(1, 1);
@@ -741,14 +741,14 @@ public class GUICreator : MonoBehaviour {
         LoadImage(out img6, BildPath + reader.ReadLine());
         LoadImage(out img7, BildPath + reader.ReadLine());
         LoadImage(out img8, BildPath + reader.ReadLine());
-        HSliCE.normal.background = img1;
-        HSliCE.hover.background = img2;
-        HSliCE.active.background = img3;
-        HSliCE.focused.background = img4;
-		HSliCE.onNormal.background = img5;
-        HSliCE.onHover.background = img6;
-        HSliCE.onActive.background = img7;
-        HSliCE.onFocused.background = img8;
+        hScrollbarThumb.normal.background = img1;
+        hScrollbarThumb.hover.background = img2;
+        hScrollbarThumb.active.background = img3;
+        hScrollbarThumb.focused.background = img4;
+		hScrollbarThumb.onNormal.background = img5;
+        hScrollbarThumb.onHover.background = img6;
+        hScrollbarThumb.onActive.background = img7;
+        hScrollbarThumb.onFocused.background = img8;
 		img1 = new Texture2D(1, 1);
 		img2 = new Texture2D(1, 1);
 		img3 = new Texture2D(1, 1);
@@ -765,18 +765,17 @@ public class GUICreator : MonoBehaviour {
         LoadImage(out img6, BildPath + reader.ReadLine());
         LoadImage(out img7, BildPath + reader.ReadLine());
         LoadImage(out img8, BildPath + reader.ReadLine());
-        VSliCE.normal.background = img1;
-        VSliCE.hover.background = img2;
-        VSliCE.active.background = img3;
-        VSliCE.focused.background = img4;
-		VSliCE.onNormal.background = img5;
-        VSliCE.onHover.background = img6;
-        VSliCE.onActive.background = img7;
-        VSliCE.onFocused.background = img8;
+        elementStyle.normal.background = img1;
+        elementStyle.hover.background = img2;
+        elementStyle.active.background = img3;
+        elementStyle.focused.background = img4;
+		elementStyle.onNormal.background = img5;
+        elementStyle.onHover.background = img6;
+        elementStyle.onActive.background = img7;
+        elementStyle.onFocused.background = img8;
 		if(LoadBool(reader) == false){
-			// The styles are passed in a different order from the one they were read in. VSliCE
-			// comes first and Style second.
-			textView.SetGUIStyle(VSliCE,Style,hBar,vBar,HSliCE);
+			// The element style is read last but passed first.
+			textView.SetGUIStyle(elementStyle,vScrollbar,hScrollbar,vScrollbarThumb,hScrollbarThumb);
 		}
 		
 		//Load Font

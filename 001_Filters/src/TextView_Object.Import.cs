@@ -102,8 +102,8 @@ public partial class TextView_Object : GUIObject{
 		// GameObject.FindWithTag returns null when no object carries the tag. Calling GetComponent
 		// on that null would throw, so a "GUIDialogShower" object has to exist in the scene before
 		// any image request can be made.
-		GameObject tmpg = GameObject.FindWithTag("GUIDialogShower");
-		GUIDialogShower tmpmr = (GUIDialogShower)tmpg.GetComponent(typeof(GUIDialogShower));
+		GameObject dialogShowerObject = GameObject.FindWithTag("GUIDialogShower");
+		GUIDialogShower dialogShower = (GUIDialogShower)dialogShowerObject.GetComponent(typeof(GUIDialogShower));
 
 		
 		// Each non-empty path gets a fresh number from GetSeqNum, which is stored in the matching
@@ -111,7 +111,7 @@ public partial class TextView_Object : GUIObject{
 		// request belongs to which style state. Keep each path paired with its own iseq field when
 		// editing these blocks.
 		if(normalBack != string.Empty){
-			iseqNormal = tmpmr.GetSeqNum();
+			iseqNormal = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqNormal;
 			param.path = normalBack;
@@ -124,7 +124,7 @@ public partial class TextView_Object : GUIObject{
 
 
 		if(hoverBack != string.Empty){
-			iseqHover = tmpmr.GetSeqNum();
+			iseqHover = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqHover;
 			param.path = hoverBack;
@@ -135,7 +135,7 @@ public partial class TextView_Object : GUIObject{
 		
 		
 		if(activeBack != string.Empty){
-			iseqActive = tmpmr.GetSeqNum();
+			iseqActive = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqActive;
 			param.path = activeBack;
@@ -145,7 +145,7 @@ public partial class TextView_Object : GUIObject{
 
 
 		if(focusBack != string.Empty){
-			iseqFocus = tmpmr.GetSeqNum();
+			iseqFocus = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqFocus;
 			param.path = focusBack;
@@ -156,7 +156,7 @@ public partial class TextView_Object : GUIObject{
 		
 		
 		if(onNormalBack != string.Empty){
-			iseqOnNormal = tmpmr.GetSeqNum();
+			iseqOnNormal = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnNormal;
 			param.path = onNormalBack;
@@ -166,7 +166,7 @@ public partial class TextView_Object : GUIObject{
 		
 
 		if(onHoverBack != string.Empty){
-			iseqOnHover = tmpmr.GetSeqNum();
+			iseqOnHover = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnHover;
 			param.path = onHoverBack;
@@ -180,7 +180,7 @@ public partial class TextView_Object : GUIObject{
 		// onFocus. Sequence numbers are handed out in request order, so swapping these blocks
 		// changes which number each state receives.
 		if(onFocusBack != string.Empty){
-			iseqOnFocus = tmpmr.GetSeqNum();
+			iseqOnFocus = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnFocus;
 			param.path = onFocusBack;
@@ -189,7 +189,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onActiveBack != string.Empty){
-			iseqOnActive = tmpmr.GetSeqNum();
+			iseqOnActive = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnActive;
 			param.path = onActiveBack;
@@ -199,7 +199,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(normalBack2 != string.Empty){
-			iseqNormal2 = tmpmr.GetSeqNum();
+			iseqNormal2 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqNormal2;
 			param.path = normalBack2;
@@ -210,7 +210,7 @@ public partial class TextView_Object : GUIObject{
 
 
 		if(hoverBack2 != string.Empty){
-			iseqHover2 = tmpmr.GetSeqNum();
+			iseqHover2 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqHover2;
 			param.path = hoverBack2;
@@ -221,7 +221,7 @@ public partial class TextView_Object : GUIObject{
 		
 		
 		if(activeBack2 != string.Empty){
-			iseqActive2 = tmpmr.GetSeqNum();
+			iseqActive2 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqActive2;
 			param.path = activeBack2;
@@ -232,7 +232,7 @@ public partial class TextView_Object : GUIObject{
 
 
 		if(focusBack2 != string.Empty){
-			iseqFocus2 = tmpmr.GetSeqNum();
+			iseqFocus2 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqFocus2;
 			param.path = focusBack2;
@@ -243,7 +243,7 @@ public partial class TextView_Object : GUIObject{
 		
 		
 		if(onNormalBack2 != string.Empty){
-			iseqOnNormal2 = tmpmr.GetSeqNum();
+			iseqOnNormal2 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnNormal2;
 			param.path = onNormalBack2;
@@ -254,7 +254,7 @@ public partial class TextView_Object : GUIObject{
 		
 
 		if(onHoverBack2 != string.Empty){
-			iseqOnHover2 = tmpmr.GetSeqNum();
+			iseqOnHover2 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnHover2;
 			param.path = onHoverBack2;
@@ -265,7 +265,7 @@ public partial class TextView_Object : GUIObject{
 		
 	
 		if(onFocusBack2 != string.Empty){
-			iseqOnFocus2 = tmpmr.GetSeqNum();
+			iseqOnFocus2 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnFocus2;
 			param.path = onFocusBack2;
@@ -275,7 +275,7 @@ public partial class TextView_Object : GUIObject{
 		
 
 		if(onActiveBack2 != string.Empty){
-			iseqOnActive2 = tmpmr.GetSeqNum();
+			iseqOnActive2 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnActive2;
 			param.path = onActiveBack2;
@@ -284,7 +284,7 @@ public partial class TextView_Object : GUIObject{
 		}
 		
 		if(normalBack3 != string.Empty){
-			iseqNormal3 = tmpmr.GetSeqNum();
+			iseqNormal3 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqNormal3;
 			param.path = normalBack3;
@@ -293,7 +293,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(hoverBack3 != string.Empty){
-			iseqHover3 = tmpmr.GetSeqNum();
+			iseqHover3 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqHover3;
 			param.path = hoverBack3;
@@ -302,7 +302,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(activeBack3 != string.Empty){
-			iseqActive3 = tmpmr.GetSeqNum();
+			iseqActive3 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqActive3;
 			param.path = activeBack3;
@@ -311,7 +311,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(focusBack3 != string.Empty){
-			iseqFocus3 = tmpmr.GetSeqNum();
+			iseqFocus3 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqFocus3;
 			param.path = focusBack3;
@@ -320,7 +320,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onNormalBack3 != string.Empty){
-			iseqOnNormal3 = tmpmr.GetSeqNum();
+			iseqOnNormal3 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnNormal3;
 			param.path = onNormalBack3;
@@ -329,7 +329,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onHoverBack3 != string.Empty){
-			iseqOnHover3 = tmpmr.GetSeqNum();
+			iseqOnHover3 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnHover3;
 			param.path = onHoverBack3;
@@ -338,7 +338,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onFocusBack3 != string.Empty){
-			iseqOnFocus3 = tmpmr.GetSeqNum();
+			iseqOnFocus3 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnFocus3;
 			param.path = onFocusBack3;
@@ -347,7 +347,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onActiveBack3 != string.Empty){
-			iseqOnActive3 = tmpmr.GetSeqNum();
+			iseqOnActive3 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnActive3;
 			param.path = onActiveBack3;
@@ -357,7 +357,7 @@ public partial class TextView_Object : GUIObject{
 
 
 		if(normalBack4 != string.Empty){
-			iseqNormal4 = tmpmr.GetSeqNum();
+			iseqNormal4 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqNormal4;
 			param.path = normalBack4;
@@ -366,7 +366,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(hoverBack4 != string.Empty){
-			iseqHover4 = tmpmr.GetSeqNum();
+			iseqHover4 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqHover4;
 			param.path = hoverBack4;
@@ -375,7 +375,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(activeBack4 != string.Empty){
-			iseqActive4 = tmpmr.GetSeqNum();
+			iseqActive4 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqActive4;
 			param.path = activeBack4;
@@ -384,7 +384,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(focusBack4 != string.Empty){
-			iseqFocus4 = tmpmr.GetSeqNum();
+			iseqFocus4 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqFocus4;
 			param.path = focusBack4;
@@ -393,7 +393,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onNormalBack4 != string.Empty){
-			iseqOnNormal4 = tmpmr.GetSeqNum();
+			iseqOnNormal4 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnNormal4;
 			param.path = onNormalBack4;
@@ -402,7 +402,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onHoverBack4 != string.Empty){
-			iseqOnHover4 = tmpmr.GetSeqNum();
+			iseqOnHover4 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnHover4;
 			param.path = onHoverBack4;
@@ -411,7 +411,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onFocusBack4 != string.Empty){
-			iseqOnFocus4 = tmpmr.GetSeqNum();
+			iseqOnFocus4 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnFocus4;
 			param.path = onFocusBack4;
@@ -420,7 +420,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onActiveBack4 != string.Empty){
-			iseqOnActive4 = tmpmr.GetSeqNum();
+			iseqOnActive4 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnActive4;
 			param.path = onActiveBack4;
@@ -430,7 +430,7 @@ public partial class TextView_Object : GUIObject{
 
 
 		if(normalBack5 != string.Empty){
-			iseqNormal5 = tmpmr.GetSeqNum();
+			iseqNormal5 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqNormal5;
 			param.path = normalBack5;
@@ -439,7 +439,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(hoverBack5 != string.Empty){
-			iseqHover5 = tmpmr.GetSeqNum();
+			iseqHover5 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqHover5;
 			param.path = hoverBack5;
@@ -448,7 +448,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(activeBack5 != string.Empty){
-			iseqActive5 = tmpmr.GetSeqNum();
+			iseqActive5 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqActive5;
 			param.path = activeBack5;
@@ -457,7 +457,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(focusBack5 != string.Empty){
-			iseqFocus5 = tmpmr.GetSeqNum();
+			iseqFocus5 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqFocus5;
 			param.path = focusBack5;
@@ -466,7 +466,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onNormalBack5 != string.Empty){
-			iseqOnNormal5 = tmpmr.GetSeqNum();
+			iseqOnNormal5 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnNormal5;
 			param.path = onNormalBack5;
@@ -475,7 +475,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onHoverBack5 != string.Empty){
-			iseqOnHover5 = tmpmr.GetSeqNum();
+			iseqOnHover5 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnHover5;
 			param.path = onHoverBack5;
@@ -484,7 +484,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onFocusBack5 != string.Empty){
-			iseqOnFocus5 = tmpmr.GetSeqNum();
+			iseqOnFocus5 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnFocus5;
 			param.path = onFocusBack5;
@@ -493,7 +493,7 @@ public partial class TextView_Object : GUIObject{
 		}
 
 		if(onActiveBack5 != string.Empty){
-			iseqOnActive5 = tmpmr.GetSeqNum();
+			iseqOnActive5 = dialogShower.GetSeqNum();
 			Parameter param = new Parameter();
 			param.seqnum = iseqOnActive5;
 			param.path = onActiveBack5;
