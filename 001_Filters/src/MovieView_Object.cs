@@ -272,15 +272,10 @@ public class MovieView_Object : GUIObject {
       MessageReceiver.SendMessage("Changed");
 
       // Rect stuff.
-      int parsedRect;
-      if (int.TryParse(sizex, out parsedRect))
-        size.x = parsedRect;
-      if (int.TryParse(sizey, out parsedRect))
-        size.y = parsedRect;
-      if (int.TryParse(sizewidth, out parsedRect))
-        size.width = parsedRect;
-      if (int.TryParse(sizeheight, out parsedRect))
-        size.height = parsedRect;
+      size.x = ParseOr(sizex, size.x);
+      size.y = ParseOr(sizey, size.y);
+      size.width = ParseOr(sizewidth, size.width);
+      size.height = ParseOr(sizeheight, size.height);
       Element.SetRect(size);
 
       Element.SetAutoPlay(autoPlay);
