@@ -189,17 +189,7 @@ public class MainMenu : MonoBehaviour
             }
             else
             {
-                showWarningMessage = false;
-                // Play mode needs a chosen platform. Without one the warning stays visible from
-                // OnGUI until the next Play click with nothing unsaved.
-                if(BinderData.PlatformType !=TPlatformType.NONE)
-                {
-                    Application.LoadLevel("LaunchMenu");
-                }
-                else
-                {
-                    showWarningMessage = true;
-                }
+                EnterPlayMode();
             }
         }
         else if (id.Equals("IMPORT OBJECT"))
@@ -340,12 +330,7 @@ public class MainMenu : MonoBehaviour
                         // With no file path the edited level goes to play mode as it is.
                         ImportManager.LoadLevel(fileName);
                     }
-                    // Like the direct Play path, play mode needs a chosen platform.
-                    showWarningMessage = BinderData.PlatformType == TPlatformType.NONE;
-                    if (!showWarningMessage)
-                    {
-                        Application.LoadLevel("LaunchMenu");
-                    }
+                    EnterPlayMode();
                 }
             }
         }
@@ -365,13 +350,7 @@ public class MainMenu : MonoBehaviour
             }
             else if (SpecialFuncNeeded.Equals("Play"))
             {
-                // Like the direct Play path, this checks PlatformType before loading
-                // LaunchMenu.
-                showWarningMessage = BinderData.PlatformType == TPlatformType.NONE;
-                if (!showWarningMessage)
-                {
-                    Application.LoadLevel("LaunchMenu");
-                }
+                EnterPlayMode();
             }
         }
         else
@@ -379,6 +358,23 @@ public class MainMenu : MonoBehaviour
             // The error box's sequence number is not kept, so dismissing it is not taken as an
             // answer to the save prompt.
             MessageBox.Show("Save Failed!", Ack.Message, gameObject);
+        }
+    }
+
+    /// <summary>
+    /// Play mode needs a chosen platform. Without one the warning stays visible from OnGUI until
+    /// the next Play that finds one.
+    /// </summary>
+    private void EnterPlayMode()
+    {
+        showWarningMessage = false;
+        if(BinderData.PlatformType !=TPlatformType.NONE)
+        {
+            Application.LoadLevel("LaunchMenu");
+        }
+        else
+        {
+            showWarningMessage = true;
         }
     }
 
