@@ -527,28 +527,28 @@ public class Button_Object : GUIObject {
 	override public void Update () {
 		// Arrow nudges change size directly, then resync the x and y text fields so the inspector
 		// matches.
-		if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+		if (Input.GetKeyDown("up") && !ShiftHeld()) {
 			MessageReceiver.SendMessage("Changed");
 			size.y = size.y - 1;
 			Element.SetRect(size);
 			sizex = "" + (int)size.x;
 			sizey = "" + (int)size.y;
 		}
-		if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+		if (Input.GetKeyDown("down") && !ShiftHeld()) {
 			MessageReceiver.SendMessage("Changed");
 			size.y = size.y + 1;
 			Element.SetRect(size);
 			sizex = "" + (int)size.x;
 			sizey = "" + (int)size.y;
 		}
-		if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+		if (Input.GetKeyDown("left") && !ShiftHeld()) {
 			MessageReceiver.SendMessage("Changed");
 			size.x = size.x - 1;
 			Element.SetRect(size);
 			sizex = "" + (int)size.x;
 			sizey = "" + (int)size.y;
 		}
-		if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+		if (Input.GetKeyDown("right") && !ShiftHeld()) {
 			MessageReceiver.SendMessage("Changed");
 			size.x = size.x + 1;
 			Element.SetRect(size);
@@ -558,7 +558,7 @@ public class Button_Object : GUIObject {
 
 		// The plain arrow checks above skip while shift is held, so shift plus an arrow moves 5
 		// pixels per press.
-		if (Input.GetKey("left shift") || Input.GetKey("right shift")) {
+		if (ShiftHeld()) {
 			if (Input.GetKeyDown("up")) {
 				MessageReceiver.SendMessage("Changed");
 				size.y = size.y - 5;

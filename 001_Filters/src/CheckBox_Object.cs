@@ -583,7 +583,7 @@ public class CheckBox_Object : GUIObject
     /// </summary>
     public override void Update()
     {
-        if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+        if (Input.GetKeyDown("up") && !ShiftHeld())
         {
             MessageReceiver.SendMessage("Changed");
             size.y -= 1;
@@ -593,7 +593,7 @@ public class CheckBox_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+        if (Input.GetKeyDown("down") && !ShiftHeld())
         {
             MessageReceiver.SendMessage("Changed");
             size.y += 1;
@@ -601,7 +601,7 @@ public class CheckBox_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+        if (Input.GetKeyDown("left") && !ShiftHeld())
         {
             MessageReceiver.SendMessage("Changed");
             size.x -= 1;
@@ -609,7 +609,7 @@ public class CheckBox_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+        if (Input.GetKeyDown("right") && !ShiftHeld())
         {
             MessageReceiver.SendMessage("Changed");
             size.x += 1;
@@ -617,7 +617,7 @@ public class CheckBox_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKey("left shift") || Input.GetKey("right shift"))
+        if (ShiftHeld())
         {
             if (Input.GetKeyDown("up"))
             {

@@ -116,6 +116,14 @@ public class GUIObject
 	}
 
 	/// <summary>
+	/// Either shift key is down: the arrow keys then move the selected object 5 pixels, not 1.
+	/// </summary>
+	protected static bool ShiftHeld ()
+	{
+		return Input.GetKey ("left shift") || Input.GetKey ("right shift");
+	}
+
+	/// <summary>
 	/// Joins the image folder and an exported image line; a path without a file name means the
 	/// state has no image and yields an empty string.
 	/// </summary>

@@ -308,7 +308,7 @@ public class ImageView_Object : GUIObject {
 	/// because size is unchanged.
 	/// </summary>
 	public override void Update () {
-		if(Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+		if(Input.GetKeyDown("up") && !ShiftHeld()) {
 			MessageReceiver.SendMessage("Changed");
 			
 			size.y -= 1;
@@ -316,7 +316,7 @@ public class ImageView_Object : GUIObject {
 			sizex = ""+(int)size.x;
 			sizey = ""+(int)size.y;
 		}
-		if(Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+		if(Input.GetKeyDown("down") && !ShiftHeld()) {
 			MessageReceiver.SendMessage("Changed");
 			
 			size.y += 1;
@@ -324,7 +324,7 @@ public class ImageView_Object : GUIObject {
 			sizex = ""+(int)size.x;
 			sizey = ""+(int)size.y;
 		}
-		if(Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+		if(Input.GetKeyDown("left") && !ShiftHeld()) {
 			MessageReceiver.SendMessage("Changed");
 			
 			size.x -= 1;
@@ -332,7 +332,7 @@ public class ImageView_Object : GUIObject {
 			sizex = ""+(int)size.x;
 			sizey = ""+(int)size.y;
 		}
-		if(Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+		if(Input.GetKeyDown("right") && !ShiftHeld()) {
 			MessageReceiver.SendMessage("Changed");
 			
 			size.x += 1;
@@ -341,7 +341,7 @@ public class ImageView_Object : GUIObject {
 			sizey = ""+(int)size.y;
 		}
 		
-		if(Input.GetKey("left shift") || Input.GetKey("right shift")) {
+		if(ShiftHeld()) {
 			if(Input.GetKeyDown("up")) {
 				MessageReceiver.SendMessage("Changed");
 				

@@ -181,7 +181,7 @@ public class Label_Object : GUIObject {
     }
     //Updates the element, reads the keyboard for offset changes
     public override void Update() {
-        if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+        if (Input.GetKeyDown("up") && !ShiftHeld()) {
             MessageReceiver.SendMessage("Changed");
             size.y -= 1;
             Element.SetRect(size);
@@ -190,21 +190,21 @@ public class Label_Object : GUIObject {
             sizex = string.Concat(string.Empty, (int)size.x);
             sizey = string.Concat(string.Empty, (int)size.y);
         }
-        if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+        if (Input.GetKeyDown("down") && !ShiftHeld()) {
             MessageReceiver.SendMessage("Changed");
             size.y += 1;
             Element.SetRect(size);
             sizex = string.Concat(string.Empty, (int)size.x);
             sizey = string.Concat(string.Empty, (int)size.y);
         }
-        if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+        if (Input.GetKeyDown("left") && !ShiftHeld()) {
             MessageReceiver.SendMessage("Changed");
             size.x -= 1;
             Element.SetRect(size);
             sizex = string.Concat(string.Empty, (int)size.x);
             sizey = string.Concat(string.Empty, (int)size.y);
         }
-        if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+        if (Input.GetKeyDown("right") && !ShiftHeld()) {
             MessageReceiver.SendMessage("Changed");
             size.x += 1;
             Element.SetRect(size);
@@ -213,7 +213,7 @@ public class Label_Object : GUIObject {
         }
         // Shift does not block the arrow handling above, so a shifted press moves 1 plus 5, i.e. 6
         // pixels.
-        if (Input.GetKey("left shift") || Input.GetKey("right shift")) {
+        if (ShiftHeld()) {
             if (Input.GetKeyDown("up")) {
                 MessageReceiver.SendMessage("Changed");
                 size.y -= 5;

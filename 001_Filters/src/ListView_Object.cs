@@ -1627,7 +1627,7 @@ public class ListView_Object : GUIObject {
 	{
 		// GetKeyDown fires once per press, not while the key is held, so holding a key does not
 		// repeat the move.
-		if(Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+		if(Input.GetKeyDown("up") && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.y-=1;
@@ -1637,7 +1637,7 @@ public class ListView_Object : GUIObject {
 			sizex = string.Empty+(int)size.x;
 			sizey = string.Empty+(int)size.y;
 		}
-		if(Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+		if(Input.GetKeyDown("down") && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.y+=1;
@@ -1645,7 +1645,7 @@ public class ListView_Object : GUIObject {
 			sizex = string.Empty+(int)size.x;
 			sizey = string.Empty+(int)size.y;
 		}
-		if(Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+		if(Input.GetKeyDown("left") && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.x-=1;
@@ -1653,7 +1653,7 @@ public class ListView_Object : GUIObject {
 			sizex = string.Empty+(int)size.x;
 			sizey = string.Empty+(int)size.y;
 		}
-		if(Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+		if(Input.GetKeyDown("right") && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.x+=1;
@@ -1661,7 +1661,7 @@ public class ListView_Object : GUIObject {
 			sizex = string.Empty+(int)size.x;
 			sizey = string.Empty+(int)size.y;
 		}
-		if(Input.GetKey("left shift") || Input.GetKey("right shift"))
+		if(ShiftHeld())
 		{
 			if(Input.GetKeyDown("up"))
 			{

@@ -326,7 +326,7 @@ public class MovieView_Object : GUIObject {
   /// </summary>
   public override void Update () {
 
-    if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+    if (Input.GetKeyDown("up") && !ShiftHeld()) {
       MessageReceiver.SendMessage("Changed");
       size.y-=1;
       Element.SetRect(size);
@@ -334,7 +334,7 @@ public class MovieView_Object : GUIObject {
       sizey = String.Empty + ((int) size.y);
     }
 
-    if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+    if (Input.GetKeyDown("down") && !ShiftHeld()) {
       MessageReceiver.SendMessage("Changed");
       size.y+=1;
       Element.SetRect(size);
@@ -342,7 +342,7 @@ public class MovieView_Object : GUIObject {
       sizey = String.Empty + ((int) size.y);
     }
 
-    if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+    if (Input.GetKeyDown("left") && !ShiftHeld()) {
       MessageReceiver.SendMessage("Changed");
       size.x-=1;
       Element.SetRect(size);
@@ -350,7 +350,7 @@ public class MovieView_Object : GUIObject {
       sizey = String.Empty + ((int) size.y);
     }
 
-    if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+    if (Input.GetKeyDown("right") && !ShiftHeld()) {
       MessageReceiver.SendMessage("Changed");
       size.x+=1;
       Element.SetRect(size);
@@ -358,7 +358,7 @@ public class MovieView_Object : GUIObject {
       sizey = String.Empty + ((int) size.y);
     }
 
-    if (Input.GetKey("left shift") || Input.GetKey("right shift")) {
+    if (ShiftHeld()) {
 
       if (Input.GetKeyDown("up")) {
         MessageReceiver.SendMessage("Changed");

@@ -1411,7 +1411,7 @@ public class ScrollView_Object : GUIObject {
     public override void Update() {
         // We move this object by using the arrow key  
         // If we keep the shift key pressed then we move faster
-            if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+            if (Input.GetKeyDown("up") && !ShiftHeld()) {
                 MessageReceiver.SendMessage("Changed");
                 size.y -= 1.0f;
                 Element.SetRect(size);
@@ -1419,7 +1419,7 @@ public class ScrollView_Object : GUIObject {
                 sizey = "" + (int)size.y;
             }
             // We move this object by using the arrow key 
-            if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+            if (Input.GetKeyDown("down") && !ShiftHeld()) {
                 MessageReceiver.SendMessage("Changed");
                 size.y += 1.0f;
                 Element.SetRect(size);
@@ -1427,7 +1427,7 @@ public class ScrollView_Object : GUIObject {
                 sizey = "" + (int)size.y;
             }
             // We move this object by using the arrow key 
-            if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+            if (Input.GetKeyDown("left") && !ShiftHeld()) {
                 MessageReceiver.SendMessage("Changed");
                 size.x -= 1.0f;
                 Element.SetRect(size);
@@ -1435,7 +1435,7 @@ public class ScrollView_Object : GUIObject {
                 sizey = "" + (int)size.y;
             }
             // We move this object by using the arrow key 
-            if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+            if (Input.GetKeyDown("right") && !ShiftHeld()) {
                 MessageReceiver.SendMessage("Changed");
                 size.x += 1.0f;
                 Element.SetRect(size);
@@ -1443,7 +1443,7 @@ public class ScrollView_Object : GUIObject {
                 sizey = "" + (int)size.y;
             }
             // The plain arrow blocks above skip while shift is held, so one press moves 5 pixels.
-            if (Input.GetKey("left shift") || Input.GetKey("right shift")) {
+            if (ShiftHeld()) {
                 if (Input.GetKeyDown("up")) {
                     MessageReceiver.SendMessage("Changed");
                     size.y -= 5.0f;

@@ -525,7 +525,7 @@ public class TextField_Object : GUIObject
     /// </summary>
     public override void Update()
     {
-        if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+        if (Input.GetKeyDown("up") && !ShiftHeld())
         {
             MessageReceiver.SendMessage("Changed");
             size.y -= 1;
@@ -533,7 +533,7 @@ public class TextField_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+        if (Input.GetKeyDown("down") && !ShiftHeld())
         {
             MessageReceiver.SendMessage("Changed");
             size.y += 1;
@@ -541,7 +541,7 @@ public class TextField_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+        if (Input.GetKeyDown("left") && !ShiftHeld())
         {
             MessageReceiver.SendMessage("Changed");
             size.x -= 1;
@@ -549,7 +549,7 @@ public class TextField_Object : GUIObject
             sizex = string.Empty + (int)size.x;
             sizey = string.Empty + (int)size.y;
         }
-        if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+        if (Input.GetKeyDown("right") && !ShiftHeld())
         {
             MessageReceiver.SendMessage("Changed");
             size.x += 1;
@@ -559,7 +559,7 @@ public class TextField_Object : GUIObject
         }
         // The plain arrow checks above skip while Shift is held, so a Shift+arrow press moves
         // by 5.
-        if (Input.GetKey("left shift") || Input.GetKey("right shift"))
+        if (ShiftHeld())
         {
             if (Input.GetKeyDown("up"))
             {

@@ -10,7 +10,7 @@ public partial class TextView_Object : GUIObject {
    public override void Update() {
       // Up shrinks size.y and down grows it, so the vertical keys follow screen direction rather
       // than the numeric sign.
-      if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+      if (Input.GetKeyDown("up") && !ShiftHeld()) {
          MessageReceiver.SendMessage("Changed");
          size.y-= 1;
          Element.SetRect(size);
@@ -19,21 +19,21 @@ public partial class TextView_Object : GUIObject {
          sizex = "" + (int) size.x;
          sizey = "" + (int) size.y;
          }
-      if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+      if (Input.GetKeyDown("down") && !ShiftHeld()) {
          MessageReceiver.SendMessage("Changed");
          size.y+= 1;
          Element.SetRect(size);
          sizex = "" + (int) size.x;
          sizey = "" + (int) size.y;
          }
-      if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+      if (Input.GetKeyDown("left") && !ShiftHeld()) {
             MessageReceiver.SendMessage("Changed");
             size.x-= 1;
             Element.SetRect(size);
             sizex = "" + (int) size.x;
             sizey = "" + (int) size.y;
             }
-         if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift")) {
+         if (Input.GetKeyDown("right") && !ShiftHeld()) {
             MessageReceiver.SendMessage("Changed");
             size.x+= 1;
             Element.SetRect(size);
@@ -43,7 +43,7 @@ public partial class TextView_Object : GUIObject {
 
       // This block runs as well as the plain arrow checks above in the same frame. Those checks do
       // not test for Shift.
-      if (Input.GetKey("left shift")|| Input.GetKey("right shift")) {
+      if (ShiftHeld()) {
       if (Input.GetKeyDown("up")) {
          MessageReceiver.SendMessage("Changed");
          size.y-= 5;

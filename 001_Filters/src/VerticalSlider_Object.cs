@@ -906,7 +906,7 @@ public class VerticalSlider_Object : GUIObject
 	/// </summary>
 	public override void Update ()
 	{
-		if (Input.GetKeyDown("up") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+		if (Input.GetKeyDown("up") && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			this.size.y = this.size.y -1;
@@ -914,7 +914,7 @@ public class VerticalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if (Input.GetKeyDown("down") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+		if (Input.GetKeyDown("down") && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			this.size.y = this.size.y +1;
@@ -922,7 +922,7 @@ public class VerticalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if (Input.GetKeyDown("left") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+		if (Input.GetKeyDown("left") && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			this.size.x = this.size.x -1;
@@ -930,7 +930,7 @@ public class VerticalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if (Input.GetKeyDown("right") && !Input.GetKey("left shift") && !Input.GetKey("right shift"))
+		if (Input.GetKeyDown("right") && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			this.size.x = this.size.x +1;
@@ -940,7 +940,7 @@ public class VerticalSlider_Object : GUIObject
 		}
 		// This block adds to the 1-pixel move above rather than replacing it, because both blocks
 		// check the same GetKeyDown.
-		if (Input.GetKey("left shift") || Input.GetKey("right shift"))
+		if (ShiftHeld())
 		{
 			if (Input.GetKeyDown("up"))
 			{
