@@ -352,28 +352,27 @@ namespace ModelImporter
 				InitGraphics ();
 				return;
 			}
-			// The swap chain is rebuilt on a pool thread, entirely under renderLock so rebuilds
-			// never overlap.
-			ThreadPool.QueueUserWorkItem (_ => { lock (renderLock) { HandleResize (); } });
+			// The swap chain is rebuilt on a pool thread.
+			ThreadPool.QueueUserWorkItem (_ => HandleResize ());
 		}
 
 		private void HandleResize ()
 		{
-			var oldSwapChain = swapChain;
-			var oldDepthBuffer = depthBuffer;
-			// Must follow InitGraphics, which creates present_params; this throws if the control
-			// had no size at creation.
-			present_params.BackBufferWidth = ClientSize.Width;
-			present_params.BackBufferHeight = ClientSize.Height;
-			// Build the Swapchain
-			SwapChain newSwapChain = new SwapChain (device, present_params);
-			Surface newDepthBuffer = device.CreateDepthStencilSurface (
-				present_params.BackBufferWidth, present_params.BackBufferHeight,
-				DepthFormat.D16, MultiSampleType.None, 0, true);
-
-			// Swapped under the lock so a frame never sees a swap chain and depth buffer of
-			// different sizes.
+			// The whole rebuild holds renderLock, so two resizes never overlap and a frame never sees a
+			// swap chain and depth buffer of different sizes.
 			lock (renderLock) {
+				var oldSwapChain = swapChain;
+				var oldDepthBuffer = depthBuffer;
+				// Must follow InitGraphics, which creates present_params; this throws if the control
+				// had no size at creation.
+				present_params.BackBufferWidth = ClientSize.Width;
+				present_params.BackBufferHeight = ClientSize.Height;
+				// Build the Swapchain
+				SwapChain newSwapChain = new SwapChain (device, present_params);
+				Surface newDepthBuffer = device.CreateDepthStencilSurface (
+					present_params.BackBufferWidth, present_params.BackBufferHeight,
+					DepthFormat.D16, MultiSampleType.None, 0, true);
+
 				swapChain = newSwapChain;
 				device.SetRenderTarget (0, swapChain.GetBackBuffer (0, BackBufferType.Mono));
 				depthBuffer = newDepthBuffer;
@@ -383,14 +382,14 @@ namespace ModelImporter
 				// Near plane 0.003 and far 200 bound the zoom range that stays visible.
 				device.Transform.Projection = Matrix.PerspectiveFovLH (FIELD_OF_VIEW, aspect, 0.003f, 200.0f);
 				device.Transform.View = Matrix.LookAtLH (new Microsoft.DirectX.Vector3 (0, 0, 0), new Microsoft.DirectX.Vector3 (0, 0, 1), new Microsoft.DirectX.Vector3 (0, 1, 0));
-			}
-			if (oldSwapChain != null) {
-				oldSwapChain.Dispose ();
-				oldSwapChain = null;
-			}
-			if (oldDepthBuffer != null) {
-				oldDepthBuffer.Dispose ();
-				oldDepthBuffer = null;
+				if (oldSwapChain != null) {
+					oldSwapChain.Dispose ();
+					oldSwapChain = null;
+				}
+				if (oldDepthBuffer != null) {
+					oldDepthBuffer.Dispose ();
+					oldDepthBuffer = null;
+				}
 			}
 			GC.Collect ();
 		}
