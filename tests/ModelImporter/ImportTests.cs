@@ -27,6 +27,24 @@ public class ImportTests : IDisposable
 		Assert.Equal(4, pd.face_colors.Count);
 	}
 
+	/// <summary>The tetrahedron as a binary STL under the given 80-byte header; the first facet carries firstAttribute.</summary>
+	string BinaryTetrahedron(byte[] header, ushort firstAttribute)
+	{
+		var path = Path.Combine(dir, "tetra.stl");
+		using (var w = new BinaryWriter(File.Create(path)))
+		{
+			w.Write(header);
+			w.Write((uint)facets.Length);
+			foreach (var f in facets)
+			{
+				for (int i = 0; i < 3; i++) w.Write(0f);
+				foreach (var c in f) foreach (var x in corners[c]) w.Write((float)x);
+				w.Write(f == facets[0] ? firstAttribute : (ushort)0);
+			}
+		}
+		return path;
+	}
+
 	[Fact]
 	public void AsciiStlImportsWithSharedCornersMerged()
 	{
@@ -66,20 +84,8 @@ public class ImportTests : IDisposable
 	[Fact]
 	public void BinaryStlImportsWithSharedCornersMergedAndFacetColoursUnderAColorHeader()
 	{
-		var path = Path.Combine(dir, "tetra.stl");
-		using (var w = new BinaryWriter(File.Create(path)))
-		{
-			w.Write("COLOR=\x10\x20\x30 binary".PadRight(80).ToCharArray());
-			w.Write((uint)facets.Length);
-			foreach (var f in facets)
-			{
-				for (int i = 0; i < 3; i++) w.Write(0f);
-				foreach (var c in f) foreach (var x in corners[c]) w.Write((float)x);
-				w.Write(f == facets[0] ? (ushort)0x001F : (ushort)0);
-			}
-		}
-
-		var pd = STLFile.import(path, null).ToPolyData(null);
+		var header = System.Text.Encoding.ASCII.GetBytes("COLOR=\x10\x20\x30 binary".PadRight(80));
+		var pd = STLFile.import(BinaryTetrahedron(header, 0x001F), null).ToPolyData(null);
 
 		AssertTetrahedron(pd);
 		Assert.Equal(1f, pd.face_colors[0].R);
@@ -89,23 +95,10 @@ public class ImportTests : IDisposable
 	[Fact]
 	public void BinaryStlWithHeaderColourBytesAbove127KeepsItsFacetsAndColour()
 	{
-		var path = Path.Combine(dir, "tetra.stl");
-		using (var w = new BinaryWriter(File.Create(path)))
-		{
-			var header = new byte[80];
-			System.Text.Encoding.ASCII.GetBytes("COLOR=").CopyTo(header, 0);
-			new byte[] { 0xC3, 0xA9, 0x40 }.CopyTo(header, 6);
-			w.Write(header);
-			w.Write((uint)facets.Length);
-			foreach (var f in facets)
-			{
-				for (int i = 0; i < 3; i++) w.Write(0f);
-				foreach (var c in f) foreach (var x in corners[c]) w.Write((float)x);
-				w.Write((ushort)0);
-			}
-		}
-
-		var pd = STLFile.import(path, null).ToPolyData(null);
+		var header = new byte[80];
+		System.Text.Encoding.ASCII.GetBytes("COLOR=").CopyTo(header, 0);
+		new byte[] { 0xC3, 0xA9, 0x40 }.CopyTo(header, 6);
+		var pd = STLFile.import(BinaryTetrahedron(header, 0), null).ToPolyData(null);
 
 		AssertTetrahedron(pd);
 		Assert.Equal(new[] { 0xC3 / 255f, 0xA9 / 255f, 0x40 / 255f }, new[] { pd.face_colors[0].R, pd.face_colors[0].G, pd.face_colors[0].B });
