@@ -815,12 +815,12 @@ public class HorizontalSlider_Object : GUIObject
 	
 	
 	/// <summary>
-	/// Called every frame for keyboard nudging. The plain and shift checks are separate, so
-	/// Shift+Up moves 1 px and then 5 px, 6 px in total per press.
+	/// Called every frame for keyboard nudging: an arrow moves 1 px; with shift held only the
+	/// shift block fires, so Shift+Up moves 5 px.
 	/// </summary>
 	public override void Update()
 	{
-		if(Input.GetKeyDown(KeyCode.UpArrow))
+		if(Input.GetKeyDown(KeyCode.UpArrow) && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.y -= 1;
@@ -830,7 +830,7 @@ public class HorizontalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if(Input.GetKeyDown(KeyCode.DownArrow))
+		if(Input.GetKeyDown(KeyCode.DownArrow) && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.y += 1;
@@ -839,7 +839,7 @@ public class HorizontalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if(Input.GetKeyDown(KeyCode.LeftArrow))
+		if(Input.GetKeyDown(KeyCode.LeftArrow) && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.x -= 1;
@@ -848,7 +848,7 @@ public class HorizontalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		if(Input.GetKeyDown(KeyCode.RightArrow))
+		if(Input.GetKeyDown(KeyCode.RightArrow) && !ShiftHeld())
 		{
 			MessageReceiver.SendMessage("Changed");
 			size.x += 1;
@@ -858,7 +858,7 @@ public class HorizontalSlider_Object : GUIObject
 			sizey = string.Empty + (int)size.y;
 		}
 		
-		if(Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift))
+		if(ShiftHeld())
 		{
 			if(Input.GetKeyDown(KeyCode.UpArrow))
 			{
