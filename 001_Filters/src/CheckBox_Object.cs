@@ -1144,7 +1144,7 @@ public class CheckBox_Object : GUIObject
 
     /// <summary>
     /// Assigns the loaded texture to the state whose sequence number matches, then reapplies the
-    /// whole style to the element. The style is reapplied even for an unmatched number.
+    /// whole style to the element unless the standard style is on.
     /// </summary>
     public override void ImageLoaded(Texture image, int SeqNum)
     {
@@ -1183,7 +1183,10 @@ public class CheckBox_Object : GUIObject
         {
             gstyle.onFocused.background = (Texture2D)image;
         }
-        Element.SetGUIStyle(gstyle);
+        if (!StandardStyle)
+        {
+            Element.SetGUIStyle(gstyle);
+        }
     }
 
     public override void SavePanelDidEnd(FileDialogResult result)

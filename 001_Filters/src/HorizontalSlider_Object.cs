@@ -1860,8 +1860,11 @@ public class HorizontalSlider_Object : GUIObject
 			gstyle2.onFocused.background = (Texture2D)image;
 		}
 
-		// The styles are pushed to the element even when StandardStyle is on.
-		Element.SetGUIStyle(gstyle, gstyle2);
+		// The styles are pushed to the element unless StandardStyle is on.
+		if(!StandardStyle)
+		{
+			Element.SetGUIStyle(gstyle, gstyle2);
+		}
 	} 
 	
 	public override void SavePanelDidEnd(FileDialogResult result)

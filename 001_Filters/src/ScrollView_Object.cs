@@ -2719,7 +2719,7 @@ public class ScrollView_Object : GUIObject {
     /// <summary>
     /// Puts a loaded texture into the state whose sequence number matches. The cast to Texture2D
     /// throws if the image is another Texture type. The full style set is pushed to the ScrollView
-    /// even when Standard is on.
+    /// unless Standard is on.
     /// </summary>
     public override void ImageLoaded(Texture image, int SeqNum) {
         MessageReceiver.SendMessage("Changed");
@@ -2765,9 +2765,11 @@ public class ScrollView_Object : GUIObject {
         
         //backGround
         else if (SeqNum == backImageSeq ) gstyle5.normal.background = (Texture2D)image;
-        // Runs even when no number matched, so the element is always refreshed with the current
-        // five styles.
-        Element.SetGUIStyle(gstyle5,gstyle,gstyle2, gstyle3, gstyle4);
+        // Runs even when no number matched, so a custom-styled element is always refreshed with
+        // the current five styles.
+        if (!StandardStyle) {
+            Element.SetGUIStyle(gstyle5,gstyle,gstyle2, gstyle3, gstyle4);
+        }
     }
 
     public override void SavePanelDidEnd(FileDialogResult result) {

@@ -1050,8 +1050,9 @@ public class TextField_Object : GUIObject
             gstyle.onActive.background = (Texture2D)image;
         else if (SeqNum == iseqOnFocus)
             gstyle.onFocused.background = (Texture2D)image;
-        // The style is pushed to the element even if no state matched, or if standard style is on.
-        Element.SetGUIStyle(gstyle);
+        // The style is pushed to the element even if no state matched, unless standard style is on.
+        if (!StandardStyle)
+            Element.SetGUIStyle(gstyle);
     }
     
     public override void SavePanelDidEnd(FileDialogResult result)

@@ -210,7 +210,9 @@ public partial class TextView_Object : GUIObject {
 		// SetGUIStyle takes gstyle5 first and then gstyle through gstyle4, so the set numbered 5
 		// goes in the leading slot. Match this order to the parameters SetGUIStyle expects rather
 		// than putting the sets in numeric order.
-		Element.SetGUIStyle(gstyle5, gstyle, gstyle2, gstyle3, gstyle4);
+		if(!StandardStyle) {
+			Element.SetGUIStyle(gstyle5, gstyle, gstyle2, gstyle3, gstyle4);
+		}
 	}
 	
 	/// <summary>

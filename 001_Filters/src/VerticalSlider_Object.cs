@@ -1804,7 +1804,10 @@ public class VerticalSlider_Object : GUIObject
 		{
 			gstyle2.onFocused.background = (Texture2D)image;
 		}
-		Element.SetGUIStyle(gstyle,gstyle2);
+		if (!StandardStyle)
+		{
+			Element.SetGUIStyle(gstyle,gstyle2);
+		}
 	}
 	
 	/// <summary>
