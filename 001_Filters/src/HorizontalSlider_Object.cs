@@ -796,7 +796,7 @@ public class HorizontalSlider_Object : GUIObject
 				gstyle2.overflow.top = ParseOr(OTop2, gstyle2.overflow.top);
 				gstyle2.overflow.bottom = ParseOr(OBottom2, gstyle2.overflow.bottom);
 				
-				Vector2 v2 = gstyle.contentOffset;
+				Vector2 v2 = gstyle2.contentOffset;
 				v2.x = ParseOr(Cx2, v2.x);
 				v2.y = ParseOr(Cy2, v2.y);
 				gstyle2.contentOffset = v2;

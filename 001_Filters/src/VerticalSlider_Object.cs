@@ -882,7 +882,7 @@ public class VerticalSlider_Object : GUIObject
 				gstyle2.overflow.top = ParseOr(OTop2, gstyle2.overflow.top);
 				gstyle2.overflow.bottom = ParseOr(OBottom2, gstyle2.overflow.bottom);
 				
-				temp = gstyle.contentOffset;
+				temp = gstyle2.contentOffset;
 				temp.x = ParseOr(Cx2, temp.x);
 				temp.y = ParseOr(Cy2, temp.y);
 				gstyle2.contentOffset=temp;
