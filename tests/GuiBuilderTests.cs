@@ -43,7 +43,7 @@ public class GuiBuilderTests : IDisposable
 	}
 
 	static readonly Rect ButtonRect = new Rect(300f, 200f, 120f, 40f);
-	static readonly Rect LabelRect = new Rect(300f, 300f, 150f, 30f);
+	static readonly Rect LabelRect = new Rect(300.5f, 300f, 150f, 30f);
 
 	/// <summary>A button and a label added from the Object menu, then given their settings; returns the button.</summary>
 	Button_Object AddButtonAndLabel()

@@ -1055,14 +1055,14 @@ public class GUICreator : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Coordinates must be integer text. A decimal value throws even though Rect holds floats.
+	/// Coordinates are read with float.Parse, as GUIObject.SaveRect writes them.
 	/// </summary>
 	private Rect LoadRect(StreamReader reader){
 		Rect rect = new Rect();
-		rect.x = int.Parse(reader.ReadLine());
-		rect.y = int.Parse(reader.ReadLine());
-		rect.width = int.Parse(reader.ReadLine());
-		rect.height = int.Parse(reader.ReadLine());
+		rect.x = float.Parse(reader.ReadLine());
+		rect.y = float.Parse(reader.ReadLine());
+		rect.width = float.Parse(reader.ReadLine());
+		rect.height = float.Parse(reader.ReadLine());
 		return rect;
 	}
 	

@@ -145,15 +145,14 @@ public class GUIObject
 	}
 
 	/// <summary>
-	/// Each line is parsed with int.Parse, so every line must hold a whole number; fractional or
-	/// empty text throws.
+	/// Each line is parsed with float.Parse, as SaveRect writes it; empty text throws.
 	/// </summary>
 	public void LoadRect (StreamReader reader)
 	{
-		size.x = int.Parse (reader.ReadLine ());
-		size.y = int.Parse (reader.ReadLine ());
-		size.width = int.Parse (reader.ReadLine ());
-		size.height = int.Parse (reader.ReadLine ());
+		size.x = float.Parse (reader.ReadLine ());
+		size.y = float.Parse (reader.ReadLine ());
+		size.width = float.Parse (reader.ReadLine ());
+		size.height = float.Parse (reader.ReadLine ());
 	}
 
 	/// <summary>
