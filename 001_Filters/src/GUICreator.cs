@@ -315,9 +315,7 @@ public class GUICreator : MonoBehaviour {
 		img27 = new Texture2D (1, 1);
 		img27.SetPixel (0, 0, new Color (0, 0, 0, 0));
 		img27.Apply();
-		// Unlike the other images, this path is not prefixed with BildPath. It is resolved as
-		// written.
-		LoadImage(out img26, reader.ReadLine());
+		LoadImage(out img26, BildPath + reader.ReadLine());
 		// Only the on* (selected) states get the loaded image. The same texture is shared by three
 		// states.
 		Item.onNormal.background = img26;
