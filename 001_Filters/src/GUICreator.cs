@@ -968,7 +968,7 @@ public class GUICreator : MonoBehaviour {
 	private IEnumerator LoadMovieC(MovieView movieView, string m_path){
 		string path = Application.dataPath;
 
-        if (Application.platform == RuntimePlatform.OSXEditor)
+        if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
         {
             path = path.Substring(0, path.Length - 6);
         }
