@@ -122,6 +122,22 @@ public class BuilderTests : IDisposable
 		Assert.Equal(90f, Tile().eulerAngles.y, 3);
 	}
 
+	/// <summary>On the save prompt before New, Escape cancels and "No" discards the changes.</summary>
+	[Fact]
+	public void EscapeOnTheSavePromptKeepsTheLevelAndNoClearsIt()
+	{
+		PlaceTile();
+		Ui.Menu("FILE", "New");
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame(2);
+		Assert.Equal("Start Tile:1", Tile().name);
+		Assert.Equal("Untitled*", Title());
+
+		Ui.Menu("FILE", "New");
+		Ui.Click("No");
+		Assert.Empty(GameObject.Find("DALRITO").transform.Cast<Transform>());
+	}
+
 	/// <summary>A right click on the tile opens the context menu; its item lies over the table, which must keep the selection.</summary>
 	[Fact]
 	public void TheContextMenuTurnsTheTileItWasOpenedOn()

@@ -185,7 +185,7 @@ public class MainMenu : MonoBehaviour
                 SpecialFuncNeeded = "Play";
                 // The returned sequence number is kept so that MessageBoxResultEvent reacts only
                 // to this box.
-                mbNum = MessageBox.Show("Save File?", "Do you want to Save Changes?", "Yes", "Cancel", "No", gameObject);
+                mbNum = MessageBox.Show("Save File?", "Do you want to Save Changes?", "Yes", "No", "Cancel", gameObject);
             }
             else
             {
@@ -232,7 +232,7 @@ public class MainMenu : MonoBehaviour
             if (RVWLBGlobalVars._LastSavedCommand != _UndoRedoManager.CurrentCommand)
             {
                 SpecialFuncNeeded = "Open";
-                mbNum = MessageBox.Show("Save File?", "Do you want to Save Changes?", "Yes", "Cancel", "No", gameObject);
+                mbNum = MessageBox.Show("Save File?", "Do you want to Save Changes?", "Yes", "No", "Cancel", gameObject);
             }
             else
             {
@@ -260,7 +260,7 @@ public class MainMenu : MonoBehaviour
             if (RVWLBGlobalVars._LastSavedCommand != _UndoRedoManager.CurrentCommand)
             {
                 SpecialFuncNeeded = "New";                                
-                mbNum = MessageBox.Show("Save File?", "Do you want to Save Changes?", "Yes", "Cancel", "No", gameObject);
+                mbNum = MessageBox.Show("Save File?", "Do you want to Save Changes?", "Yes", "No", "Cancel", gameObject);
             }
             else
             {
@@ -307,7 +307,8 @@ public class MainMenu : MonoBehaviour
                     SavePanel.Show(".rvl", "Save File", "Save Level", gameObject, PackageManager.DALRITOLevelsPath);
                 }
             }
-            else if (mbresult.result == MessageBoxResult.CANCEL)
+            // "Cancel", and Escape, come back as OTHER; "No" comes back as CANCEL.
+            else if (mbresult.result == MessageBoxResult.OTHER)
             {
                 return;
             }
