@@ -567,8 +567,7 @@ public class Toolkit : MonoBehaviour {
 	
 	private float getDistanceFromLastPoint(Vector3 point)
 	{
-		// This takes the user tape with the lowest index, not the highest.
-		Tape lastTape = GlobalVarsMeasurementToolKit._Tapes.Where(rs => rs.Type == TapeType.USER).OrderBy(rs => rs.Index).FirstOrDefault();
+		Tape lastTape = GlobalVarsMeasurementToolKit._Tapes.Where(rs => rs.Type == TapeType.USER).OrderByDescending(rs => rs.Index).FirstOrDefault();
 		return lastTape != null ? Measurements.Distance3D(lastTape.EndPoint.transform.position, point) : Measurements.Distance3D(robot.position, point);
 	}
 	
