@@ -11,7 +11,7 @@ public enum Level { Motivation = 1, Progress, Mastery, Knowledge, Certification,
   public string name;
   public string description;
   public bool passed;
-  public readonly IImage icon;
+  public IImage icon;
 
   [XmlArrayItem("achievement")]
     public List<AchievementRef> meta;
