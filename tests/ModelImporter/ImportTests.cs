@@ -65,7 +65,7 @@ public class ImportTests : IDisposable
 	}
 
 	[Fact]
-	public void AsciiStlCubeWithZeroNormalsImportsWithUnitNormalsAndMergedCorners()
+	public void AsciiStlCubeWithZeroNormalsImportsWithUnitNormalsAndMergedCornersThatKeepTheirFaces()
 	{
 		// Each side's corners counter-clockwise from outside; corner i is at (bit 0, bit 1, bit 2) of i, which '0'..'7' end in too.
 		var stl = "solid cube\n";
@@ -75,10 +75,13 @@ public class ImportTests : IDisposable
 		var path = Path.Combine(dir, "cube.stl");
 		File.WriteAllText(path, stl + "endsolid cube\n");
 
-		var model = new MOD_decimate(STLFile.import(path, null).ToPolyData(null), null).GetPolyData().ToModel();
+		var pd = new MOD_decimate(STLFile.import(path, null).ToPolyData(null), null).GetPolyData();
+		var model = pd.ToModel();
 
 		Assert.Equal(24, model.verts.Length);
 		Assert.All(model.vert_norms, n => Assert.Equal(1, n.dot(n), 9));
+		// Each face keeps its corners' positions in order, so its winding still faces outward.
+		Assert.Equal(pd.faces.Select(f => f.Select(v => pd.verts[v])), model.faces.Select(f => f.Select(v => model.verts[v])));
 	}
 
 	[Fact]

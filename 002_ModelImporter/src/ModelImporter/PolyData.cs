@@ -95,7 +95,7 @@ namespace ModelImporter
                         {
                             for(int vi=0; vi<3; vi++) //for each vertex
                             {
-                                if(ofaces[face][vi] == i)  //if it's the one that needs to be changed
+                                if(faces[face][vi] == i)  //if it's the one that needs to be changed
                                 {
                                     ofaces[face][vi] = newverts.Count; //replace it with the next new vertex
                                     break;
