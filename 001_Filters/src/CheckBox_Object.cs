@@ -741,8 +741,6 @@ public class CheckBox_Object : GUIObject
         Element.SetText(title);
         Element.ischecked = ischecked;
         gstyle = LoadGUIStyle(reader);
-        // A line written as a bare imagePath still becomes non-empty after the prefix, so a load
-        // request is sent for it.
         normalBack = ImportPath(ImageFolder, reader.ReadLine());
         hoverBack = ImportPath(ImageFolder, reader.ReadLine());
         activeBack = ImportPath(ImageFolder, reader.ReadLine());

@@ -250,8 +250,8 @@ public class ImageView_Object : GUIObject {
 		}
 		
 		
-		// Any inspector change reapplies every field, not just the one edited. Each text field
-		// must hold an integer at that moment, or the parse stops before the element is updated.
+		// Any inspector change reapplies every field, not just the one edited. A text field that
+		// does not hold an integer keeps its current value.
 		if(GUI.changed) {
 			MessageReceiver.SendMessage("Changed");
 

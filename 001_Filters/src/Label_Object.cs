@@ -211,8 +211,6 @@ public class Label_Object : GUIObject {
             sizex = string.Concat(string.Empty, (int)size.x);
             sizey = string.Concat(string.Empty, (int)size.y);
         }
-        // Shift does not block the arrow handling above, so a shifted press moves 1 plus 5, i.e. 6
-        // pixels.
         if (ShiftHeld()) {
             if (Input.GetKeyDown("up")) {
                 MessageReceiver.SendMessage("Changed");

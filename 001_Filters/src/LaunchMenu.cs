@@ -192,7 +192,7 @@ public class LaunchMenu : MonoBehaviour
 
 	/// <summary>
 	/// Called back by the open dialog. Files picked outside the levels folder are copied into it
-	/// first, so they appear in the list.
+	/// first, so they appear in the list, unless the folder already holds a level of that name.
 	/// </summary>
 	public void OpenPanelDidEnd(FileDialogResult result)
 	{

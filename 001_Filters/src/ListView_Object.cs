@@ -625,7 +625,7 @@ public class ListView_Object : GUIObject {
 				}
 				// Border, padding, margin, overflow, content offset and fixed size are edited as
 				// strings. They take effect only in the GUI.changed block, where each one is
-				// parsed with int.Parse.
+				// parsed with ParseOr.
 				GUI.Label(new Rect(5,860,100,20),"Border");
 				GUI.Label(new Rect(10,890,60,20),"Left:");
 				BLeft = GUI.TextField(new Rect(70,890,80,20), BLeft);
@@ -2934,7 +2934,7 @@ public class ListView_Object : GUIObject {
 			Element.SetBackgroundStyle(gstyle5);
 		}
 		// These strings overwrite the inspector fields directly. Fields that do not hold whole
-		// numbers will throw at the next parse in InspectorDraw.
+		// numbers keep the current value at the next parse in InspectorDraw.
 		sizex = reader.ReadLine();
 		sizey = reader.ReadLine();
 		sizewidth = reader.ReadLine();

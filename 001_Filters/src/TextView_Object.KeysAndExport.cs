@@ -41,8 +41,6 @@ public partial class TextView_Object : GUIObject {
             sizey = "" + (int) size.y;
             }
 
-      // This block runs as well as the plain arrow checks above in the same frame. Those checks do
-      // not test for Shift.
       if (ShiftHeld()) {
       if (Input.GetKeyDown("up")) {
          MessageReceiver.SendMessage("Changed");

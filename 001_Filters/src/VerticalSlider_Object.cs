@@ -938,8 +938,6 @@ public class VerticalSlider_Object : GUIObject
 			sizex = string.Empty + (int)size.x;
 			sizey = string.Empty + (int)size.y;
 		}
-		// This block adds to the 1-pixel move above rather than replacing it, because both blocks
-		// check the same GetKeyDown.
 		if (ShiftHeld())
 		{
 			if (Input.GetKeyDown("up"))

@@ -56,7 +56,7 @@ namespace Filters
 			// Compute area under curve
 			double sum = 0.0;
 			// The window starts at time minus duration with value init. Example: duration 1, init
-			// 0, one sample 2 at 0.5 s ago gives area 0.25 plus 1.0, average 1.25.
+			// 0, one sample 2 at 0.5 s ago gives area 0.5 plus 1.0, average 1.5.
 			KeyValuePair<double,double> previous = new KeyValuePair<double, double>(time-duration, init);
 			foreach (var current in points)
 			{

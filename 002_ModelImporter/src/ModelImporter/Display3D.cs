@@ -363,8 +363,6 @@ namespace ModelImporter
 			lock (renderLock) {
 				var oldSwapChain = swapChain;
 				var oldDepthBuffer = depthBuffer;
-				// Must follow InitGraphics, which creates present_params; this throws if the control
-				// had no size at creation.
 				present_params.BackBufferWidth = ClientSize.Width;
 				present_params.BackBufferHeight = ClientSize.Height;
 				// Build the Swapchain
