@@ -1012,7 +1012,7 @@ public class GUICreator : MonoBehaviour {
 	private void LoadSoundC(out AudioClip clip, string m_path){
         string path = Application.dataPath;
 
-        if (Application.platform == RuntimePlatform.OSXEditor)
+        if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
         {
             path = path.Substring(0, path.Length - 6);
         }
