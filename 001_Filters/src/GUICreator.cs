@@ -916,10 +916,12 @@ public class GUICreator : MonoBehaviour {
 		}
 	}
 	
-	private void LoadImageC(out Texture2D image, string m_path){
-        // Picks the folder that m_path is resolved against. The editor strips the last 6
-        // characters of dataPath, Windows uses the working directory, and other platforms keep the
-        // part before the ".app" bundle.
+	/// <summary>
+	/// The folder that exported paths are resolved against. The editor strips the last 6
+	/// characters of dataPath, Windows uses the working directory, and other platforms keep the
+	/// part before the ".app" bundle.
+	/// </summary>
+	private static string BaseFolder(){
         string path = Application.dataPath;
 
         if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
@@ -949,7 +951,11 @@ public class GUICreator : MonoBehaviour {
                 path = path + s + "/";
             }
         }
-		WWW imageWWW = new WWW("file:///" + path + m_path);
+		return path;
+	}
+	
+	private void LoadImageC(out Texture2D image, string m_path){
+		WWW imageWWW = new WWW("file:///" + BaseFolder() + m_path);
 		while (!imageWWW.isDone);
 		image = imageWWW.texture;
 	}
@@ -966,31 +972,7 @@ public class GUICreator : MonoBehaviour {
 	}
 	
 	private IEnumerator LoadMovieC(MovieView movieView, string m_path){
-		string path = Application.dataPath;
-
-        if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
-        {
-            path = path.Substring(0, path.Length - 6);
-        }
-        else if (Application.platform == RuntimePlatform.WindowsPlayer)
-        {
-            path = Directory.GetCurrentDirectory() + "/";
-
-        }
-        else//mac player
-        {
-            string[] help = path.Split('/');
-            path = string.Empty;
-            foreach (string s in help)
-            {
-                if (s.EndsWith(".app"))
-                {
-                    break;
-                }
-                path = path + s + "/";
-            }
-        }
-		WWW www = new WWW("file:///" + path + m_path);
+		WWW www = new WWW("file:///" + BaseFolder() + m_path);
 		// Yields until the request completes, so movies load across several frames while the rest
 		// of the layout keeps building.
 		yield return www;
@@ -1010,31 +992,7 @@ public class GUICreator : MonoBehaviour {
 	}
 	
 	private void LoadSoundC(out AudioClip clip, string m_path){
-        string path = Application.dataPath;
-
-        if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
-        {
-            path = path.Substring(0, path.Length - 6);
-        }
-        else if (Application.platform == RuntimePlatform.WindowsPlayer)
-        {
-            path = Directory.GetCurrentDirectory() + "/";
-			
-        }
-        else//mac player
-        {
-            string[] help = path.Split('/');
-            path = string.Empty;
-            foreach (string s in help)
-            {
-                if (s.EndsWith(".app"))
-                {
-                    break;
-                }
-                path = path + s + "/";
-            }
-        }
-		WWW soundWWW = new WWW("file:///" + path + m_path);
+		WWW soundWWW = new WWW("file:///" + BaseFolder() + m_path);
 		while (!soundWWW.isDone);
 		clip = soundWWW.audioClip;
 	}
