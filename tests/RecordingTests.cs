@@ -68,32 +68,42 @@ public class RecordingTests
 		File.Delete(file);
 	}
 
+	/// <summary>Plays file back for a few frames and gives what was logged and the puppet's position.</summary>
+	static string PlayAndLog(string file, out Vector3 puppet)
+	{
+		TextWriter console = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			Transform played = StartPlayback(file).puppets[0].transform;
+			Host.Frame(5);
+			puppet = played.position;
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
+
 	[Fact]
-	public void FileWithAnotherTypeIsRefusedAndLogged()
+	public void AFileWithAnotherTypeOrNoFileIsLoggedOnce()
 	{
 		var pose = new Hashtable { { "Robot:Transform", new ArrayList { 1f, 2f, 3f, 0f, 0f, 0f } } };
 		var recording = new Recorder.Recording();
 		recording.entries.Add(new Hashtable { { "Robot:GameObject", pose } });
 		string file = Save(recording);
 
-		TextWriter console = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		Transform puppet;
-		try
-		{
-			puppet = StartPlayback(file).puppets[0].transform;
-			Host.Frame(5);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		Vector3 puppet;
 		// Logged once: playback ends rather than trying the file again every frame.
-		string[] parts = log.ToString().Split(new[] { "Unexpected type in recording: System.Collections.ArrayList" }, StringSplitOptions.None);
+		string[] parts = PlayAndLog(file, out puppet).Split(new[] { "Unexpected type in recording: System.Collections.ArrayList" }, StringSplitOptions.None);
 		Assert.Equal(2, parts.Length);
-		Assert.Equal(Vector3.zero, puppet.position);
+		Assert.Equal(Vector3.zero, puppet);
 		File.Delete(file);
+
+		parts = PlayAndLog(file, out puppet).Split(new[] { "FileNotFoundException" }, StringSplitOptions.None);
+		Assert.Equal(2, parts.Length);
 	}
 
 	[Fact]

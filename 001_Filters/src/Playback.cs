@@ -41,17 +41,14 @@ public class Playback : MonoBehaviour {
     IEnumerator PlayRecording() {
         Recorder.Recording recording;
 
-        using (FileStream f = File.OpenRead(filename))
-        {
-			try {
-				// A bad or unreadable file is logged and playback ends; a missing file throws from
-				// OpenRead outside this catch.
+		try {
+			// A missing, bad or unreadable file is logged and playback ends.
+			using (FileStream f = File.OpenRead(filename))
 				recording = (Recorder.Recording)serializer.Deserialize(f);
-		    } catch (Exception e) {
-		        Debug.LogException(e, this);
-		        playback = false;
-		        yield break;
-		    }
+		} catch (Exception e) {
+			Debug.LogException(e, this);
+			playback = false;
+			yield break;
 		}
 
 		isPlayback = true;
