@@ -160,12 +160,21 @@ public class GuiBuilderTests : IDisposable
 	}
 
 	[Fact]
-	public void AnElementNamedScrollViewIsNotExported()
+	public void NamesThatClashInTheGeneratedClassAreNotExported()
 	{
 		AddButtonAndLabel();
 		Assert.True(objects.CanExport());
 		objects.selectedObject.name = "ScrollView";
 		Assert.False(objects.CanExport());
+		objects.selectedObject.name = "Greeting";
+
+		// Two buttons calling one function would declare that method twice.
+		Ui.Menu("Object", "Add BUTTON");
+		var second = (Button_Object)objects.selectedObject;
+		second.calledFunc = "OnPlay";
+		Assert.False(objects.CanExport());
+		second.calledFunc = "OnStop";
+		Assert.True(objects.CanExport());
 	}
 
 	[Fact]

@@ -569,8 +569,8 @@ public class ObjectHandler: MonoBehaviour {
 	public bool CanExport() {
 		// Element names become field names and button functions become method names in one
 		// generated class. So export is refused when a function equals an element name, when a
-		// name or function equals a type used in the generated code, when names repeat, or when
-		// any button has no function.
+		// name or function equals a type used in the generated code, when names or functions
+		// repeat, or when any button has no function.
 		ArrayList Names = new ArrayList();
 		ArrayList Funcs = new ArrayList();
 		int buttonCount = 0;
@@ -579,7 +579,7 @@ public class ObjectHandler: MonoBehaviour {
 			if (obj.getType() == "Button") {
 				Button_Object bobj = (Button_Object) obj;
 				buttonCount++;
-				if (bobj.calledFunc != string.Empty) {
+				if (bobj.calledFunc != string.Empty && !Funcs.Contains(bobj.calledFunc)) {
 					Funcs.Add(bobj.calledFunc);
 				}
 			}
@@ -626,8 +626,8 @@ public class ObjectHandler: MonoBehaviour {
 			if (n == "GUI_Element") return false;
 		}
 		
-		// Funcs gets one entry per button with a non-empty function, so equal counts mean every
-		// button has one.
+		// Funcs gets one entry per button with a non-empty function of its own, so equal counts
+		// mean every button has one and no two share it.
 		if (Names.Count == Objects.Count && Funcs.Count == buttonCount) return true;
 		
 		return false;	
