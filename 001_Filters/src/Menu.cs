@@ -572,6 +572,8 @@ public class MenuStrip
             index_ = MenuItems.Count;
         }
 
+        // An item inserted after the strip joined the menu takes its self here.
+        if (item != null) item.self = _self;
         MenuItems.Insert(index_, item);
     }
 
