@@ -160,6 +160,28 @@ public class GuiBuilderTests : IDisposable
 	}
 
 	[Fact]
+	public void ARecentFileOpensTheLayoutItNamesWhenAnEarlierOneIsGone()
+	{
+		AddButtonAndLabel();
+		string path = Path.Combine(folder, "recent.ugef");
+		objects.Save(path);
+		PlayerPrefs.SetString("RecentFile0", Path.Combine(folder, "gone.ugef"));
+		PlayerPrefs.SetString("RecentFile1", path);
+		PlayerPrefs.SetString("RecentFile2", string.Empty);
+		PlayerPrefs.SetString("RecentFile3", string.Empty);
+		Ui.Start("UnityGUIBuilder", Scenes.BuildGUIBuilder);
+
+		Ui.Menu("File", "OpenRecent:\trecent.ugef");
+		Assert.True(Shows("Label", "Hello", LabelRect));
+
+		// Saving another adds its item after this one, the only other listed.
+		Ui.Menu("File", "Save As...");
+		FilePanel(Path.Combine(folder, "other.ugef"), "Save");
+		Ui.Click("File");
+		Assert.Equal(new[] { "OpenRecent:\trecent.ugef", "OpenRecent:\tother.ugef" }, Host.Controls.Select(c => c.Text).Where(t => t.StartsWith("OpenRecent")));
+	}
+
+	[Fact]
 	public void NamesThatClashInTheGeneratedClassAreNotExported()
 	{
 		AddButtonAndLabel();

@@ -89,10 +89,12 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 		
 		//now change the menu item names like they are saved in the prefs :)
 		//we always have to have 4 items
+		// The menu lists only the slots whose file exists, so the items are counted apart.
+		int item = 0;
 		for( int i = 0; i < 4; i++ ) {
 			string tmp = PlayerPrefs.GetString("RecentFile" + i);
 			if( File.Exists( tmp ) ) {
-				mainmenu.ChangeRecentFile(  Path.GetFileName( tmp ), i );
+				mainmenu.ChangeRecentFile(  Path.GetFileName( tmp ), item++ );
 			}
 		}
 	}
@@ -216,7 +218,12 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 	private void OpenRecent( int value ) {
 		// New resets the scene first so the loaded file does not merge into existing objects.
 		New();
-		savePath = PlayerPrefs.GetString("RecentFile" + value);
+		// value is the item's place in the menu, which skips the slots whose file is gone.
+		int slot = -1;
+		while( value >= 0 && ++slot < 4 ) {
+			if( File.Exists( PlayerPrefs.GetString("RecentFile" + slot) ) ) value--;
+		}
+		savePath = PlayerPrefs.GetString("RecentFile" + slot);
 		objHandler.Load(savePath );
 		hasChanged = false;
 	}
