@@ -289,8 +289,8 @@ public class UnityGUIBuilderFileHandler : MonoBehaviour {
 		objHandler.SetInDialog(false);
 		
 		if (result.seqnum == newSeq) {
-			// OK is the first button ("Yes"); CANCEL is the third button, "Cancel", yet here it
-			// proceeds without saving, and the middle button does nothing.
+			// OK is the first button ("Yes"); CANCEL is the third button, "No", which goes on
+			// without saving, and the middle button, "Cancel" (OTHER), does nothing.
 			if ( result.result == MessageBoxResult.OK ) {
 				SaveThen(New);
 			}
